@@ -117,7 +117,7 @@ public sealed class CacheRebuildDialog : BaseForm
                         // security only a little over its keep count is left alone.
                         progress = this.symbols.IndexOf(item.Symbol) >= 0 ? this.keepRowsSpecial : this.keepRows;
                         maximum = (int)(progress * 1.2);
-                        connection = DatabaseManager.OpenConnectionWithOptions(ConnectionKind.Common, item.CID, false);
+                        connection = DatabaseManager.OpenConnectionWithOptions(ConnectionKind.M, item.CID, false);
                         if (connection == null)
                         {
                             // A null connection ends the whole run, and the dialog is then not
@@ -166,7 +166,7 @@ public sealed class CacheRebuildDialog : BaseForm
                         }
                         try
                         {
-                            connection = DatabaseManager.OpenConnectionWithOptions(ConnectionKind.Common, (long)num3, false);
+                            connection = DatabaseManager.OpenConnectionWithOptions(ConnectionKind.M, (long)num3, false);
                             command.Connection = connection;
                             command.ExecuteNonQuery();
                             this.progress++;
@@ -197,7 +197,7 @@ public sealed class CacheRebuildDialog : BaseForm
                         {
                             progress = this.symbols.IndexOf(item2.Symbol) >= 0 ? this.keepRowsSpecial : this.keepRows;
                             maximum = (int)(progress * 1.2);
-                            connection = DatabaseManager.OpenConnectionWithOptions(ConnectionKind.Extended, item2.CID, false);
+                            connection = DatabaseManager.OpenConnectionWithOptions(ConnectionKind.T, item2.CID, false);
                             command.CommandText = "select sum(1) from SecuritiesEOD where (Date is not null) and (SecKey = @p1)";
                             command.Connection = connection;
                             command.Parameters.Clear();
@@ -232,7 +232,7 @@ public sealed class CacheRebuildDialog : BaseForm
                             }
                             try
                             {
-                                connection = DatabaseManager.OpenConnectionWithOptions(ConnectionKind.Extended, (long)i, false);
+                                connection = DatabaseManager.OpenConnectionWithOptions(ConnectionKind.T, (long)i, false);
                                 if (connection == null)
                                 {
                                     return;

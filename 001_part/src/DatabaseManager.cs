@@ -168,7 +168,7 @@ public static class DatabaseManager
                 dboNeedUpdate.AddRange(CheckDbStructure(ConnectionKind.T));
             if (dboNeedUpdate.Count > 0)
             {
-                result = ReportService.pw(dboNeedUpdate);
+                result = ReportService.RequestReports(dboNeedUpdate);
             }
             return result;
         }
@@ -221,8 +221,8 @@ public static class DatabaseManager
                             {
                                 string text = CallerInspector.amt(-1676011294) + checkList + CallerInspector.amt(-1676011320);
                                 string destinationDel = SettingsStore.GetInstallFolder() + text;
-                                AppInfo.oq(text, destinationDel);
-                                AppInfo.oq(destinationDel, false);
+                                AppInfo.ExtractResource(text, destinationDel);
+                                AppInfo.RunSetup(destinationDel, false);
                                 writeLog = true;
                             }
                             string destination = path + CallerInspector.amt(-1676011322);
@@ -682,7 +682,7 @@ public static class DatabaseManager
         {
             List<PeriodKey> c = new List<PeriodKey>();
             c.Add(new PeriodKey(type, id));
-            ReportService.pw(c);
+            ReportService.RequestReports(c);
         }
     }
 

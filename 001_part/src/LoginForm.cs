@@ -174,7 +174,7 @@ internal sealed class LoginForm : BaseForm
         string msg = WelreTro.Utils.LocalizeHelper.GetText("Do you want to switch languare ?", "Bạn có muốn đổi ngôn ngữ hay không ?");
         if (DevExpress.XtraEditors.XtraMessageBox.Show(this, cap, msg, MessageBoxButtons.OKCancel) == System.Windows.Forms.DialogResult.OK)
         {
-            SettingsStore.SetLicenseKey(WelreTro.Utils.LocalizeHelper.Vietnamese);
+            SettingsStore.SetRunAtStartup(WelreTro.Utils.LocalizeHelper.Vietnamese);
 
             // 07/10/2020: Thoat het de binh thuong nhe
             WelreTro.Utils.ShutdownSignal.Set();

@@ -61,8 +61,8 @@ public sealed class LookupEntryForm
         // Set after the area list's data source so the change handler can find the selected row.
         // Assigning it runs that handler, which loads the area's project list.
         this.BLLSubArticle.EditValue = SettingsStore.GetLicenseType();
-        AppInfo.oq(BLLSubArticle, BLLSubArticle.Properties.ReadOnly);
-        AppInfo.oq(BLLArticle, BLLArticle.Properties.ReadOnly);
+        AppInfo.SetReadOnlyStyle(BLLSubArticle, BLLSubArticle.Properties.ReadOnly);
+        AppInfo.SetReadOnlyStyle(BLLArticle, BLLArticle.Properties.ReadOnly);
     }
 
     private void btnOK_Click(object sender, EventArgs e)

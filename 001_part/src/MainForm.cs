@@ -518,13 +518,13 @@ public sealed partial class MainForm : XtraForm {
 
     private void barButtonItemRecordEdit_ItemClick(object sender, ItemClickEventArgs e)
     {
-        RecordEditForm2 form = new RecordEditForm2();
+        RegistrationForm form = new RegistrationForm();
         this.ShowModalForm(form, CallerInspector.amt(-1675986089), CallerInspector.amt(-1675986174));
     }
 
     private void barStaticItem买卖状态_ItemDoubleClick(object sender, ItemClickEventArgs e)
     {
-        RecordEditForm2 form = new RecordEditForm2();
+        RegistrationForm form = new RegistrationForm();
         this.ShowModalForm(form, CallerInspector.amt(-1675986089), CallerInspector.amt(-1675986174));
     }
 
@@ -721,7 +721,7 @@ public sealed partial class MainForm : XtraForm {
 
     private void barButtonItemRecordList_ItemClick(object sender, ItemClickEventArgs e)
     {
-        RecordListForm form = new RecordListForm();
+        RecordListForm2 form = new RecordListForm2();
         this.ShowChildForm(form, CallerInspector.amt(-1675986407), CallerInspector.amt(-1675986180));
     }
 
@@ -733,7 +733,7 @@ public sealed partial class MainForm : XtraForm {
 
     private void barButtonItemEntry_ItemClick(object sender, ItemClickEventArgs e)
     {
-        EntryDialog form = new EntryDialog();
+        ActivationCodeForm form = new ActivationCodeForm();
         form.ShowDialog();
     }
 

@@ -20,7 +20,7 @@ using WelreTro.Metastock.Format;
 public sealed class RecordListForm2 : BaseForm
 {
     private IContainer components;
-    private GridControl gridControl1;
+    private DevExpress.XtraGrid.GridControl gridControl1;
     private GridView gridView1;
     private GridColumn iconColum;
     private GridColumn colRead;
@@ -520,7 +520,7 @@ public sealed class RecordListForm2 : BaseForm
     public string ExportToExcel()
     {
         SaveFileDialog save = new SaveFileDialog();
-        save.Filter = Language.getLanguageString("FILE_FILTER_EXCEL");
+        save.Filter = LocalizeHelper.GetText("FILE_FILTER_EXCEL", "");
         if (save.ShowDialog(this) != DialogResult.OK)
         {
             return null;

@@ -351,6 +351,7 @@ namespace WelreTro.Metastock.Format
                 nemasA.Remove();
             }
 
+            tickers.Remove(ticker);
             changed = true;
         }
 

@@ -101,6 +101,12 @@ namespace DevExpress.XtraBars
             strip = kind == StripKind.Menu ? new MenuStrip() : kind == StripKind.Status ? new StatusStrip() : new ToolStrip();
             strip.Text = Text;
             strip.Dock = dock;
+            if (kind == StripKind.Status)
+            {
+                // One row: Mono's table layout would size the strip to the sum of its items' heights.
+                strip.AutoSize = false;
+                strip.Height = strip.Font.Height + 10;
+            }
             Relink();
             return strip;
         }

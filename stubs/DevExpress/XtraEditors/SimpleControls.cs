@@ -86,7 +86,7 @@ namespace DevExpress.XtraEditors
             Appearance.Changed += (s, e) =>
             {
                 Appearance.ApplyTo(this);
-                TextAlign = Appearance.TextOptions.ToContentAlignment();
+                if (Appearance.Options.UseTextOptions) TextAlign = Appearance.TextOptions.ToContentAlignment();
             };
         }
 

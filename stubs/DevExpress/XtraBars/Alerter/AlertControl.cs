@@ -70,8 +70,8 @@ namespace DevExpress.XtraBars.Alerter
             window.BackColor = SystemColors.ControlDark;
             window.Padding = new Padding(1);
             Panel body = new Panel { Dock = DockStyle.Fill, BackColor = SystemColors.Info, Padding = new Padding(6) };
-            Label text = new Label { Dock = DockStyle.Fill, Text = Plain(info.Text) };
-            Label caption = new Label { Dock = DockStyle.Top, Height = 20, Text = Plain(info.Caption) };
+            Label text = new Label { Dock = DockStyle.Fill, UseMnemonic = false, Text = Plain(info.Text) };
+            Label caption = new Label { Dock = DockStyle.Top, Height = 20, UseMnemonic = false, Text = Plain(info.Caption) };
             caption.Font = new Font(caption.Font, FontStyle.Bold);
             body.Controls.Add(text);
             if (info.Image != null)

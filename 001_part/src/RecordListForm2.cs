@@ -159,7 +159,7 @@ public sealed class RecordListForm2 : BaseForm
         this.imageCombo.Items.AddRange(new DevExpress.XtraEditors.Controls.ImageComboBoxItem[] {
             new DevExpress.XtraEditors.Controls.ImageComboBoxItem(resources.GetString("resource.IN_AND_LOCAL1"), "0", ((int)(resources.GetObject("resource.SELECTED_INFOS")))),
             new DevExpress.XtraEditors.Controls.ImageComboBoxItem(resources.GetString("resource.IN_AND_LOCAL"), "1", ((int)(resources.GetObject("resource.IN_AND_LOCAL2")))),
-            new DevExpress.XtraEditors.Controls.ImageComboBoxItem(resources.GetString("resource.IN_NOT_LOCAL1"), "2", ((int)(resources.GetObject("resource.IN_AND_LOCAL")))),
+            new DevExpress.XtraEditors.Controls.ImageComboBoxItem(resources.GetString("resource.IN_NOT_LOCAL1"), "2", ((int)(resources.GetObject("resource.IN_NOT_LOCAL1.ImageIndex")))),
             new DevExpress.XtraEditors.Controls.ImageComboBoxItem(resources.GetString("resource.IN_NOT_LOCAL"), "3", ((int)(resources.GetObject("resource.IN_NOT_LOCAL2"))))});
         this.imageCombo.Name = "imageCombo";
         this.imageCombo.SmallImages = this.imageList1;

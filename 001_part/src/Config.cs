@@ -30,10 +30,11 @@ public static class Config
         "UPDATE KLine SET ClosePx = @ClosePx, Vol = @Vol, Side = @Side WHERE SecurityID = @SecurityID AND TradingTime = @TradingTime";
 
     /// <summary>
-    /// Rescales the stored rows up to the given time by the ratio in @AdjustRate.
+    /// Rescales the adjust rate of the stored rows before the given time by the ratio in
+    /// @AdjustRate, as the daily and minute stores do.
     /// </summary>
     public const string KLineUpdateAdjustRateFormat =
-        "UPDATE KLine SET ClosePx = ClosePx * @AdjustRate, RefPx = RefPx * @AdjustRate WHERE SecurityID = @SecurityID AND TradingTime <= @TradingTime";
+        "UPDATE KLine SET AdjustRate = AdjustRate * @AdjustRate WHERE SecurityID = @SecurityID AND TradingTime < @TradingTime";
 
     public const string KLineUpdateFormat =
         "UPDATE KLine SET ClosePx = @ClosePx, RefPx = @RefPx, Vol = @Vol, Side = @Side, AdjustRate = @AdjustRate WHERE SecurityID = @SecurityID AND TradingTime = @TradingTime";

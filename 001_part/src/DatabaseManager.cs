@@ -151,7 +151,7 @@ public static class DatabaseManager
     }
     /// <summary>
     /// Returns true when every database passes ApplySchema. Otherwise it returns the result of
-    /// ReportService.pw for the ones that failed.
+    /// ReportService.RequestReports for the ones that failed.
     /// </summary>
     public static bool UpgradeDatabases()
     {
@@ -276,7 +276,7 @@ public static class DatabaseManager
                 value = long.Parse(command.ExecuteScalar().ToString());
 
                 // Both early returns put this database on the list that UpgradeDatabases hands to
-                // ReportService.pw. The second check fails when the local value is older than the
+                // ReportService.RequestReports. The second check fails when the local value is older than the
                 // server value for this kind.
                 if (value == 0)
                     return false;
@@ -689,7 +689,7 @@ public static class DatabaseManager
     public static void HandleBusyException(Exception e)
     {
         if (IsBusyException(e))
-            ReportService.awx();
+            ReportService.SendReport();
     }
     #endregion
 }

@@ -40,12 +40,4 @@ public static class ReportService
         }
         RequestReports(keys);
     }
-
-    /// <summary>
-    /// Called on a busy database whose kind and id are not known: requests all of them.
-    /// </summary>
-    public static void awx()
-    {
-        SendReport();
-    }
 }

@@ -61,6 +61,8 @@ internal static class StandInServer
         functions[CallerInspector.amt(-1676001173)] = Upgrades;
         functions[CallerInspector.amt(-1676001181)] = p => Ok(SchemaVersion.ToString());
         functions[CallerInspector.amt(-1676001158)] = p => Ok("1");
+        // ReportService asks for a database ("kind S id") to be rebuilt: accepted.
+        functions[CallerInspector.amt(-1676000872)] = p => Ok();
         functions[CallerInspector.amt(-1676001204)] = p => Reply(ResultCode.Exception, "Activation code refused: no licence is issued for it.");
         functions[CallerInspector.amt(-1676001185)] = p => Ok(Photo());
         // Fields[0]: 1 = no permission, anything else = account not found; none exists here.
@@ -257,6 +259,11 @@ internal static class StandInServer
         if (kind == "M")
         {
             return string.Join("#", Create("KReptItems", bars), Create("Symbol", bars));
+        }
+
+        if (kind == "T")
+        {
+            return Create("KLine", "SecurityID TEXT, TradingTime INTEGER, ClosePx, RefPx, Vol, Side, AdjustRate");
         }
 
         return string.Empty;

@@ -172,9 +172,11 @@ internal sealed class LoginForm : BaseForm
     {
         string cap = WelreTro.Utils.LocalizeHelper.GetText("CONFIRM SWITCH LANGUAGE", "HỎI LẠI VỀ ĐỔI NGÔN NGỮ");
         string msg = WelreTro.Utils.LocalizeHelper.GetText("Do you want to switch languare ?", "Bạn có muốn đổi ngôn ngữ hay không ?");
-        if (DevExpress.XtraEditors.XtraMessageBox.Show(this, cap, msg, MessageBoxButtons.OKCancel) == System.Windows.Forms.DialogResult.OK)
+        if (DevExpress.XtraEditors.XtraMessageBox.Show(this, msg, cap, MessageBoxButtons.OKCancel) == System.Windows.Forms.DialogResult.OK)
         {
             SettingsStore.SetRunAtStartup(WelreTro.Utils.LocalizeHelper.Vietnamese);
+            // Mono writes registry values to disk seconds later; the restarted program reads the file.
+            Microsoft.Win32.Registry.CurrentUser.OpenSubKey(Program.GetVersion().Substring(Microsoft.Win32.Registry.CurrentUser.Name.Length + 1)).Flush();
 
             // 07/10/2020: Thoat het de binh thuong nhe
             WelreTro.Utils.ShutdownSignal.Set();

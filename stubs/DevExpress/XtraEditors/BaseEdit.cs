@@ -137,6 +137,8 @@ namespace DevExpress.XtraEditors
             Box.Multiline = true;
             Box.AcceptsReturn = true;
             Box.ScrollBars = ScrollBars.Vertical;
+            // Mono makes a text box's window with the size last set on the box itself, not the docked one.
+            SizeChanged += (s, e) => Box.Size = ClientSize;
         }
 
         protected override RepositoryItem CreateProperties() { return new RepositoryItemMemoEdit(); }

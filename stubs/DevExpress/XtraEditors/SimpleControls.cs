@@ -53,7 +53,8 @@ namespace DevExpress.XtraEditors
 
         protected override void OnClick(EventArgs e)
         {
-            if (DropDownControl != null && PointToClient(Control.MousePosition).X >= Width - ArrowWidth)
+            Point mouse = PointToClient(Control.MousePosition);
+            if (DropDownControl != null && ClientRectangle.Contains(mouse) && mouse.X >= Width - ArrowWidth)
             {
                 DropDownControl.ShowPopup(PointToScreen(new Point(0, Height)));
                 return;

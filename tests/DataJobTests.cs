@@ -60,6 +60,7 @@ namespace WelreTro.Tests
             SettingsStore.SetMinimizeToTray(false);
             LicenseHelper.Valid = false;
             main.Dispose();
+            MainForm.SetInstance(null);
             Log.LogPath = previousLogPath;
             Directory.Delete(folder, true);
         }

@@ -1647,7 +1647,7 @@ public sealed partial class MainForm : XtraForm {
     {
         _instance.EnableMenus(false);
         _instance.barStaticItem买卖状态.Caption = WelreTro.Utils.LocalizeHelper.GetText(CallerInspector.amt(-1675985790), CallerInspector.amt(-1676000399));
-        foreach (Form form in Application.OpenForms)
+        foreach (Form form in new System.Collections.ArrayList(Application.OpenForms))
         {
             // Only windows with a live handle are touched. BaseForm windows are asked to close
             // through MarkClosing, and the rest are passed by handle to AppInfo.oq.

@@ -148,7 +148,7 @@ public sealed class RecordListForm2 : BaseForm
         // 
         resources.ApplyResources(this.ReadType, "ReadType");
         this.ReadType.ColumnEdit = this.imageCombo;
-        this.ReadType.FieldName = "RT";
+        this.ReadType.FieldName = "TypeCode";
         this.ReadType.Name = "ReadType";
         // 
         // imageCombo
@@ -176,7 +176,7 @@ public sealed class RecordListForm2 : BaseForm
         // colRead
         // 
         resources.ApplyResources(this.colRead, "colRead");
-        this.colRead.FieldName = "RD";
+        this.colRead.FieldName = "Read";
         this.colRead.Name = "colRead";
         this.colRead.OptionsColumn.ReadOnly = true;
         // 
@@ -187,7 +187,7 @@ public sealed class RecordListForm2 : BaseForm
         resources.ApplyResources(this.colDate, "colDate");
         this.colDate.DisplayFormat.FormatString = "f";
         this.colDate.DisplayFormat.FormatType = DevExpress.Utils.FormatType.DateTime;
-        this.colDate.FieldName = "DATE";
+        this.colDate.FieldName = "CreatedDate";
         this.colDate.Name = "colDate";
         this.colDate.OptionsColumn.FixedWidth = true;
         this.colDate.OptionsColumn.ReadOnly = true;
@@ -520,7 +520,7 @@ public sealed class RecordListForm2 : BaseForm
     public string ExportToExcel()
     {
         SaveFileDialog save = new SaveFileDialog();
-        save.Filter = LocalizeHelper.GetText("FILE_FILTER_EXCEL", "");
+        save.Filter = "Excel (*.xlsx)|*.xlsx|Excel (*.xls)|*.xls";
         if (save.ShowDialog(this) != DialogResult.OK)
         {
             return null;

@@ -24,6 +24,9 @@ internal static class StandInServer
     private static readonly RSACryptoServiceProvider rsa = new RSACryptoServiceProvider(1024);
     private static readonly Dictionary<string, Func<string, LoginResponse>> functions = new Dictionary<string, Func<string, LoginResponse>>();
     private const int SchemaVersion = 1;
+    // The account's areas: their ids are the licence types a sign-in gives (the client selects
+    // the stored licence type in its area lookup).
+    private static readonly string[] Areas = { CallerInspector.amt(-1675999878), CallerInspector.amt(-1675999927), CallerInspector.amt(-1675999934) };
     private static string baseUrl;
     private static string version;
 
@@ -378,13 +381,15 @@ internal static class StandInServer
     }
 
     /// <summary>
-    /// Poll for "pageSize S count": the newest notices, at most two.
+    /// Poll for "pageSize S count", count being the last notice id the client has: from 0, the
+    /// newest notices (two); after that, the one notice that came since. Newest first.
     /// </summary>
     private static LoginResponse Notices(string parameter)
     {
         int pageSize = int.Parse(Split(parameter)[0]);
+        int count = int.Parse(Split(parameter)[1]);
         List<object> items = new List<object>();
-        for (int id = 1; id <= Math.Min(pageSize, 2); id++)
+        for (int id = Math.Min(count == 0 ? 2 : count + 1, count + pageSize); id > count; id--)
         {
             items.Add(Notice(id, 1));
         }
@@ -442,7 +447,7 @@ internal static class StandInServer
         for (int i = 1; i <= 3; i++)
         {
             JObject row = new JObject();
-            row[CallerInspector.amt(-1676005680)] = i.ToString();
+            row[CallerInspector.amt(-1676005680)] = Areas[i - 1];
             row[CallerInspector.amt(-1676005600)] = "Area " + i;
             row[CallerInspector.amt(-1676008265)] = "Area " + i + " remark";
             rows.Add(row);
@@ -459,8 +464,8 @@ internal static class StandInServer
             JObject row = new JObject();
             row[CallerInspector.amt(-1676005612)] = "P" + i;
             row[CallerInspector.amt(-1676005600)] = "Product " + i;
-            row[CallerInspector.amt(-1676005680)] = i.ToString();
-            row[CallerInspector.amt(-1676003791)] = i.ToString();
+            row[CallerInspector.amt(-1676005680)] = Areas[i - 1];
+            row[CallerInspector.amt(-1676003791)] = Areas[i - 1];
             row[CallerInspector.amt(-1676008238)] = 10 * i;
             row[CallerInspector.amt(-1676008283)] = i;
             row[CallerInspector.amt(-1676015750)] = 100 * i;

@@ -104,8 +104,10 @@ namespace DevExpress.XtraBars
             if (kind == StripKind.Status)
             {
                 // One row: Mono's table layout would size the strip to the sum of its items' heights.
+                // A label's height (24 with Mono's font), so that what a form places over the bar
+                // (its designer laid out for a bar that height) sits in the middle of it.
                 strip.AutoSize = false;
-                strip.Height = strip.Font.Height + 10;
+                strip.Height = strip.Font.Height + 6;
             }
             Relink();
             return strip;

@@ -4,7 +4,6 @@ using System.Windows.Forms;
 using DevExpress.XtraBars;
 using DevExpress.XtraBars.Alerter;
 using DevExpress.XtraEditors;
-using WelreTro.Utils;
 
 public sealed partial class MainForm
 {
@@ -29,9 +28,8 @@ public sealed partial class MainForm
         /// </summary>
         public void PromptUpdate()
         {
-            string text = string.Format(LocalizeHelper.GetText("Version {0} is available. Do you want to update now?",
-                "Đã có phiên bản {0}. Bạn có muốn cập nhật ngay không?"), availableVersion);
-            if (XtraMessageBox.Show(owner, text, LocalizeHelper.GetText("Update", "Cập nhật"),
+            // The prompt's own text is not in the sources: it shows the version on offer.
+            if (XtraMessageBox.Show(owner, availableVersion.ToString(), owner.Text,
                 MessageBoxButtons.YesNo, MessageBoxIcon.Question) != DialogResult.Yes)
             {
                 return;

@@ -43,6 +43,10 @@ namespace WelreTro.Tests
             Log.LogPath = folder;
             SettingsStore.SetInstallFolder(folder + Path.DirectorySeparatorChar);
             main = new MainForm();
+            // A fresh start has no connection counted; an open that failed after another test's
+            // main window was gone may have left one.
+            typeof(DatabaseManager).GetField("_threadCounter", Hidden).SetValue(null, 0);
+            ((ManualResetEvent)Field(typeof(DatabaseManager), "_connectorCounter")).Set();
             // Its timers tick here only when a test raises them.
             foreach (FieldInfo field in typeof(MainForm).GetFields(Hidden).Where(f => f.FieldType == typeof(System.Windows.Forms.Timer)))
             {

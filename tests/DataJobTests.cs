@@ -122,30 +122,6 @@ namespace WelreTro.Tests
             return type.GetField(name, Hidden).GetValue(target);
         }
 
-        /// <summary>
-        /// Raises a timer of the main window, which calls the handler its InitializeComponent wired.
-        /// </summary>
-        private void Tick(string timer)
-        {
-            typeof(System.Windows.Forms.Timer).GetMethod("OnTick", Hidden).Invoke(Field(typeof(MainForm), timer, main), new object[] { EventArgs.Empty });
-        }
-
-        private static IEnumerable<ToolStripItem> Items(ToolStripItemCollection items)
-        {
-            foreach (ToolStripItem item in items)
-            {
-                yield return item;
-                ToolStripDropDownItem dropDown = item as ToolStripDropDownItem;
-                if (dropDown != null)
-                {
-                    foreach (ToolStripItem child in Items(dropDown.DropDownItems))
-                    {
-                        yield return child;
-                    }
-                }
-            }
-        }
-
         [Fact]
         public void QuoteLoadingTakesTheFeedThroughTheBatchAndStopsAtTheDatabaseOpen()
         {
@@ -153,7 +129,7 @@ namespace WelreTro.Tests
             SettingsStore.SetCurrentMode(AppMode.LoggedIn);
             SettingsStore.SetIsActive(true);
 
-            Tick("quoteSyncTimer");
+            MainWindowReach.Tick(main, "quoteSyncTimer");
 
             // DoSaveKData took the reply: the cursor the stand-in sent back is where the next load
             // starts. The data connection is then refused, and the load is free to run again.
@@ -227,7 +203,7 @@ namespace WelreTro.Tests
             // The sign-in enables the menus.
             typeof(MainForm).GetMethod("EnableMenus", Hidden).Invoke(main, new object[] { true });
             object rebuild = Field(typeof(MainForm), "barButtonItemRebuildSymbols", main);
-            ToolStripItem item = main.Controls.OfType<MenuStrip>().SelectMany(m => Items(m.Items)).Single(i => i.Tag == rebuild);
+            ToolStripItem item = main.Controls.OfType<MenuStrip>().SelectMany(m => MainWindowReach.Items(m.Items)).Single(i => i.Tag == rebuild);
 
             List<string> seen = ModalGuard.Run(() => item.PerformClick());
 
@@ -246,7 +222,7 @@ namespace WelreTro.Tests
             SettingsStore.SetDateFormat(DateTime.Now.ToString(CallerInspector.amt(-1675986085)));
             try
             {
-                List<string> seen = ModalGuard.Run(() => Tick("ComCheckTimer"));
+                List<string> seen = ModalGuard.Run(() => MainWindowReach.Tick(main, "ComCheckTimer"));
 
                 // The worker stops the data jobs, finds no symbol list (its database does not
                 // open), and starts the jobs again.
@@ -272,7 +248,7 @@ namespace WelreTro.Tests
             SettingsStore.SetCurrentMode(AppMode.LoggedIn);
             SettingsStore.SetIsActive(true);
 
-            Tick("quoteSyncTimer");
+            MainWindowReach.Tick(main, "quoteSyncTimer");
 
             Assert.True(MetastockCache.IsInitialized());
             Assert.True(Directory.Exists(MetastockCache.GetMainFolder()));

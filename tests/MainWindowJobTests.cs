@@ -99,28 +99,7 @@ namespace WelreTro.Tests
         private ToolStripItem View(string item)
         {
             object barItem = Field<object>(item);
-            return main.Controls.OfType<ToolStrip>().SelectMany(s => Items(s.Items)).First(i => i.Tag == barItem);
-        }
-
-        private static IEnumerable<ToolStripItem> Items(ToolStripItemCollection items)
-        {
-            foreach (ToolStripItem item in items)
-            {
-                yield return item;
-                ToolStripDropDownItem dropDown = item as ToolStripDropDownItem;
-                if (dropDown != null)
-                {
-                    foreach (ToolStripItem child in Items(dropDown.DropDownItems))
-                    {
-                        yield return child;
-                    }
-                }
-            }
-        }
-
-        private void Tick(string timer)
-        {
-            typeof(System.Windows.Forms.Timer).GetMethod("OnTick", Hidden).Invoke(Field<object>(timer), new object[] { EventArgs.Empty });
+            return main.Controls.OfType<ToolStrip>().SelectMany(s => MainWindowReach.Items(s.Items)).First(i => i.Tag == barItem);
         }
 
         private static bool Pump(Func<bool> done)
@@ -513,7 +492,7 @@ namespace WelreTro.Tests
         [Fact]
         public void ThePollFillsTheMessagesMenuAndMarksTheNewestUnread()
         {
-            Tick("timerGetLastMessage");
+            MainWindowReach.Tick(main, "timerGetLastMessage");
 
             Assert.True(Pump(() => MessageCaptions().Count == 2));
             Assert.Equal(new[] { "Notice 2", "Notice 1" }, MessageCaptions());
@@ -525,7 +504,7 @@ namespace WelreTro.Tests
         [Fact]
         public void AMessagesItemOpensItsNotice()
         {
-            Tick("timerGetLastMessage");
+            MainWindowReach.Tick(main, "timerGetLastMessage");
             Assert.True(Pump(() => MessageCaptions().Count == 2));
             ToolStripItem item = ((ToolStripDropDownItem)View("barSubItemMessages")).DropDownItems[1];
 
@@ -547,14 +526,14 @@ namespace WelreTro.Tests
         [Fact]
         public void ANewNoticePopsUpAndItsClickShowsItAfterAFreshPoll()
         {
-            Tick("timerGetLastMessage");
+            MainWindowReach.Tick(main, "timerGetLastMessage");
             Assert.True(Pump(() => MessageCaptions().Count == 2));
             string alert = null;
             var opened = new List<Form>();
 
             Guard(() =>
             {
-                Tick("timerGetLastMessage");
+                MainWindowReach.Tick(main, "timerGetLastMessage");
                 Pump(() => opened.Count > 0);
             }, form =>
             {
@@ -584,7 +563,7 @@ namespace WelreTro.Tests
         [Fact]
         public void TheMessagesItemMarksTheNewestUnreadAsRead()
         {
-            Tick("timerGetLastMessage");
+            MainWindowReach.Tick(main, "timerGetLastMessage");
             Assert.True(Pump(() => Field<LabelControl>("labelControl状态").Text == "2"));
 
             View("barSubItemMessages").PerformClick();
@@ -631,7 +610,7 @@ namespace WelreTro.Tests
         [Fact]
         public void TheClockTickFillsTheClocksAndTheTrafficCaptions()
         {
-            Tick("ComCheckTimer");
+            MainWindowReach.Tick(main, "ComCheckTimer");
 
             // The date and time formats are placeholders made of digits, which print as they are.
             Assert.Equal(CallerInspector.amt(-1676015091), Field<BarStaticItem>("barStaticItem4").Caption);
@@ -648,7 +627,7 @@ namespace WelreTro.Tests
             MainForm.MarkPendingA();
             MainForm.MarkPendingB();
             MainForm.MarkPendingC();
-            Tick("blinkTimer");
+            MainWindowReach.Tick(main, "blinkTimer");
             var report = Field<BlinkIndicator>("blinkIndicatorReport");
             var green = Field<BlinkIndicator>("blinkIndicatorGreen");
             var red = Field<BlinkIndicator>("blinkIndicatorRed");
@@ -656,7 +635,7 @@ namespace WelreTro.Tests
             Assert.True(green.Blinking && red.Blinking && report.Blinking && report.Toggled);
             // Each mark starts one blink.
             green.Blinking = false;
-            Tick("blinkTimer");
+            MainWindowReach.Tick(main, "blinkTimer");
             Assert.False(green.Blinking);
 
             // Today's report file does not exist: nothing is opened.

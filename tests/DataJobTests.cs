@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.ComponentModel;
 using System.Data.SQLite;
 using System.IO;
 using System.Linq;
@@ -38,10 +39,10 @@ namespace WelreTro.Tests
             folder = Path.Combine(Path.GetTempPath(), "datajobs" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(folder);
             previousLogPath = Log.LogPath;
-            // As the start does: the log goes to a folder of its own, and the jobs' error paths
+            // As the start does: the log goes to the install folder, and the jobs' error paths
             // mark the main window.
-            Log.LogPath = folder;
             SettingsStore.SetInstallFolder(folder + Path.DirectorySeparatorChar);
+            Log.LogPath = SettingsStore.GetInstallFolder();
             main = new MainForm();
             // A fresh start has no connection counted; an open that failed after another test's
             // main window was gone may have left one.
@@ -79,12 +80,6 @@ namespace WelreTro.Tests
             SettingsStore.SetRetryCount(1);
         }
 
-        private string LogText()
-        {
-            string file = Path.Combine(folder, "RDPro.log");
-            return File.Exists(file) ? File.ReadAllText(file) : string.Empty;
-        }
-
         /// <summary>
         /// The connection string that a refused open logs, for a kind and its id as the file name
         /// takes them.
@@ -99,7 +94,7 @@ namespace WelreTro.Tests
         private int OpensTried()
         {
             string marker = CallerInspector.amt(-1676011134) + CallerInspector.amt(-1676011245);
-            string text = LogText();
+            string text = MainWindowReach.LogText();
             int count = 0;
             for (int at = text.IndexOf(marker, StringComparison.Ordinal); at >= 0; at = text.IndexOf(marker, at + 1, StringComparison.Ordinal))
             {
@@ -133,11 +128,11 @@ namespace WelreTro.Tests
 
             // DoSaveKData took the reply: the cursor the stand-in sent back is where the next load
             // starts. The data connection is then refused, and the load is free to run again.
-            Assert.True(WaitFor(() => LogText().Contains(Opened(ConnectionKind.D, 1, false))), LogText());
+            Assert.True(WaitFor(() => MainWindowReach.LogText().Contains(Opened(ConnectionKind.D, 1, false))), MainWindowReach.LogText());
             Assert.True(WaitFor(() => !(bool)Field(typeof(QuoteStore2), "_WorkFlag")));
             Assert.Equal("SYM3", Field(typeof(QuoteStore2), "_LastBeginEncryptedSymbol"));
             Assert.Equal(-1L, QuoteStore2.GetCurrentId());
-            Assert.DoesNotContain("Failed to load prices", LogText());
+            Assert.DoesNotContain("Failed to load prices", MainWindowReach.LogText());
         }
 
         [Fact]
@@ -150,7 +145,7 @@ namespace WelreTro.Tests
 
             // D, M and T each stop at the open (made without the optional suffix); the list goes
             // to ReportService, whose requests the stand-in accepts.
-            string log = LogText();
+            string log = MainWindowReach.LogText();
             Assert.Contains(Opened(ConnectionKind.D, 1, false), log);
             Assert.Contains(Opened(ConnectionKind.M, 1, false), log);
             Assert.Contains(Opened(ConnectionKind.T, 1, false), log);
@@ -185,8 +180,8 @@ namespace WelreTro.Tests
                     Assert.Equal(new[] { "stale" }, installs.GetSubKeyNames());
                     Assert.Equal(0, installs.OpenSubKey("stale").GetValue(CallerInspector.amt(-1676011500)));
                 }
-                Assert.Contains(CallerInspector.amt(-1676009626), LogText());
-                Assert.Contains(CallerInspector.amt(-1676011294) + 64 + CallerInspector.amt(-1676011320), LogText());
+                Assert.Contains(CallerInspector.amt(-1676009626), MainWindowReach.LogText());
+                Assert.Contains(CallerInspector.amt(-1676011294) + 64 + CallerInspector.amt(-1676011320), MainWindowReach.LogText());
             }
             finally
             {
@@ -207,7 +202,7 @@ namespace WelreTro.Tests
 
             List<string> seen = ModalGuard.Run(() => item.PerformClick());
 
-            Assert.Contains(Opened(ConnectionKind.D, 1, true), LogText());
+            Assert.Contains(Opened(ConnectionKind.D, 1, true), MainWindowReach.LogText());
             Assert.Single(seen);
             Assert.Contains(CallerInspector.amt(-1675986527), seen[0]);
         }
@@ -226,10 +221,10 @@ namespace WelreTro.Tests
 
                 // The worker stops the data jobs, finds no symbol list (its database does not
                 // open), and starts the jobs again.
-                Assert.True(WaitFor(() => SettingsStore.GetIsActive()), LogText());
+                Assert.True(WaitFor(() => SettingsStore.GetIsActive()), MainWindowReach.LogText());
                 Assert.Single(seen);
-                Assert.Contains(Opened(ConnectionKind.D, 1, true), LogText());
-                Assert.Contains("An error has occurred during the optimization process", LogText());
+                Assert.Contains(Opened(ConnectionKind.D, 1, true), MainWindowReach.LogText());
+                Assert.Contains("An error has occurred during the optimization process", MainWindowReach.LogText());
             }
             finally
             {
@@ -255,8 +250,8 @@ namespace WelreTro.Tests
             Assert.Null(MetastockCache.GetSecondaryGroup());
             Assert.Null(MetastockCache.GetVolumeGroup());
             Assert.True(WaitFor(() => !MetastockCache.IsSyncing()));
-            Assert.Contains(Opened(ConnectionKind.D, 1, true), LogText());
-            Assert.Contains(CallerInspector.amt(-1675982562), LogText());
+            Assert.Contains(Opened(ConnectionKind.D, 1, true), MainWindowReach.LogText());
+            Assert.Contains(CallerInspector.amt(-1675982562), MainWindowReach.LogText());
         }
 
         [Fact]
@@ -290,6 +285,22 @@ namespace WelreTro.Tests
         }
 
         [Fact]
+        public void ARefusedOpenIsLoggedToTheFileThatTheBlinkingReportIndicatorOpens()
+        {
+            Behind(Basic);
+            Assert.Null(DatabaseManager.OpenConnectionWithOptions(ConnectionKind.D, 1, true));
+            MainWindowReach.Tick(main, "blinkTimer");
+            BlinkIndicator report = (BlinkIndicator)Field(typeof(MainForm), "blinkIndicatorReport", main);
+
+            Assert.True(report.Blinking);
+            Assert.Contains(Opened(ConnectionKind.D, 1, true), MainWindowReach.LogText());
+            // The click hands the log to the shell; Mono starts the file itself, which is no program.
+            Exception started = Assert.Throws<TargetInvocationException>(() =>
+                typeof(BlinkIndicator).GetMethod("OnClick", Hidden).Invoke(report, new object[] { EventArgs.Empty }));
+            Assert.IsType<Win32Exception>(started.InnerException);
+        }
+
+        [Fact]
         public void EachDatabaseKindOpensOnlyWithItsTierAndAnIdFromOneToTheCount()
         {
             Behind(Basic);
@@ -316,7 +327,7 @@ namespace WelreTro.Tests
             Assert.Equal(3, OpensTried());
 
             // D has one file whatever the id; M and T have one per id.
-            string log = LogText();
+            string log = MainWindowReach.LogText();
             Assert.Contains(Opened(ConnectionKind.D, 2, true), log);
             Assert.Contains(Opened(ConnectionKind.M, 2, true), log);
             Assert.Contains(Opened(ConnectionKind.T, 2, true), log);
@@ -385,7 +396,7 @@ namespace WelreTro.Tests
                     new[] { "AAA", "BBB", "CCC" }.Select(s => string.Join("|", groups.Select(g => g[s] == null ? "" : g[s].Symbol))));
 
                 // Each group reads its records from its own kind of database: D, M and T.
-                string log = LogText();
+                string log = MainWindowReach.LogText();
                 Assert.Contains(Opened(ConnectionKind.D, 1, true), log);
                 Assert.Contains(Opened(ConnectionKind.M, 1, true), log);
                 Assert.Contains(Opened(ConnectionKind.T, 1, true), log);

@@ -17,13 +17,18 @@ namespace WelreTro.Tests
     }
 
     [Collection("LicenseGate")]
-    public class DataReaderHelperTests
+    public class DataReaderHelperTests : IDisposable
     {
         public DataReaderHelperTests()
         {
             // Each test begins behind the licence gate, by its own call, with no cached mapping.
             LicenseHelper.Valid = true;
             Cache.Clear();
+        }
+
+        public void Dispose()
+        {
+            LicenseHelper.Valid = false;
         }
 
         public class Row

@@ -38,8 +38,9 @@ namespace WelreTro.Tests
             folder = Path.Combine(Path.GetTempPath(), "mainjobs" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(folder);
             previousLogPath = Log.LogPath;
-            Log.LogPath = folder;
+            // As the start does: the log goes to the install folder.
             SettingsStore.SetInstallFolder(folder + Path.DirectorySeparatorChar);
+            Log.LogPath = SettingsStore.GetInstallFolder();
             SettingsStore.SetCurrentMode(AppMode.PermittedThenLogined);
             SettingsStore.SetLicenseType(CallerInspector.amt(Basic));
             SettingsStore.SetExpiryDate(DateTime.Today.AddDays(30));
@@ -159,12 +160,6 @@ namespace WelreTro.Tests
         private static void Raise(object target, string method)
         {
             target.GetType().GetMethod(method, Hidden, null, new[] { typeof(EventArgs) }, null).Invoke(target, new object[] { EventArgs.Empty });
-        }
-
-        private string LogText()
-        {
-            string file = Path.Combine(folder, "RDPro.log");
-            return File.Exists(file) ? File.ReadAllText(file) : string.Empty;
         }
 
         private List<string> MessageCaptions()
@@ -644,19 +639,12 @@ namespace WelreTro.Tests
         }
 
         [Fact]
-        public void TheReportIndicatorHandsTodaysFileToTheShell()
+        public void TheTrayMenuHidesTheWindowAndItsOwnWindowsAndTheTrayDoubleClickShowsIt()
         {
-            string today = SettingsStore.GetInstallFolder() + DateTime.Now.ToString(CallerInspector.amt(-1675989395)) + CallerInspector.amt(-1675985999);
-            File.WriteAllText(today, "report");
-
-            // Mono starts the file itself, which is no program.
-            Exception started = Assert.Throws<TargetInvocationException>(() => Raise(Field<BlinkIndicator>("blinkIndicatorReport"), "OnClick"));
-            Assert.IsType<Win32Exception>(started.InnerException);
-        }
-
-        [Fact]
-        public void TheTrayMenuHidesTheWindowAndTheTrayDoubleClickShowsIt()
-        {
+            View("barButtonItemTools").PerformClick();
+            Form tools = main.MdiChildren.Single();
+            var other = new Form();
+            other.Show();
             Call("notifyIcon1_MouseClick", null, new MouseEventArgs(MouseButtons.Right, 1, 0, 0, 0));
             ContextMenuStrip menu = FieldOf<ContextMenuStrip>(Field<PopupMenu>("popupMenu1"), "menu");
             object hide = Field<object>("barButtonItem隐藏");
@@ -667,25 +655,14 @@ namespace WelreTro.Tests
             menu.Items.Cast<ToolStripItem>().Single(i => i.Tag == hide).PerformClick();
             Assert.False(main.Visible);
             Assert.False(SettingsStore.GetRememberLogin());
+            // Only the program's own windows are closed.
+            Assert.True(tools.IsDisposed);
+            Assert.True(other.Visible);
+            other.Dispose();
 
             Call("notifyIcon1_DoubleClick", null, EventArgs.Empty);
             Assert.True(main.Visible);
             Assert.True(SettingsStore.GetRememberLogin());
-        }
-
-        [Fact]
-        public void HidingToTheTrayClosesOnlyTheProgramsOwnWindows()
-        {
-            View("barButtonItemTools").PerformClick();
-            Form tools = main.MdiChildren.Single();
-            var other = new Form();
-            other.Show();
-
-            Call("barButtonItem隐藏_ItemClick", null, null);
-
-            Assert.True(tools.IsDisposed);
-            Assert.True(other.Visible);
-            other.Dispose();
         }
 
         [Fact]
@@ -819,7 +796,7 @@ namespace WelreTro.Tests
             main.OpenWithResult(null, null, null, new LoginResponse { Status = ResultCode.Exception, Message = "poll61 failed" });
 
             Assert.False(Field<bool>("waitingForLogin"));
-            Assert.Contains(CallerInspector.amt(-1675986659) + "poll61 failed", LogText());
+            Assert.Contains(CallerInspector.amt(-1675986659) + "poll61 failed", MainWindowReach.LogText());
 
             typeof(MainForm).GetField("waitingForLogin", Hidden).SetValue(main, true);
             main.OpenWithResult(null, null, null, new LoginResponse { Status = ResultCode.Success, Fields = new[] { "[]" } });

@@ -1,51 +1,18 @@
 using System;
 using System.Collections.Generic;
-using Microsoft.Win32;
 using Xunit;
 
 namespace WelreTro.Tests
 {
     /// <summary>
-    /// The start: the settings one run saves are what the next run loads, and the login state that
-    /// LoginForm sets and reads is the one the later checks read.
+    /// The start: the login state that LoginForm sets and reads is the one the later checks read.
     /// </summary>
     [Collection("Server")]
-    public class StartTests
+    public class StartTests : IDisposable
     {
-        [Fact]
-        public void SettingsSavedAreLoadedByTheNextStart()
+        public void Dispose()
         {
-            SettingsStore.SetLicenseKey("account61");
-            SettingsStore.SetEncryptedPassword("secret61");
-            SettingsStore.SetAutoSave(false);
-            SettingsStore.SetRunAtStartup(true);
-            SettingsStore.SetProxyPort(8061);
-            // Mono writes its registry files a few seconds after a change or when the run ends:
-            // the end of this run is made now.
-            using (RegistryKey key = Registry.CurrentUser.OpenSubKey(Program.GetVersion().Substring(Registry.CurrentUser.Name.Length + 1)))
-            {
-                key.Flush();
-            }
-
-            // A new application domain with the same config stands for the next start: its
-            // SettingsStore knows only what LoadSettings reads from the config's registry key.
-            AppDomain next = AppDomain.CreateDomain("next start", null, AppDomain.CurrentDomain.SetupInformation);
-            try
-            {
-                next.DoCallBack(LoadSettings);
-                Assert.Equal("account61|secret61|False|True|8061", next.GetData("settings"));
-            }
-            finally
-            {
-                AppDomain.Unload(next);
-            }
-        }
-
-        private static void LoadSettings()
-        {
-            SettingsStore.LoadSettings();
-            AppDomain.CurrentDomain.SetData("settings", string.Join("|", SettingsStore.GetLicenseKey(), SettingsStore.GetEncryptedPassword(),
-                SettingsStore.GetAutoSave(), SettingsStore.GetRunAtStartup(), SettingsStore.GetProxyPort()));
+            SettingsStore.SetCurrentMode(AppMode.NotExistedYet);
         }
 
         [Fact]

@@ -3,6 +3,7 @@ using System.Diagnostics;
 using System.Drawing;
 using System.IO;
 using System.Reflection;
+using System.Runtime.InteropServices;
 using System.Windows.Forms;
 using DevExpress.XtraEditors;
 
@@ -18,14 +19,10 @@ public static class AppInfo
     public static readonly int oo = 0x8001;
 
     /// <summary>
-    /// Posts a window message. Windows' PostMessage is not available under Mono, and the running
-    /// instance cannot be reached from another process without it, so nothing is posted: the
-    /// call returns false and never throws.
+    /// Windows' PostMessage: posts a window message to the window (65535: every top-level window).
     /// </summary>
-    public static bool oq(IntPtr hWnd, IntPtr msg, IntPtr wParam, IntPtr lParam)
-    {
-        return false;
-    }
+    [DllImport("user32.dll", EntryPoint = "PostMessage")]
+    public static extern bool oq(IntPtr hWnd, IntPtr msg, IntPtr wParam, IntPtr lParam);
 
     /// <summary>
     /// Closes the form that owns the window handle.
@@ -113,7 +110,7 @@ public static class AppInfo
         startInfo.UseShellExecute = true;
         if (elevated)
         {
-            startInfo.Verb = "runas";
+            startInfo.Verb = CallerInspector.amt(-1675975286);
         }
         using (Process process = Process.Start(startInfo))
         {

@@ -4,12 +4,11 @@ using System.IO;
 namespace WelreTro.Utils
 {
     /// <summary>
-    /// Appends time-stamped lines to a log file in the folder LogPath. Nothing is written before
-    /// LogPath is set.
+    /// Appends time-stamped lines to today's log file in the folder LogPath, the file that the main
+    /// window's report indicator opens. Nothing is written before LogPath is set.
     /// </summary>
     public static class Log
     {
-        private const string FileName = "RDPro.log";
         private static readonly object syncRoot = new object();
 
         public static string LogPath { get; set; }
@@ -24,8 +23,8 @@ namespace WelreTro.Utils
             {
                 try
                 {
-                    File.AppendAllText(Path.Combine(LogPath, FileName),
-                        DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss.fff") + " " + message + Environment.NewLine);
+                    File.AppendAllText(LogPath + DateTime.Now.ToString(CallerInspector.amt(-1675989395)) + CallerInspector.amt(-1675985999),
+                        DateTime.Now.ToString() + " " + message + Environment.NewLine);
                 }
                 catch (IOException)
                 {

@@ -520,7 +520,7 @@ public sealed class RecordListForm2 : BaseForm
     public string ExportToExcel()
     {
         SaveFileDialog save = new SaveFileDialog();
-        save.Filter = "Excel (*.xlsx)|*.xlsx|Excel (*.xls)|*.xls";
+        save.Filter = Language.getLanguageString("FILE_FILTER_EXCEL");
         if (save.ShowDialog(this) != DialogResult.OK)
         {
             return null;

@@ -24,18 +24,14 @@ namespace DevExpress.XtraBars.Alerter
 
     public class AlertInfo
     {
-        public AlertInfo(string caption, string text) : this(caption, text, null) { }
-
-        public AlertInfo(string caption, string text, Image image)
+        public AlertInfo(string caption, string text)
         {
             Caption = caption;
             Text = text;
-            Image = image;
         }
 
         public string Caption { get; set; }
         public string Text { get; set; }
-        public Image Image { get; set; }
         public object Tag { get; set; }
     }
 
@@ -55,10 +51,6 @@ namespace DevExpress.XtraBars.Alerter
 
         public event AlertClickEventHandler AlertClick;
 
-        public void Show(Form owner, string caption, string text) { Show(owner, new AlertInfo(caption, text)); }
-
-        public void Show(Form owner, string caption, string text, Image image) { Show(owner, new AlertInfo(caption, text, image)); }
-
         public void Show(Form owner, AlertInfo info)
         {
             AlertWindow window = new AlertWindow();
@@ -74,8 +66,6 @@ namespace DevExpress.XtraBars.Alerter
             Label caption = new Label { Dock = DockStyle.Top, Height = 20, UseMnemonic = false, Text = Plain(info.Caption) };
             caption.Font = new Font(caption.Font, FontStyle.Bold);
             body.Controls.Add(text);
-            if (info.Image != null)
-                body.Controls.Add(new PictureBox { Dock = DockStyle.Left, Width = 40, Image = info.Image, SizeMode = PictureBoxSizeMode.Zoom });
             body.Controls.Add(caption);
             window.Controls.Add(body);
             foreach (Control c in new Control[] { window, body, text, caption })

@@ -176,15 +176,18 @@ namespace WelreTro.Tests
         }
 
         [Fact]
-        public void Table_MappingIsFixedByTheFirstTableForAType()
+        public void Table_EachLayoutOfATypeMapsByItsOwnColumns()
         {
             DataReaderHelper.FromDataTable<Pair>(PairTable("First", "Second", "1", "2"));
 
-            // The same columns in the other order are still read by the first table's indexes.
+            // The same columns in the other order, then fewer columns, after the first table.
             Pair p = DataReaderHelper.FromDataTable<Pair>(PairTable("Second", "First", "2", "1"))[0];
+            Pair q = DataReaderHelper.FromDataTable<Pair>(OneColumn("Second", typeof(string), "2"))[0];
 
-            Assert.Equal("2", p.First);
-            Assert.Equal("1", p.Second);
+            Assert.Equal("1", p.First);
+            Assert.Equal("2", p.Second);
+            Assert.Null(q.First);
+            Assert.Equal("2", q.Second);
         }
 
         // DataTable: the null and type rules of each converter.
@@ -198,10 +201,21 @@ namespace WelreTro.Tests
         }
 
         [Fact]
-        public void Table_NullNumberFailsToParse()
+        public void Table_NullNumbersAndDatesAreSkipped()
         {
-            Assert.Throws<FormatException>(() =>
-                DataReaderHelper.FromDataTable<IntOnly>(OneColumn("UserId", typeof(int), DBNull.Value)));
+            DataTable tb = RowTable();
+            tb.Rows.Add(tb.NewRow());
+
+            List<Row> rows = DataReaderHelper.FromDataTable<Row>(tb);
+
+            Assert.Equal(3, rows.Count);
+            AssertFirstRow(rows[0]);
+            Assert.Equal(0, rows[2].UserId);
+            Assert.Equal(0L, rows[2].Big);
+            Assert.Equal(default(DateTime), rows[2].When);
+            Assert.Equal(0.0, rows[2].Ratio);
+            Assert.Equal(0f, rows[2].Part);
+            Assert.Equal(0m, rows[2].Money);
         }
 
         [Fact]
@@ -212,12 +226,15 @@ namespace WelreTro.Tests
         }
 
         [Fact]
-        public void Table_BoolIsTrueOnlyForTextOne()
+        public void Table_BoolIsTrueForTextOneOrABooleanTrue()
         {
             List<BoolOnly> rows = DataReaderHelper.FromDataTable<BoolOnly>(
                 OneColumn("Active", typeof(string), "1", "True", "0", DBNull.Value));
+            List<BoolOnly> flags = DataReaderHelper.FromDataTable<BoolOnly>(
+                OneColumn("Active", typeof(bool), true, false));
 
             Assert.Equal(new[] {true, false, false, false}, rows.ConvertAll(r => r.Active).ToArray());
+            Assert.Equal(new[] {true, false}, flags.ConvertAll(r => r.Active).ToArray());
         }
 
         // DbDataReader.
@@ -229,18 +246,45 @@ namespace WelreTro.Tests
 
             Assert.Equal(2, rows.Count);
             AssertFirstRow(rows[0]);
-            // A bool column is read as Int32, and any number but 1 is false.
+            // A number column is read as Int32, and any number but 1 is false; a boolean column
+            // gives its own value.
             Assert.False(rows[1].Active);
+            List<BoolOnly> flags = DataReaderHelper.FromReader<BoolOnly>(
+                OneColumn("Active", typeof(bool), true, false).CreateDataReader());
+            Assert.Equal(new[] {true, false}, flags.ConvertAll(r => r.Active).ToArray());
         }
 
         [Fact]
-        public void Reader_TypedGettersDoNotConvert()
+        public void Reader_NullIsSkippedButOtherTypesAreNotConverted()
         {
-            // Neither DBNull nor a column of another type is converted: both throw when read.
-            Assert.Throws<InvalidCastException>(() =>
-                DataReaderHelper.FromReader<TextOnly>(OneColumn("Name", typeof(string), DBNull.Value).CreateDataReader()));
+            DataTable tb = RowTable();
+            tb.Rows.Add(tb.NewRow());
+
+            List<Row> rows = DataReaderHelper.FromReader<Row>(tb.CreateDataReader());
+
+            Assert.Equal(3, rows.Count);
+            AssertFirstRow(rows[0]);
+            Assert.Null(rows[2].Name);
+            Assert.Equal(0, rows[2].UserId);
+            Assert.Equal(default(DateTime), rows[2].When);
+            Assert.False(rows[2].Active);
+            // A column of another type is not converted: it throws when read.
             Assert.Throws<InvalidCastException>(() =>
                 DataReaderHelper.FromReader<IntOnly>(OneColumn("UserId", typeof(string), "42").CreateDataReader()));
+        }
+
+        [Fact]
+        public void Reader_EachLayoutOfATypeMapsByItsOwnColumns()
+        {
+            DataReaderHelper.FromReader<Pair>(PairTable("First", "Second", "1", "2").CreateDataReader());
+
+            Pair p = DataReaderHelper.FromReader<Pair>(PairTable("Second", "First", "2", "1").CreateDataReader())[0];
+            Pair q = DataReaderHelper.FromReader<Pair>(OneColumn("Second", typeof(string), "2").CreateDataReader())[0];
+
+            Assert.Equal("1", p.First);
+            Assert.Equal("2", p.Second);
+            Assert.Null(q.First);
+            Assert.Equal("2", q.Second);
         }
 
         [Fact]

@@ -20,7 +20,7 @@ namespace WelreTro.Data
         {
             public object GetProeprtyValue(DbDataReader dr)
             {
-                return _index < 0 ? null : _filed(dr, _index);
+                return _index < 0 || dr.IsDBNull(_index) ? null : _filed(dr, _index);
             }
         }
     }

@@ -72,49 +72,49 @@ namespace WelreTro.Data
 
         private static object GetDataRowInt(DataRow e, int column)
         {
-            // Parsing uses the current culture. A DBNull value becomes an empty string, and the
-            // parse then throws a FormatException.
+            // Parsing uses the current culture. A DBNull value is skipped, leaving the property
+            // unset.
             string value = e[column].ToString();
-            return int.Parse(value);
+            return e.IsNull(column) ? null : (object)int.Parse(value);
         }
 
         private static object GetDataRowLong(DataRow e, int column)
         {
             string value = e[column].ToString();
-            return long.Parse(value);
+            return e.IsNull(column) ? null : (object)long.Parse(value);
         }
 
         private static object GetDataRowDateTime(DataRow e, int column)
         {
             // This is a direct unboxing cast, so the column must already hold a DateTime. A DBNull
-            // or string value throws an InvalidCastException.
-            return (DateTime)e[column];
+            // value is skipped, and a string value throws an InvalidCastException.
+            return e.IsNull(column) ? null : (object)(DateTime)e[column];
         }
 
         private static object GetDataRowBool(DataRow e, int column)
         {
-            // Only a value whose text is exactly "1" becomes true. "True", "0" and DBNull all give
-            // false.
-            bool value = e[column].ToString() == "1";
+            // A boolean column gives its own value. Otherwise only a value whose text is exactly
+            // "1" becomes true. "True", "0" and DBNull all give false.
+            bool value = (e[column] is bool) ? (bool)e[column] : e[column].ToString() == "1";
             return value;
         }
 
         private static object GetDataRowDouble(DataRow e, int column)
         {
             string value = e[column].ToString();
-            return double.Parse(value);
+            return e.IsNull(column) ? null : (object)double.Parse(value);
         }
 
         private static object GetDataRowFloat(DataRow e, int column)
         {
             string value = e[column].ToString();
-            return float.Parse(value);
+            return e.IsNull(column) ? null : (object)float.Parse(value);
         }
 
         private static object GetDataRowDecimal(DataRow e, int column)
         {
             string value = e[column].ToString();
-            return decimal.Parse(value);
+            return e.IsNull(column) ? null : (object)decimal.Parse(value);
         }
 
         /// <summary>
@@ -129,11 +129,15 @@ namespace WelreTro.Data
             {
                 Type typeFromHandle = typeof(T);
                 string text = ".DataRowMapper:" + typeFromHandle.ToString();
+                // The cache key holds the table's column names in order, so a table of another
+                // layout gets its own column indexes.
+                foreach (DataColumn column in tb.Columns)
+                {
+                    text = text + "," + column.ColumnName;
+                }
                 // Properties are fetched on every call. The cached array is indexed against this
                 // order.
                 PropertyInfo[] properties = typeFromHandle.GetProperties();
-                // The cache key depends only on T. Later calls for the same T reuse the column
-                // indexes taken from the first table seen, whatever columns that later table has.
                 CustomProperty[] array = (CustomProperty[])Cache.Get(text);
                 if (array == null)
                 {
@@ -223,7 +227,7 @@ namespace WelreTro.Data
                 {
                     // For reference types default(T) is null, so a new instance is created. For
                     // value types the default value is used as the starting object.
-                    T val = (default(T) != null) ? default(T) : Activator.CreateInstance<T>();
+                    object val = (default(T) != null) ? default(T) : Activator.CreateInstance<T>();
                     for (int j = 0; j < num; j++)
                     {
                         object obj = array[j].GetProeprtyValue(row);
@@ -234,7 +238,7 @@ namespace WelreTro.Data
                             properties[j].SetValue(val, obj, null);
                         }
                     }
-                    list.Add(val);
+                    list.Add((T)val);
                 }
             }
             return list;
@@ -242,8 +246,8 @@ namespace WelreTro.Data
 
         private static object GetString(DbDataReader e, int column)
         {
-            // The typed getters do no conversion. A DBNull value or a column of another type
-            // throws when read.
+            // The typed getters do no conversion. A DBNull value is skipped before they are
+            // called, but a column of another type throws when read.
             return e.GetString(column);
         }
 
@@ -264,9 +268,9 @@ namespace WelreTro.Data
 
         private static object GetBool(DbDataReader e, int column)
         {
-            // The column must be readable as Int32. Only 1 becomes true, and any other number
-            // becomes false.
-            return e.GetInt32(column) == 1;
+            // A boolean column gives its own value. Otherwise the column must be readable as
+            // Int32. Only 1 becomes true, and any other number becomes false.
+            return (e.GetFieldType(column) == typeof(bool)) ? e.GetBoolean(column) : e.GetInt32(column) == 1;
         }
 
         private static object GetDouble(DbDataReader e, int column)
@@ -288,8 +292,13 @@ namespace WelreTro.Data
         {
             Type typeFromHandle = typeof(T);
             // This key differs from the DataTable key, so the same T keeps separate mappings for
-            // tables and for readers. Each mapping is fixed by the first result seen.
+            // tables and for readers. Like that key, it holds the column names in order, so a
+            // result of another layout gets its own mapping.
             string text = ".DbReaderMapper:" + typeFromHandle.ToString();
+            for (int i = 0; i < dr.FieldCount; i++)
+            {
+                text = text + "," + dr.GetName(i);
+            }
             PropertyInfo[] properties = typeFromHandle.GetProperties();
             DbReaderProperty[] array = (DbReaderProperty[])Cache.Get(text);
             if (array == null)
@@ -297,7 +306,7 @@ namespace WelreTro.Data
                 lock (_lock)
                 {
                     // This is the same check inside the lock as in FromDataTable, so the mapping
-                    // is built once per T.
+                    // is built once per T and layout.
                     array = (DbReaderProperty[])Cache.Get(text);
                     if (array == null)
                     {
@@ -394,7 +403,7 @@ namespace WelreTro.Data
         {
             Type typeFromHandle = typeof(T);
             // For reference types a new instance is created. For value types default(T) is used.
-            T result = (default(T) == null) ? Activator.CreateInstance<T>() : default(T);
+            object result = (default(T) == null) ? Activator.CreateInstance<T>() : default(T);
             // The indexes into properties assume the mapper array was built from this same
             // property order.
             PropertyInfo[] properties = typeFromHandle.GetProperties();
@@ -406,7 +415,7 @@ namespace WelreTro.Data
                     properties[i].SetValue(result, obj, null);
                 }
             }
-            return result;
+            return (T)result;
         }
 
         /// <summary>

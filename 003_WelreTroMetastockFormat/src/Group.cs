@@ -244,10 +244,13 @@ namespace WelreTro.Metastock.Format
 
         public void RemoveTicker(string symbol)
         {
-            var tk = QuickSearchHelper.ValueOf<Ticker, string>(tickers, symbol, Ticker.CompareWith);
-            if (tk != null)
+            lock (lockObj)
             {
-                RemoveTicker(tk);
+                var tk = QuickSearchHelper.ValueOf<Ticker, string>(tickers, symbol, Ticker.CompareWith);
+                if (tk != null)
+                {
+                    RemoveTicker(tk);
+                }
             }
         }
 
@@ -260,99 +263,102 @@ namespace WelreTro.Metastock.Format
                 return;
             }
 
-            // The removed ticker's file must be deleted before any File.Move below, because the
-            // moved file takes over this same name.
-            if (File.Exists(ticker.FileName))
+            lock (lockObj)
             {
-                File.Delete(ticker.FileName);
-            }
-
-            // FileSeq is 1-based, while record indexes are 0-based.
-            int seq = ticker.FileSeq - 1;
-            Ticker tk;
-            if (!ticker.IsNemas())
-            {
-                var te1 = (EmasterRecord) emasterA[seq];
-                var tt1 = (XmasterRecord) xmasterA[seq];
-
-                // Removing an emaster ticker while nemas entries exist moves the last nemas ticker
-                // into the freed slot. Its file takes the removed ticker's name, its nemas record
-                // is dropped, and the emaster/xmaster pair is rewritten with its data and the
-                // freed FileSeq. This keeps the numbering compact.
-                if (nemasA.Count() > 0)
+                // The removed ticker's file must be deleted before any File.Move below, because the
+                // moved file takes over this same name.
+                if (File.Exists(ticker.FileName))
                 {
-                    var muchPos = nemasA.Count() - 1;
-                    tk = QuickSearchHelper.ValueOf<Ticker, string>(tickers, nemasA[muchPos].Symbol, Ticker.CompareWith);
-
-                    if (File.Exists(tk.FileName))
-                    {
-                        File.Move(tk.FileName, ticker.FileName);
-                    }
-
-                    nemasA.Remove();
-
-                    ConvertHelper.Convert<EmasterRecord>(tk, te1);
-                    te1.Seq = ticker.FileSeq;
-                    ConvertHelper.Convert<XmasterRecord>(tk, tt1);
-                    tt1.Seq = ticker.FileSeq;
-                    tt1.ShortName = tt1.Symbol;
-
-                    tk.SetTickerInfo(tt1);
-                    tk.SetTickerData(te1);
+                    File.Delete(ticker.FileName);
                 }
-                else
+
+                // FileSeq is 1-based, while record indexes are 0-based.
+                int seq = ticker.FileSeq - 1;
+                Ticker tk;
+                if (!ticker.IsNemas())
                 {
-                    // With no nemas entries, the last emaster/xmaster pair fills the gap and the
-                    // tail is trimmed. If the removed ticker is already last, only the trim
-                    // happens.
-                    var lastPos = emasterA.Count() - 1;
-                    if (seq != lastPos)
+                    var te1 = (EmasterRecord) emasterA[seq];
+                    var tt1 = (XmasterRecord) xmasterA[seq];
+
+                    // Removing an emaster ticker while nemas entries exist moves the last nemas ticker
+                    // into the freed slot. Its file takes the removed ticker's name, its nemas record
+                    // is dropped, and the emaster/xmaster pair is rewritten with its data and the
+                    // freed FileSeq. This keeps the numbering compact.
+                    if (nemasA.Count() > 0)
                     {
-                        tk = QuickSearchHelper.ValueOf<Ticker, string>(tickers, emasterA[lastPos].Symbol, Ticker.CompareWith);
+                        var muchPos = nemasA.Count() - 1;
+                        tk = QuickSearchHelper.ValueOf<Ticker, string>(tickers, nemasA[muchPos].Symbol, Ticker.CompareWith);
+
                         if (File.Exists(tk.FileName))
                         {
                             File.Move(tk.FileName, ticker.FileName);
                         }
 
-                        emasterA[seq] = emasterA[lastPos];
-                        emasterA[seq].Seq = ticker.FileSeq;
-                        xmasterA[seq] = xmasterA[lastPos];
-                        xmasterA[seq].Seq = ticker.FileSeq;
-                        tk.SetTickerInfo(xmasterA[seq]);
-                        tk.SetTickerData(emasterA[seq]);
-                    }
+                        nemasA.Remove();
 
-                    emasterA.Remove();
-                    xmasterA.Remove();
-                }
-            }
-            else
-            {
-                // Nemas FileSeq numbers carry on past the emaster range, so the index is FileSeq
-                // minus RequiredCount(). For example, with RequiredCount() 4 and FileSeq 6, the
-                // index is 5 - 4 + 1 = 2.
-                seq = seq - nemasA.RequiredCount() + 1;
-                var lastPos = nemasA.Count() - 1;
-                if (seq != lastPos)
-                {
-                    tk = QuickSearchHelper.ValueOf<Ticker, string>(tickers, nemasA[lastPos].Symbol, Ticker.CompareWith);
-                    if (File.Exists(tk.FileName))
+                        ConvertHelper.Convert<EmasterRecord>(tk, te1);
+                        te1.Seq = ticker.FileSeq;
+                        ConvertHelper.Convert<XmasterRecord>(tk, tt1);
+                        tt1.Seq = ticker.FileSeq;
+                        tt1.ShortName = tt1.Symbol;
+
+                        tk.SetTickerInfo(tt1);
+                        tk.SetTickerData(te1);
+                    }
+                    else
                     {
-                        File.Move(tk.FileName, ticker.FileName);
+                        // With no nemas entries, the last emaster/xmaster pair fills the gap and the
+                        // tail is trimmed. If the removed ticker is already last, only the trim
+                        // happens.
+                        var lastPos = emasterA.Count() - 1;
+                        if (seq != lastPos)
+                        {
+                            tk = QuickSearchHelper.ValueOf<Ticker, string>(tickers, emasterA[lastPos].Symbol, Ticker.CompareWith);
+                            if (File.Exists(tk.FileName))
+                            {
+                                File.Move(tk.FileName, ticker.FileName);
+                            }
+
+                            emasterA[seq] = emasterA[lastPos];
+                            emasterA[seq].Seq = ticker.FileSeq;
+                            xmasterA[seq] = xmasterA[lastPos];
+                            xmasterA[seq].Seq = ticker.FileSeq;
+                            tk.SetTickerInfo(xmasterA[seq]);
+                            tk.SetTickerData(emasterA[seq]);
+                        }
+
+                        emasterA.Remove();
+                        xmasterA.Remove();
+                    }
+                }
+                else
+                {
+                    // Nemas FileSeq numbers carry on past the emaster range, so the index is FileSeq
+                    // minus RequiredCount(). For example, with RequiredCount() 4 and FileSeq 6, the
+                    // index is 5 - 4 + 1 = 2.
+                    seq = seq - nemasA.RequiredCount() + 1;
+                    var lastPos = nemasA.Count() - 1;
+                    if (seq != lastPos)
+                    {
+                        tk = QuickSearchHelper.ValueOf<Ticker, string>(tickers, nemasA[lastPos].Symbol, Ticker.CompareWith);
+                        if (File.Exists(tk.FileName))
+                        {
+                            File.Move(tk.FileName, ticker.FileName);
+                        }
+
+                        nemasA[seq] = nemasA[lastPos];
+                        nemasA[seq].Seq = ticker.FileSeq;
+
+                        tk.SetTickerInfo(nemasA[seq]);
+                        tk.SetTickerData(null);
                     }
 
-                    nemasA[seq] = nemasA[lastPos];
-                    nemasA[seq].Seq = ticker.FileSeq;
-
-                    tk.SetTickerInfo(nemasA[seq]);
-                    tk.SetTickerData(null);
+                    nemasA.Remove();
                 }
 
-                nemasA.Remove();
+                tickers.Remove(ticker);
+                changed = true;
             }
-
-            tickers.Remove(ticker);
-            changed = true;
         }
 
         public Ticker this[int i]

@@ -414,6 +414,36 @@ namespace WelreTro.Tests
         }
 
         [Fact]
+        public void AFailedReplyToAHistoryRequestGivesItsSymbolBack()
+        {
+            Behind(Enterprise);
+            SettingsStore.SetIsActive(true);
+            LoginResponse failed = new LoginResponse { Status = ResultCode.Exception };
+            List<string> kept = new List<string>();
+            // A quote that asks for history leaves its symbol claimed for the reply's handler; a
+            // reply that failed (as a batch that cannot reach the server does) must give it back.
+            // Each store's claim list and that handler:
+            foreach (Tuple<Type, string, string> store in new[]
+            {
+                Tuple.Create(typeof(BarStore), "_CachedSecurityDates", "_UpdateLatestMarketItemHandler"),
+                Tuple.Create(typeof(QuoteCache), "m_downloadingStockList", "SaveHistoryKLine"),
+                Tuple.Create(typeof(QuoteStore), "QueueClose", "UpdateEODThreadProc"),
+            })
+            {
+                SortedList<string, int> claimed = (SortedList<string, int>)Field(store.Item1, store.Item2);
+                claimed.Add("VNM", 1);
+                // The request's parameter in the layout the handler reads (its separator is a
+                // placeholder in the request): symbol, time of the base record, start time.
+                store.Item1.GetMethod(store.Item3, Hidden).Invoke(null, new object[] { string.Empty, "VNM;100;160", null, failed });
+                if (claimed.Remove("VNM"))
+                {
+                    kept.Add(store.Item3);
+                }
+            }
+            Assert.Empty(kept);
+        }
+
+        [Fact]
         public void TheQueueSendsWhatWaitsInBatchesOfTheBatchSize()
         {
             // With 0 or less, each call goes alone.

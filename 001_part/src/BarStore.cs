@@ -30,13 +30,16 @@ public static class BarStore
 
     private static void _CacheMarketItem(string encrypted_symbol, PriceBar2 item)
     {
-        int _i = _CachedMarketItems.IndexOfKey(encrypted_symbol);
-        if (_i >= 0)
+        lock (_CCB)
         {
-            _CachedMarketItems[encrypted_symbol] = item;
-            return;
+            int _i = _CachedMarketItems.IndexOfKey(encrypted_symbol);
+            if (_i >= 0)
+            {
+                _CachedMarketItems[encrypted_symbol] = item;
+                return;
+            }
+            _CachedMarketItems.Add(encrypted_symbol, item);
         }
-        _CachedMarketItems.Add(encrypted_symbol, item);
     }
 
     /// <summary>
@@ -44,8 +47,11 @@ public static class BarStore
     /// </summary>
     private static PriceBar2 _GetMarketItem(string encrypted_symbol, SQLiteConnection cn)
     {
-        int _i = _CachedMarketItems.IndexOfKey(encrypted_symbol);
-        if (_i >= 0) return _CachedMarketItems.Values[_i];
+        lock (_CCB)
+        {
+            int _i = _CachedMarketItems.IndexOfKey(encrypted_symbol);
+            if (_i >= 0) return _CachedMarketItems.Values[_i];
+        }
         using (SQLiteCommand _cmd = new SQLiteCommand("SELECT * FROM Symbol WHERE EncryptedSymbol=@__es", cn))
         {
             _cmd.Parameters.Add("@__es", DbType.String).Value = DatabaseManager.GetEncryptedSymbol(encrypted_symbol);
@@ -55,10 +61,8 @@ public static class BarStore
             List<PriceBar2> _items = DataReaderHelper.FromDataTable<PriceBar2>(_ds.Tables[0]);
             if (_items.Count > 0)
             {
-                if (_i >= 0)
+                lock (_CCB)
                     _CachedMarketItems[encrypted_symbol] = _items[0];
-                else
-                    _CachedMarketItems.Add(encrypted_symbol, _items[0]);
                 return _items[0];
             }
             return null;
@@ -92,7 +96,7 @@ public static class BarStore
                 using (SQLiteCommand _cmd = new SQLiteCommand(_k_cn))
                 {
                     _cmd.CommandText = "UPDATE KReptItems SET ClosePx=@__cp, HighPx=@__hp, LowPx=@__lp, Vol=@__v, " +
-                        "BuyVol=@__bv, SellVol=@__sv, TradingTime=@__t WHERE EncryptedSymbol=@__es AND (TradingTime/60/60) = @__tt";
+                        "BuyVol=@__bv, SellVol=@__sv, TradingTime=@__t WHERE EncryptedSymbol=@__es AND (TradingTime/60) = @__tt";
                     _cmd.Parameters.Add("@__cp", DbType.Double).Value = k_item.MClosePx;
                     _cmd.Parameters.Add("@__hp", DbType.Double).Value = k_item.MHighPx;
                     _cmd.Parameters.Add("@__lp", DbType.Double).Value = k_item.MLowPx;
@@ -164,6 +168,10 @@ public static class BarStore
         PriceBar2 _k_latest_item;
         try
         {
+            // param is ';'-separated: args[0] is the symbol and args[2] is the time to ask for
+            // when more pages follow. The symbol is read first, so every return releases it.
+            string[] args = param.Split(new char[] { ';' }, StringSplitOptions.RemoveEmptyEntries);
+            _symbol = args[0];
             if (ShutdownSignal.NeedToStop || !SettingsStore.GetIsActive()) return;
             if (evtOp.Status == ResultCode.Discarded) return;
             if (evtOp.Status != ResultCode.OK)
@@ -172,10 +180,6 @@ public static class BarStore
                 MainForm.MarkPendingC();
                 return;
             }
-            // param is ';'-separated: args[0] is the symbol and args[2] is the time to ask for
-            // when more pages follow.
-            string[] args = param.Split(new char[] { ';' }, StringSplitOptions.RemoveEmptyEntries);
-            _symbol = args[0];
             _cache_item = DatabaseManager.FindSymbol(_symbol);
             _items = DataParserHelper.DecodeArray<PriceBar2>(evtOp.Fields[0].ToString());
             if (_items.Count == 0) return;
@@ -184,13 +188,13 @@ public static class BarStore
             _k_cn = DatabaseManager.OpenConnectionWithOptions(ConnectionKind.M, _cache_item.CID, false);
             if (_k_cn == null) return;
             // A Fields[1] of "1" means more bars remain. The next page is requested from the last
-            // bar of this one, and the symbol stays in progress.
-            _x = evtOp.Fields[1] == "1";
+            // bar of this one, and once it is, the symbol stays in progress.
             _k_latest_item = _items[_items.Count - 1];
-            if (_x)
+            if (evtOp.Fields[1] == "1")
             {
                 long _next_time = long.Parse(args[2]);
                 TradingApi.QueryQuotes(_symbol, _next_time, _k_latest_item, _UpdateLatestMarketItemHandler);
+                _x = true;
             }
             _tran = DatabaseManager.BeginTransaction(_k_cn);
             using (_cmd = new System.Data.SQLite.SQLiteCommand(_k_cn))
@@ -215,8 +219,8 @@ public static class BarStore
                 {
                     if (ShutdownSignal.NeedToStop || !SettingsStore.GetIsActive()) return;
                     MainForm.MarkPendingB();
-                    // The delete of rows at or after each bar's bucket runs until one removes
-                    // nothing. From then on every bar is inserted without another delete.
+                    // The delete of rows at or after the first bar's bucket runs once, so stored
+                    // rows that the page overlaps are replaced. Every bar is then inserted.
                     if (!_clear)
                         _cmd.CommandText = "DELETE FROM KReptItems WHERE EncryptedSymbol=@__es AND (TradingTime/60)>=@__tt";
                     // Parameters are rebuilt on each pass, which also drops the adjustment
@@ -234,13 +238,12 @@ public static class BarStore
                     _cmd.Parameters.Add("@__t", DbType.Int64).Value = _subitem.TradingTime;
                     _cmd.Parameters.Add("@__es", DbType.String).Value = _cache_item.EncryptedSymbol;
                     _cmd.Parameters.Add("@__tt", DbType.Int64).Value = (_subitem.TradingTime / 60L);
-                    if (_clear || _cmd.ExecuteNonQuery() == 0)
-                    {
-                        _clear = true;
-                        _cmd.CommandText = "INSERT INTO KReptItems(AdjustRate, OpenPx, ClosePx, HighPx, LowPx, RefPx, Vol, BuyVol, SellVol, TradingTime, EncryptedSymbol)" +
-                            "VALUES (@__ar, @__op, @__cp, @__hp, @__lp, @__rp, @__v, @__bv, @__sv, @__t, @__es)";
+                    if (!_clear)
                         _cmd.ExecuteNonQuery();
-                    }
+                    _clear = true;
+                    _cmd.CommandText = "INSERT INTO KReptItems(AdjustRate, OpenPx, ClosePx, HighPx, LowPx, RefPx, Vol, BuyVol, SellVol, TradingTime, EncryptedSymbol)" +
+                        "VALUES (@__ar, @__op, @__cp, @__hp, @__lp, @__rp, @__v, @__bv, @__sv, @__t, @__es)";
+                    _cmd.ExecuteNonQuery();
                 }
             }
             DatabaseManager.CommitTransaction(_tran);

@@ -63,7 +63,7 @@ public sealed class CacheRebuildDialog : BaseForm
             return;
         }
         CacheRebuildDialog optimize2 = new CacheRebuildDialog();
-        optimize2.hidden = true;
+        optimize2.hidden = hidden;
         optimize2.ShowDialog();
     }
 
@@ -88,7 +88,7 @@ public sealed class CacheRebuildDialog : BaseForm
     {
         int progress;
         int maximum;
-        SQLiteCommand command;
+        SQLiteCommand command = null;
         int num3;
         MethodInvoker method = null;
         // Marks the store inactive and waits for the database manager to be idle before any
@@ -124,7 +124,7 @@ public sealed class CacheRebuildDialog : BaseForm
                             // closed automatically.
                             return;
                         }
-                        command.CommandText = "select sum(1) from SecuritiesEOD where (Date is not null) and (SecKey = @p1)";
+                        command.CommandText = "select count(*) from SecuritiesEOD where (Date is not null) and (SecKey = @p1)";
                         command.Connection = connection;
                         command.Parameters.Clear();
                         DbParameter parameter = command.Parameters.Add("@p1", DbType.String);
@@ -133,7 +133,7 @@ public sealed class CacheRebuildDialog : BaseForm
                         {
                             // In SQLite a limit of -1 means no limit. The subquery skips the first
                             // N dates in ascending order and selects every later one.
-                            command.CommandText = "delete from SecuritiesEOD where (Date is not null) and (Date in (select Date from (select Date from SecuritiesEOD where (SecKey = @p1) order by Date limit -1 offset " + progress + ")))";
+                            command.CommandText = "delete from SecuritiesEOD where (SecKey = @p1) and (Date is not null) and (Date in (select Date from (select Date from SecuritiesEOD where (SecKey = @p1) order by Date limit -1 offset " + progress + ")))";
                             command.ExecuteNonQuery();
                         }
                         this.progress++;
@@ -198,14 +198,14 @@ public sealed class CacheRebuildDialog : BaseForm
                             progress = this.symbols.IndexOf(item2.Symbol) >= 0 ? this.keepRowsSpecial : this.keepRows;
                             maximum = (int)(progress * 1.2);
                             connection = DatabaseManager.OpenConnectionWithOptions(ConnectionKind.T, item2.CID, false);
-                            command.CommandText = "select sum(1) from SecuritiesEOD where (Date is not null) and (SecKey = @p1)";
+                            command.CommandText = "select count(*) from SecuritiesEOD where (Date is not null) and (SecKey = @p1)";
                             command.Connection = connection;
                             command.Parameters.Clear();
                             DbParameter parameter2 = command.Parameters.Add("@p1", DbType.String);
                             parameter2.Value = item2.EncryptedSymbol;
                             if (Convert.ToInt32(command.ExecuteScalar()) >= maximum)
                             {
-                                command.CommandText = "delete from SecuritiesEOD where (Date is not null) and (Date in (select Date from (select Date from SecuritiesEOD where (SecKey = @p1) order by Date limit -1 offset " + progress + ")))";
+                                command.CommandText = "delete from SecuritiesEOD where (SecKey = @p1) and (Date is not null) and (Date in (select Date from (select Date from SecuritiesEOD where (SecKey = @p1) order by Date limit -1 offset " + progress + ")))";
                                 command.ExecuteNonQuery();
                             }
                             this.progress++;
@@ -284,6 +284,8 @@ public sealed class CacheRebuildDialog : BaseForm
             // Set in finally so the timer always stops and Cancel comes back, whatever path the
             // worker takes.
             this.isRun = false;
+            if (command != null)
+                command.Dispose();
             SettingsStore.SetIsActive(true);
         }
     }

@@ -89,7 +89,7 @@ public sealed class PriceBar2
 
 /// <summary>
 /// Keeps per-symbol state shared by live trade updates and history downloads. Every access to
-/// m_downloadingStockList happens inside a lock on m_syncObject.
+/// m_downloadingStockList and m_lastValidKlineList happens inside a lock on m_syncObject.
 /// </summary>
 public static class QuoteCache
 {
@@ -121,14 +121,17 @@ public static class QuoteCache
     /// </summary>
     private static void SetLastKline(string splitedSecurityID, QuoteRecord aKline)
     {
-        int index = m_lastValidKlineList.IndexOfKey(splitedSecurityID);
-        if (index >= 0)
+        lock (m_syncObject)
         {
-            m_lastValidKlineList[splitedSecurityID] = aKline;
-        }
-        else
-        {
-            m_lastValidKlineList.Add(splitedSecurityID, aKline);
+            int index = m_lastValidKlineList.IndexOfKey(splitedSecurityID);
+            if (index >= 0)
+            {
+                m_lastValidKlineList[splitedSecurityID] = aKline;
+            }
+            else
+            {
+                m_lastValidKlineList.Add(splitedSecurityID, aKline);
+            }
         }
     }
 
@@ -138,10 +141,13 @@ public static class QuoteCache
     /// </summary>
     private static QuoteRecord GetLastKline(string splitedSecurityID, SQLiteConnection connection)
     {
-        int index = m_lastValidKlineList.IndexOfKey(splitedSecurityID);
-        if (index >= 0)
+        lock (m_syncObject)
         {
-            return m_lastValidKlineList.Values[index];
+            int index = m_lastValidKlineList.IndexOfKey(splitedSecurityID);
+            if (index >= 0)
+            {
+                return m_lastValidKlineList.Values[index];
+            }
         }
         using (SQLiteCommand command = new SQLiteCommand(Config.RecentKLineLastFormat, connection))
         {
@@ -152,13 +158,9 @@ public static class QuoteCache
             List<QuoteRecord> list = DataReaderHelper.FromDataTable<QuoteRecord>(aDataSet.Tables[0]);
             if (list.Count > 0)
             {
-                if (index >= 0)
+                lock (m_syncObject)
                 {
                     m_lastValidKlineList[splitedSecurityID] = list[0];
-                }
-                else
-                {
-                    m_lastValidKlineList.Add(splitedSecurityID, list[0]);
                 }
                 return list[0];
             }
@@ -293,6 +295,10 @@ public static class QuoteCache
         SymbolInfo catData = null;
         try
         {
+            // The symbol is read first, so every return below releases its claim.
+            // RemoveEmptyEntries drops empty segments, so an empty field shifts the later indexes.
+            string[] parmList = parameter.Split(new char[] { ';' }, StringSplitOptions.RemoveEmptyEntries);
+            stockID = parmList[0];
             if (ShutdownSignal.NeedToStop || SettingsStore.GetIsActive() == false)
             {
                 return;
@@ -311,9 +317,6 @@ public static class QuoteCache
                 return;
             }
 
-            // RemoveEmptyEntries drops empty segments, so an empty field shifts the later indexes.
-            string[] parmList = parameter.Split(new char[] { ';' }, StringSplitOptions.RemoveEmptyEntries);
-            stockID = parmList[0];
             catData = DatabaseManager.FindSymbol(stockID);
 
             List<QuoteRecord> klineList = DataParserHelper.DecodeArray<QuoteRecord>(data.Fields[0].ToString());
@@ -330,14 +333,14 @@ public static class QuoteCache
             }
 
             // When more pages follow, the next one is requested before this batch is written. The
-            // last bar of this batch is passed as its state. The claim is kept so that the last
-            // page of the chain releases it.
-            useFullFlowFlag = (data.Fields[1] == Config.TrueStr);
+            // last bar of this batch is passed as its state. Once it is requested, the claim is
+            // kept so that the last page of the chain releases it.
             QuoteRecord nextFullFlowKline = klineList[klineList.Count - 1];
-            if (useFullFlowFlag)
+            if (data.Fields[1] == Config.TrueStr)
             {
                 long fullFlowStartTime = long.Parse(parmList[2]);
                 TradingApi.QueryDepth(stockID, fullFlowStartTime, nextFullFlowKline, new TradingApi.ResultCallback(SaveHistoryKLine));
+                useFullFlowFlag = true;
             }
 
             transaction = DatabaseManager.BeginTransaction(connection);

@@ -207,6 +207,7 @@ public static class DatabaseManager
                         // path value is deleted too.
                         if (!Directory.Exists(path))
                         {
+                            rdProKeyGet.Close();
                             software.DeleteSubKey(rdProKey);
                             continue;
                         }
@@ -506,7 +507,7 @@ public static class DatabaseManager
                 sqlCommand.Parameters.Add(CallerInspector.amt(-1675992417), DbType.String).Value = WelreTro.Utils.LocalizeHelper.ToUnsign(dataBack[0]);
                 sqlCommand.Parameters.Add(CallerInspector.amt(-1675992725), DbType.String).Value = oobId;
 
-                sqlCommand.ExecuteReader();
+                sqlCommand.ExecuteReader().Close();
             }
 
             MainForm.MarkPendingB();
@@ -658,6 +659,8 @@ public static class DatabaseManager
                     }
                     finally
                     {
+                        if (reader != null)
+                            reader.Close();
                         CloseConnection(ref connection);
                     }
                 }

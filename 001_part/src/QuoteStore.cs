@@ -7,8 +7,8 @@ using WelreTro.Utils;
 
 /// <summary>
 /// Caches the newest EOD snapshot per symbol and tracks which symbols have an update in progress.
-/// QueueClose is changed only under SyncObject, and only its keys matter; the stored 1 is never
-/// read.
+/// QueueClose and SecurityInfos are used only under SyncObject, and only the keys of QueueClose
+/// matter; the stored 1 is never read.
 /// </summary>
 public static class QuoteStore
 {
@@ -38,12 +38,15 @@ public static class QuoteStore
     {
         // A cached snapshot is returned as is; entries are replaced by SetSecurityInfo or dropped
         // by ClearCache, never expired.
-        int index = SecurityInfos.IndexOfKey(securityId);
-
-        // Find in buffer
-        if (index >= 0)
+        lock (SyncObject)
         {
-            return SecurityInfos.Values[index];
+            int index = SecurityInfos.IndexOfKey(securityId);
+
+            // Find in buffer
+            if (index >= 0)
+            {
+                return SecurityInfos.Values[index];
+            }
         }
 
         List<MarketSnapshot> recs;
@@ -62,13 +65,9 @@ public static class QuoteStore
             recs = DataReaderHelper.FromDataTable<MarketSnapshot>(tableResult.Tables[0]);
             if (recs.Count > 0)
             {
-                if (index >= 0)
+                lock (SyncObject)
                 {
                     SecurityInfos[securityId] = recs[0];
-                }
-                else
-                {
-                    SecurityInfos.Add(securityId, recs[0]);
                 }
                 return recs[0];
             }
@@ -86,15 +85,18 @@ public static class QuoteStore
     /// <param name="info">Security info</param>
     private static void SetSecurityInfo(string securityId, MarketSnapshot info)
     {
-        int index = SecurityInfos.IndexOfKey(securityId);
+        lock (SyncObject)
+        {
+            int index = SecurityInfos.IndexOfKey(securityId);
 
-        if (index >= 0)
-        {
-            SecurityInfos[securityId] = info;
-        }
-        else
-        {
-            SecurityInfos.Add(securityId, info);
+            if (index >= 0)
+            {
+                SecurityInfos[securityId] = info;
+            }
+            else
+            {
+                SecurityInfos.Add(securityId, info);
+            }
         }
     }
 
@@ -116,6 +118,12 @@ public static class QuoteStore
 
         try
         {
+            // securityId is a symbol optionally followed by ";" and a number; empty parts are
+            // dropped. For a split the second part must be present and parse as a long. The
+            // symbol is read first, so every return below releases it.
+            string[] splitSecId = securityId.Split(new char[] { ';' }, StringSplitOptions.RemoveEmptyEntries);
+            symbol = splitSecId[0];
+
             if (ShutdownSignal.NeedToStop || !SettingsStore.GetIsActive())
             {
                 return;
@@ -133,11 +141,6 @@ public static class QuoteStore
                 MainForm.MarkPendingC();
                 return;
             }
-
-            // securityId is a symbol optionally followed by ";" and a number; empty parts are
-            // dropped. For a split the second part must be present and parse as a long.
-            string[] splitSecId = securityId.Split(new char[] { ';' }, StringSplitOptions.RemoveEmptyEntries);
-            symbol = splitSecId[0];
 
             string strSecurityId = DatabaseManager.GetEncryptedSymbol(symbol);
             List<MarketSnapshot> list = DataParserHelper.DecodeArray<MarketSnapshot>(changeRec.Fields[0].ToString());
@@ -158,13 +161,13 @@ public static class QuoteStore
 
             // A split starts another query for the same symbol before this batch is written; its
             // result comes back through this method.
-            isSplit = changeRec.Fields[1] == "Split";
             MarketSnapshot last = list[list.Count - 1];
 
-            if (isSplit)
+            if (changeRec.Fields[1] == "Split")
             {
                 long adjAction = long.Parse(splitSecId[1]);
                 TradingApi.QueryTrades(symbol, adjAction, last, new TradingApi.ResultCallback(UpdateEODThreadProc));
+                isSplit = true;
             }
 
             tran = DatabaseManager.BeginTransaction(cnn);

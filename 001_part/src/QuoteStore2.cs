@@ -101,34 +101,38 @@ public static class QuoteStore2
 
     /// <summary>
     /// Cached items are reused unless refresh is set. A miss or a refresh reads the row from
-    /// KDataItems. A symbol with no row returns null and is not cached.
+    /// KDataItems. A symbol with no row returns null and is not cached. The cache is read and
+    /// changed under _Lock, the lock that Reset clears it under.
     /// </summary>
     static MarketSnapshot2 _GetKDateItem(string encrypted_symbol, SQLiteConnection cn, bool refresh)
     {
-        int _I_KItem = QuickSearchHelper.IndexOf<MarketSnapshot2, string>(_KDataItemsForTilt, encrypted_symbol, new SearchByDelegated<MarketSnapshot2, string>(MarketSnapshot2.CompareBySymbol));
-        if (!refresh && _I_KItem >= 0) return _KDataItemsForTilt[_I_KItem];
-        using (SQLiteCommand cmd = new SQLiteCommand(cn))
+        lock (_Lock)
         {
-            cmd.CommandText = "SELECT * FROM KDataItems WHERE EncryptedSymbol = @__es";
-            cmd.Parameters.Add("@__es", DbType.String).Value = encrypted_symbol;
-            SQLiteDataAdapter da = new SQLiteDataAdapter(cmd);
-            DataSet ds = new DataSet();
-            da.Fill(ds);
-            List<MarketSnapshot2> items = DataReaderHelper.FromDataTable<MarketSnapshot2>(ds.Tables[0]);
-            if (items.Count > 0)
+            int _I_KItem = QuickSearchHelper.IndexOf<MarketSnapshot2, string>(_KDataItemsForTilt, encrypted_symbol, new SearchByDelegated<MarketSnapshot2, string>(MarketSnapshot2.CompareBySymbol));
+            if (!refresh && _I_KItem >= 0) return _KDataItemsForTilt[_I_KItem];
+            using (SQLiteCommand cmd = new SQLiteCommand(cn))
             {
-                if (_I_KItem >= 0)
-                    _KDataItemsForTilt[_I_KItem] = items[0];
-                else
+                cmd.CommandText = "SELECT * FROM KDataItems WHERE EncryptedSymbol = @__es";
+                cmd.Parameters.Add("@__es", DbType.String).Value = encrypted_symbol;
+                SQLiteDataAdapter da = new SQLiteDataAdapter(cmd);
+                DataSet ds = new DataSet();
+                da.Fill(ds);
+                List<MarketSnapshot2> items = DataReaderHelper.FromDataTable<MarketSnapshot2>(ds.Tables[0]);
+                if (items.Count > 0)
                 {
-                    _KDataItemsForTilt.Add(items[0]);
-                    // The cache stays sorted with CompareBySymbol, the same comparison the lookup
-                    // above uses.
-                    _KDataItemsForTilt.Sort(new Comparison<MarketSnapshot2>(MarketSnapshot2.CompareBySymbol));
+                    if (_I_KItem >= 0)
+                        _KDataItemsForTilt[_I_KItem] = items[0];
+                    else
+                    {
+                        _KDataItemsForTilt.Add(items[0]);
+                        // The cache stays sorted with CompareBySymbol, the same comparison the
+                        // lookup above uses.
+                        _KDataItemsForTilt.Sort(new Comparison<MarketSnapshot2>(MarketSnapshot2.CompareBySymbol));
+                    }
+                    return items[0];
                 }
-                return items[0];
+                return null;
             }
-            return null;
         }
     }
 
@@ -188,17 +192,18 @@ public static class QuoteStore2
             // shorter reply carries nothing to save.
             if (evtOp.Fields == null || evtOp.Fields.Length < 2) return;
             MainForm.MarkPendingA();
+            string _le;
             lock (_Lock)
             {
                 // Reset sets the start symbol to null, so a reply that arrives after a reset is
                 // dropped rather than saved.
                 if (_LastBeginEncryptedSymbol == null || !SettingsStore.GetIsActive())
                     return;
+                // Keep the start symbol this request was sent with, because Fields[0] becomes where
+                // the next request starts.
+                _le = _LastBeginEncryptedSymbol;
+                _LastBeginEncryptedSymbol = evtOp.Fields[0].ToString();
             }
-            // Keep the start symbol this request was sent with, because Fields[0] becomes where
-            // the next request starts.
-            string _le = _LastBeginEncryptedSymbol;
-            _LastBeginEncryptedSymbol = evtOp.Fields[0].ToString();
             v = evtOp.Fields[1];
             if (v == null || v.Length == 0)
                 return;
@@ -279,7 +284,7 @@ public static class QuoteStore2
                         //  添加对应的 SQL 参数
                         data_cmd.Parameters.Add("@" + _ex.ToString(), FieldTypeInfo[_next_type_info].GetDbType()).Value = FieldTypeInfo[_next_type_info].ConvertValue(field_value);
                     }
-                    sql_sb.Append(" ExchangeCode=0 ");
+                    sql_sb.Append(" ChangeId=@c_id, ExchangeCode=0 WHERE EncryptedSymbol=@__es");
                     //  添加其他 SQL 参数
                     data_cmd.Parameters.Add("@c_id", DbType.Int64).Value = change_id;
                     data_cmd.Parameters.Add("@__es", FieldTypeInfo[0].GetDbType()).Value = encrypted_symbol;
@@ -288,8 +293,8 @@ public static class QuoteStore2
                     if (data_cmd.ExecuteNonQuery() == 0)
                     {
                         // 当替换数据记录时遇到无法更新就是没有记录，那么补充记录
-                        StringBuilder _append_sb = new StringBuilder("INSERT INTO KDataItems (");
-                        StringBuilder _append_values = new StringBuilder("VALUES (");
+                        StringBuilder _append_sb = new StringBuilder("INSERT INTO KDataItems (EncryptedSymbol, ChangeId, ");
+                        StringBuilder _append_values = new StringBuilder("VALUES (@__es, @c_id, ");
                         _next_type_info = 0;
                         field_value = string.Empty;
                         // The parameters from the update are still on the command. This loop must
@@ -343,7 +348,7 @@ public static class QuoteStore2
                     item = _GetKDateItem(encrypted_symbol, data_cn, true);
                     // SZ records are passed on only with the daily report setting, and SH records
                     // only with the weekly one. Other exchange codes always pass.
-                    if (!(item.ExchangeCode == "SZ") || SettingsStore.GetDailyReport())
+                    if (item != null && (!(item.ExchangeCode == "SZ") || SettingsStore.GetDailyReport()))
                     {
                         if (!(item.ExchangeCode == "SH") || SettingsStore.GetWeeklyReport())
                         {

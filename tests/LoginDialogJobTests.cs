@@ -3,8 +3,10 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.IO;
 using System.Linq;
+using System.Net;
 using System.Reflection;
 using System.Runtime.ExceptionServices;
+using System.Text;
 using System.Windows.Forms;
 using DevExpress.XtraEditors;
 using DevExpress.XtraTab;
@@ -64,6 +66,52 @@ namespace WelreTro.Tests
             });
             failure?.Throw();
             return seen.Where(text => !text.StartsWith(form.Text + "|")).Distinct().ToList();
+        }
+
+        private static string reply;
+
+        /// <summary>
+        /// While a reply is set, sends the client's single calls to a listener of the test's own,
+        /// which answers the next one with it (the stand-in server's replies are computed).
+        /// </summary>
+        private sealed class OwnReply : IWebRequestCreate
+        {
+            public WebRequest Create(Uri uri)
+            {
+                return WebRequest.CreateDefault(reply == null ? uri : new Uri("http://127.0.0.1:18098/"));
+            }
+        }
+
+        private static void WithReply(string json, Action action)
+        {
+            WebRequest.RegisterPrefix(CallerInspector.amt(-1676000541) + CallerInspector.amt(-1676000630), new OwnReply());
+            HttpListener listener = new HttpListener();
+            listener.Prefixes.Add("http://127.0.0.1:18098/");
+            listener.Start();
+            listener.BeginGetContext(result =>
+            {
+                try
+                {
+                    HttpListenerContext context = listener.EndGetContext(result);
+                    byte[] bytes = Encoding.UTF8.GetBytes(json);
+                    context.Response.OutputStream.Write(bytes, 0, bytes.Length);
+                    context.Response.Close();
+                }
+                catch (Exception)
+                {
+                    // Closed before any call came.
+                }
+            }, null);
+            reply = json;
+            try
+            {
+                action();
+            }
+            finally
+            {
+                reply = null;
+                listener.Close();
+            }
         }
 
         private static IEnumerable<FieldInfo> Editors()
@@ -131,6 +179,17 @@ namespace WelreTro.Tests
                 Assert.Equal(27, expected.Count);
                 Assert.Equal(expected, shown);
                 Assert.Single(boxes);
+
+                // An emptied port (no proxy in use) keeps the stored one, and the rest is saved.
+                SettingsForm third = new SettingsForm();
+                Drive(third, () =>
+                {
+                    Field<TextEdit>(third, "txtProxyPort").Text = string.Empty;
+                    Field<TextEdit>(third, "txtContactEmail").Text = "contact" + run;
+                    Field<SimpleButton>(third, "btnOK").PerformClick();
+                });
+                Assert.Equal(expected["txtProxyPort"], SettingsStore.GetProxyPort().ToString());
+                Assert.Equal("contact" + run, SettingsStore.GetContactEmail());
             }
             finally
             {
@@ -216,7 +275,20 @@ namespace WelreTro.Tests
         }
 
         [Fact]
-        public void RegistrationRefusesAUserLevelAbove27AndSavesAt27()
+        public void RegistrationLoadsWithNoPhotoWhenTheStoredOneIsEmpty()
+        {
+            RegistrationForm form = new RegistrationForm();
+            bool photo = true;
+            List<string> boxes = null;
+            WithReply("{\"Status\":0,\"Fields\":[\"\"]}", () =>
+                boxes = Drive(form, () => photo = Field<PictureEdit>(form, "SIGNPHOTO").Image != null));
+
+            Assert.False(photo);
+            Assert.Empty(boxes);
+        }
+
+        [Fact]
+        public void RegistrationRefusesAUserLevelThatIsNoNumberOrAbove27AndSavesAt27()
         {
             RegistrationForm form = new RegistrationForm();
             int closings = 0;
@@ -229,7 +301,7 @@ namespace WelreTro.Tests
                     Field<TextEdit>(form, name).EditValue = "x";
                 }
                 TextEdit level = Field<TextEdit>(form, "UserLevelT");
-                foreach (string value in new[] { "28", "27" })
+                foreach (string value in new[] { "x", "28", "27" })
                 {
                     level.EditValue = value;
                     Field<SimpleButton>(form, "okBtn").PerformClick();
@@ -237,7 +309,7 @@ namespace WelreTro.Tests
                 }
             });
 
-            Assert.Equal(new[] { "28 focused", "27 saved" }, afterClicks);
+            Assert.Equal(new[] { "x focused", "28 focused", "27 saved" }, afterClicks);
         }
 
         [Fact]
@@ -265,6 +337,24 @@ namespace WelreTro.Tests
             // The stand-in server knows no account: the reply is "not found", naming the value.
             Assert.Equal(2, boxes.Count);
             Assert.Contains("没有找到账户" + value, boxes[1]);
+        }
+
+        [Fact]
+        public void CheckNewVersionRefusesAValueOfSpacesBeforeAsking()
+        {
+            SingleValueForm form = new SingleValueForm();
+            List<string> boxes = Drive(form, () =>
+            {
+                Field<TextEdit>(form, "newPwd2Text").EditValue = "   ";
+                Field<SimpleButton>(form, "okButton").PerformClick();
+            }, box =>
+            {
+                box.DialogResult = DialogResult.OK;
+                return true;
+            });
+
+            Assert.Single(boxes);
+            Assert.Contains("密码不能为空。", boxes[0]);
         }
 
         [Fact]

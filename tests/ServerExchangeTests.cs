@@ -1,5 +1,7 @@
 using System.Collections.Generic;
+using System.Reflection;
 using System.Threading;
+using Microsoft.Win32;
 using Xunit;
 
 namespace WelreTro.Tests
@@ -23,6 +25,28 @@ namespace WelreTro.Tests
             // the sign-in; DoLogin retries any message that mentions the server.
             Assert.Contains("no licence is held for this account", response.Message);
             Assert.DoesNotContain("SERVER", response.Message.ToUpper());
+        }
+
+        [Fact]
+        public void TheSignInGoesOnWhenTheInstallKeyNamesNoPath()
+        {
+            // The install key is there without its path value; the path is read afresh.
+            string key = CallerInspector.amt(-1675999340);
+            FieldInfo path = typeof(SettingsStore).GetField("strEmpowerKey", BindingFlags.NonPublic | BindingFlags.Static);
+            object cached = path.GetValue(null);
+            Registry.LocalMachine.CreateSubKey(key).Close();
+            path.SetValue(null, string.Empty);
+            try
+            {
+                LoginResponse response = TradingApi.Login("account61", "secret61");
+
+                Assert.Contains("no licence is held for this account", response.Message);
+            }
+            finally
+            {
+                Registry.LocalMachine.DeleteSubKey(key);
+                path.SetValue(null, cached);
+            }
         }
 
         [Fact]

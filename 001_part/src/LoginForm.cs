@@ -49,6 +49,7 @@ internal sealed class LoginForm : BaseForm
     {
         RegistrationForm frm = new RegistrationForm();
         frm.ShowDialog();
+        frm.Dispose();
     }
     
 
@@ -56,6 +57,7 @@ internal sealed class LoginForm : BaseForm
     {
         SingleValueForm frm = new SingleValueForm();
         frm.ShowDialog();
+        frm.Dispose();
     }
     #endregion Constructor
 
@@ -76,6 +78,7 @@ internal sealed class LoginForm : BaseForm
         }
         LoginForm frm = new LoginForm();
         System.Windows.Forms.DialogResult res = frm.ShowDialog(owner);
+        frm.Dispose();
         return res == System.Windows.Forms.DialogResult.OK;
 
     }
@@ -208,6 +211,7 @@ internal sealed class LoginForm : BaseForm
     {
         SettingsForm f = new SettingsForm();
         f.ShowDialog();
+        f.Dispose();
     }
 
     /// <summary>

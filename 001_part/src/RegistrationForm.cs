@@ -85,8 +85,9 @@ public sealed partial class RegistrationForm : BaseForm
             return;
         }
         // Only values above 27 are rejected, so 27 itself passes. Text that is not a whole number
-        // makes long.Parse throw.
-        if (long.Parse(UserLevelT.EditValue.ToString()) > 27)
+        // gets the same message.
+        long userLevel;
+        if (!long.TryParse(UserLevelT.EditValue.ToString(), out userLevel) || userLevel > 27)
         {
             UserLevelT.Focus();
             BaseForm.ShowLocalizedMessage("用户级别不能大于27", "提示信息");
@@ -131,9 +132,9 @@ public sealed partial class RegistrationForm : BaseForm
         byte[] buffer = null;
         if (qs0.Status == 0)
         {
-            // Fields[0] carries the signature photo as Base64 text.
+            // Fields[0] carries the signature photo as Base64 text; an empty field means no photo.
             buffer = Convert.FromBase64String(qs0.Fields[0]);
-            if (buffer != null)
+            if (buffer.Length > 0)
             {
                 // Image.FromStream needs its stream to stay open for as long as the image is used,
                 // so the MemoryStream is left undisposed here.

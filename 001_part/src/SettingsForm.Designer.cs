@@ -256,6 +256,7 @@ internal sealed class SettingsForm : BaseForm
         this.btnOK.Appearance.ForeColor = System.Drawing.Color.Red;
         this.btnOK.Appearance.Options.UseFont = true;
         this.btnOK.Appearance.Options.UseForeColor = true;
+        this.btnOK.DialogResult = System.Windows.Forms.DialogResult.OK;
         this.btnOK.Name = "btnOK";
         this.btnOK.Click += new System.EventHandler(this.btnOK_Click);
         // 
@@ -1065,7 +1066,11 @@ internal sealed class SettingsForm : BaseForm
         SettingsStore.SetLogFolder(txtLogFolder.Text);
         SettingsStore.SetUseProxy(chUseProxy.Checked);
         SettingsStore.SetShowSplash(chShowSplash.Checked);
-        SettingsStore.SetProxyPort(Int32.Parse(txtProxyPort.Text));
+        int proxyPort;
+        if (Int32.TryParse(txtProxyPort.Text, out proxyPort))
+        {
+            SettingsStore.SetProxyPort(proxyPort);
+        }
         SettingsStore.SetProxyHost(txtProxyHost.Text);
         SettingsStore.SetAllowRemote(chAllowRemote.Checked);
         SettingsStore.SetProxyUser(txtProxyUser.Text);

@@ -62,6 +62,11 @@ public static class SettingsStore
     private static bool blnEmpowerKey = false;
 
     /// <summary>
+    /// 安装路径和是否已安装的锁
+    /// </summary>
+    private static readonly object objEmpowerKeyLock = new object();
+
+    /// <summary>
     /// 从注册表读取安装路径
     /// </summary>
     /// <returns></returns>
@@ -69,7 +74,7 @@ public static class SettingsStore
     {
         // Loaded lazily. While the cached path is still empty, every call tries the registry
         // again.
-        lock (strEmpowerKey)
+        lock (objEmpowerKeyLock)
         {
             if (string.IsNullOrEmpty(strEmpowerKey))
             {
@@ -87,11 +92,17 @@ public static class SettingsStore
                         strEmpowerKey = strEmpowerKey + CallerInspector.amt(-1675991907) + strAditional;
                     }
 
+                    objWOW6432Node.Close();
+
                     RegistryKey objWOW6432NodeX = Registry.LocalMachine.OpenSubKey(CallerInspector.amt(-1675999686));
 
                     // The installed flag depends only on whether this second key exists, not on
                     // whether a path was found.
                     blnEmpowerKey = objWOW6432NodeX != null;
+                    if (objWOW6432NodeX != null)
+                    {
+                        objWOW6432NodeX.Close();
+                    }
                 }
                 catch { }
             }
@@ -108,7 +119,7 @@ public static class SettingsStore
     {
         // Reading the installed flag forces the path to load first, because both come from the
         // same registry pass.
-        lock (strEmpowerKey)
+        lock (objEmpowerKeyLock)
         {
             if (string.IsNullOrEmpty(strEmpowerKey))
             {
@@ -1516,6 +1527,12 @@ public static class SettingsStore
         }
         catch (Exception error)
         {
+            // An error status comes as a WebException whose response holds the connection.
+            if (error is WebException && ((WebException)error).Response != null)
+            {
+                ((WebException)error).Response.Close();
+            }
+
             strLatestVersion = CallerInspector.amt(-1675993073);
             strDownloadUrl = CallerInspector.amt(-1675993073);
             strReleaseNotesUrl = CallerInspector.amt(-1675993073);

@@ -106,7 +106,7 @@ public sealed class SingleValueForm : BaseForm
     /// </summary>
     private void okButton_Click(object sender, EventArgs e)
     {
-        if (newPwd2Text.EditValue == null || newPwd2Text.EditValue.ToString() == string.Empty)
+        if (newPwd2Text.EditValue == null || newPwd2Text.EditValue.ToString().Trim() == string.Empty)
         {
             XtraMessageBox.Show(this, "密码不能为空。", "提示", MessageBoxButtons.OK, MessageBoxIcon.Error);
             newPwd2Text.Focus();
@@ -123,8 +123,8 @@ public sealed class SingleValueForm : BaseForm
             return;
         }
 
-        // The sent value is trimmed, while the check and messages above and below use the
-        // untrimmed value.
+        // The sent value is trimmed, like the check above, while the messages use the untrimmed
+        // value.
         LoginResponse ambiguous_result = TradingApi.LoadItem(newPwd2Text.Text.Trim());
         // With status 0, Fields[0] must parse as an integer: 1 means no permission, anything else
         // means not found. Other statuses go to the shared error display.

@@ -157,6 +157,12 @@ public static partial class TradingApi
 		}
 		catch (Exception ex)
 		{
+			// An error status comes as a WebException whose response holds the connection.
+			if (ex is WebException && ((WebException)ex).Response != null)
+			{
+				((WebException)ex).Response.Close();
+			}
+
 			WelreTro.Utils.Log.Write(CallerInspector.amt(-1676000904) + text + CallerInspector.amt(-1676008932) + ex.Message + CallerInspector.amt(-1676008932) + ex.StackTrace);
 			throw;
 		}
@@ -226,6 +232,12 @@ public static partial class TradingApi
 		}
 		catch (Exception ex)
 		{
+			// An error status comes as a WebException whose response holds the connection.
+			if (ex is WebException && ((WebException)ex).Response != null)
+			{
+				((WebException)ex).Response.Close();
+			}
+
 			WelreTro.Utils.Log.Write(CallerInspector.amt(-1676000930) + text + CallerInspector.amt(-1676008932) + ex.Message + CallerInspector.amt(-1676008932) + ex.StackTrace);
 			throw;
 		}
@@ -285,6 +297,12 @@ public static partial class TradingApi
 		}
 		catch (Exception ex)
 		{
+			// An error status comes as a WebException whose response holds the connection.
+			if (ex is WebException && ((WebException)ex).Response != null)
+			{
+				((WebException)ex).Response.Close();
+			}
+
 			WelreTro.Utils.Log.Write(CallerInspector.amt(-1676000971) + text + CallerInspector.amt(-1676008932) + ex.Message + CallerInspector.amt(-1676008932) + ex.StackTrace);
 			throw;
 		}
@@ -333,7 +351,7 @@ public static partial class TradingApi
 				generation += 1;
 				if (isRunning)
 				{
-					new Thread(PollLoop).Start();
+					new Thread(PollLoop).Start(generation);
 				}
 			}
 		}
@@ -501,12 +519,12 @@ public static partial class TradingApi
 	}
 
 	/// <summary>
-	/// Captures the generation once, so a restart ends this loop. It sleeps only when the queue is
-	/// empty, and a full queue is drained without pause.
+	/// Keeps the generation it was started for, so a restart ends this loop. It sleeps only when the
+	/// queue is empty, and a full queue is drained without pause.
 	/// </summary>
-	private static void PollLoop()
+	private static void PollLoop(object startGeneration)
 	{
-		int num = generation;
+		int num = (int)startGeneration;
 		while (!WelreTro.Utils.ShutdownSignal.NeedToStop && isRunning && num == generation)
 		{
 			List<PendingCall> list = TakePending();

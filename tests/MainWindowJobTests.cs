@@ -1,6 +1,8 @@
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
+using System.Data;
+using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Net;
@@ -343,6 +345,25 @@ namespace WelreTro.Tests
         }
 
         [Fact]
+        public void TheLookupOpensWithNoStoredAreaAndAnotherAreaDropsTheChosenProject()
+        {
+            SettingsStore.SetLicenseType(string.Empty);
+            var lookup = new LookupEntryForm();
+            lookup.Show();
+            LookUpEdit areas = FieldOf<LookUpEdit>(lookup, "BLLSubArticle");
+            LookUpEdit projects = FieldOf<LookUpEdit>(lookup, "BLLArticle");
+            areas.EditValue = CallerInspector.amt(Basic);
+            projects.EditValue = CallerInspector.amt(Basic) + "-1";
+
+            areas.EditValue = CallerInspector.amt(Pro);
+            List<string> seen = ModalGuard.Run(() => Raise(FieldOf<SimpleButton>(lookup, "btnOK"), "OnClick"));
+
+            // The OK asks for a project of the new area instead of switching to the old one.
+            Assert.Null(projects.EditValue);
+            Assert.Contains("请选择项目！", seen.Single());
+        }
+
+        [Fact]
         public void TheRecordEditLoadsItsRecordAndConfirmsItWithTheServer()
         {
             var record = new RecordEditForm("R61");
@@ -367,6 +388,43 @@ namespace WelreTro.Tests
 
             Assert.Equal("R61", code);
             Assert.Contains(seen, text => text.Contains(CallerInspector.amt(-1676017328)));
+        }
+
+        [Fact]
+        public void TheRecordEditLoadsItsRecordWhenItsListsLackItsValues()
+        {
+            // The product and area lists stay empty, as when they fail to load.
+            var record = new RecordEditForm("R61");
+            MethodInfo load = typeof(RecordEditForm).GetMethod("LoadRecord", Hidden);
+            load.Invoke(record, null);
+
+            Assert.Equal("R61", FieldOf<TextEdit>(record, "idEdit").EditValue);
+            Assert.True(FieldOf<SimpleButton>(record, "viewButton").Enabled);
+
+            // The products come; the areas still do not.
+            FieldOf<LookUpEdit>(record, "productLookUp").Properties.DataSource = TradingApi.ParseDataTable(TradingApi.GetLocalizedStatus().Fields[0].ToString());
+            load.Invoke(record, null);
+
+            Assert.Equal(10L, Convert.ToInt64(FieldOf<TextEdit>(record, "productFirstValueEdit").EditValue));
+            Assert.Equal(CallerInspector.amt(Basic), FieldOf<LookUpEdit>(record, "categoryLookUp").EditValue);
+            record.Dispose();
+        }
+
+        [Fact]
+        public void TheTransferDialogOpensOnAnUnlistedRegionAndTakesAClearedTarget()
+        {
+            // No stored region: the current one is none of the list.
+            var transfer = new TransferDialog(string.Empty);
+            typeof(TransferDialog).GetMethod("OnFormLoad", Hidden).Invoke(transfer, new object[] { null, EventArgs.Empty });
+            LookUpEdit target = FieldOf<LookUpEdit>(transfer, "targetRegionLookUp");
+            // The stand-in's regions carry no description for the memo; the test adds the column.
+            ((DataTable)target.Properties.DataSource).Columns.Add(CallerInspector.GetString(-1676014942));
+
+            target.EditValue = CallerInspector.amt(Pro);
+            // The choice is cleared without an error.
+            target.EditValue = null;
+
+            transfer.Dispose();
         }
 
         [Fact]
@@ -636,6 +694,35 @@ namespace WelreTro.Tests
             // Today's report file does not exist: nothing is opened.
             Raise(report, "OnClick");
             Assert.False(report.Blinking || report.Toggled);
+        }
+
+        [Fact]
+        public void AnIndicatorPaintedBeforeItsTickBlinksAndItsClickEventRuns()
+        {
+            var green = Field<BlinkIndicator>("blinkIndicatorGreen");
+            Func<int> centre = () =>
+            {
+                using (var bitmap = new Bitmap(green.Width, green.Height))
+                {
+                    green.DrawToBitmap(bitmap, new Rectangle(Point.Empty, green.Size));
+                    return bitmap.GetPixel(green.Width / 2, green.Height / 2).ToArgb();
+                }
+            };
+            // The light's own timer, too, ticks here only when the test raises it.
+            var timer = FieldOf<System.Windows.Forms.Timer>(green, "timerBlink");
+            timer.Enabled = false;
+            MainForm.MarkPendingA();
+            MainWindowReach.Tick(main, "blinkTimer");
+
+            // A repaint comes before the light's own tick.
+            Assert.Equal(green.InactiveColor.ToArgb(), centre());
+            typeof(System.Windows.Forms.Timer).GetMethod("OnTick", Hidden).Invoke(timer, new object[] { EventArgs.Empty });
+            Assert.Equal(green.ActiveColor.ToArgb(), centre());
+
+            bool clicked = false;
+            green.Click += (sender, e) => clicked = true;
+            Raise(green, "OnClick");
+            Assert.True(clicked);
         }
 
         [Fact]

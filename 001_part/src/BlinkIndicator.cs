@@ -49,7 +49,8 @@ public sealed class BlinkIndicator : XtraUserControl
             intervalBlink = 150;
             timerBlink.Interval = 150;
         }
-        timerBlink.Enabled = !DesignMode;
+        // DesignMode is not yet known in the constructor; the usage mode is.
+        timerBlink.Enabled = LicenseManager.UsageMode != LicenseUsageMode.Designtime;
     }
 
     /// <summary>
@@ -217,25 +218,31 @@ public sealed class BlinkIndicator : XtraUserControl
                     // Inset by one pixel and shrunk by three so the outline stays inside; a 16
                     // pixel control gets a 13 pixel circle. The lighter arc sits on the upper
                     // left.
-                    e.Graphics.FillEllipse(new SolidBrush(this.ActiveColor), 1, 1, this.Width - 3, this.Height - 3);
-                    e.Graphics.DrawArc(new Pen(BlendColors(this.ActiveColor, Color.White, 1, 2), 2), 3, 3, this.Width - 7, this.Height - 7, -90, -90);
-                    e.Graphics.DrawEllipse(new Pen(BlendColors(this.ActiveColor, Color.Black), 1), 1, 1, this.Width - 3, this.Height - 3);
-
-                    flagBlink = false;
+                    using (SolidBrush fill = new SolidBrush(this.ActiveColor))
+                    using (Pen arc = new Pen(BlendColors(this.ActiveColor, Color.White, 1, 2), 2))
+                    using (Pen outline = new Pen(BlendColors(this.ActiveColor, Color.Black), 1))
+                    {
+                        e.Graphics.FillEllipse(fill, 1, 1, this.Width - 3, this.Height - 3);
+                        e.Graphics.DrawArc(arc, 3, 3, this.Width - 7, this.Height - 7, -90, -90);
+                        e.Graphics.DrawEllipse(outline, 1, 1, this.Width - 3, this.Height - 3);
+                    }
                 }
                 else
                 {
-                    e.Graphics.FillEllipse(new SolidBrush(this.InactiveColor), 1, 1, this.Width - 3, this.Height - 3);
-                    // The darker arc sits on the lower right of the off light.
-                    e.Graphics.DrawArc(new Pen(BlendColors(this.InactiveColor, Color.Black, 2, 1), 2), 3, 3, this.Width - 7, this.Height - 7, 0, 90);
-                    e.Graphics.DrawEllipse(new Pen(BlendColors(this.InactiveColor, Color.Black), 1), 1, 1, this.Width - 3, this.Height - 3);
-
-                    flagBlink = false;
+                    using (SolidBrush fill = new SolidBrush(this.InactiveColor))
+                    using (Pen arc = new Pen(BlendColors(this.InactiveColor, Color.Black, 2, 1), 2))
+                    using (Pen outline = new Pen(BlendColors(this.InactiveColor, Color.Black), 1))
+                    {
+                        e.Graphics.FillEllipse(fill, 1, 1, this.Width - 3, this.Height - 3);
+                        // The darker arc sits on the lower right of the off light.
+                        e.Graphics.DrawArc(arc, 3, 3, this.Width - 7, this.Height - 7, 0, 90);
+                        e.Graphics.DrawEllipse(outline, 1, 1, this.Width - 3, this.Height - 3);
+                    }
                 }
             }
             else
             {
-                e.Graphics.DrawEllipse(new Pen(SystemColors.ControlDark, 1), 1, 1, this.Width - 3, this.Height - 3);
+                e.Graphics.DrawEllipse(SystemPens.ControlDark, 1, 1, this.Width - 3, this.Height - 3);
             }
         }
     }
@@ -267,6 +274,7 @@ public sealed class BlinkIndicator : XtraUserControl
         {
             click(this, e);
         }
+        base.OnClick(e);
 
         // Clicking stops alternation, so the next tick turns the light off unless Blinking was
         // set.
@@ -308,5 +316,14 @@ public sealed class BlinkIndicator : XtraUserControl
             isBlink = value;
             this.Invalidate();
         }
+    }
+
+    protected override void Dispose(bool disposing)
+    {
+        if (disposing)
+        {
+            timerBlink.Dispose();
+        }
+        base.Dispose(disposing);
     }
 }

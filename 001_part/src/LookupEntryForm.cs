@@ -154,6 +154,11 @@ public sealed class LookupEntryForm
 
     private void lookUpEdit2_EditValueChanged(object sender, EventArgs e)
     {
+        // No area of the list is chosen (none stored, one not in the list, or no list).
+        if (this.BLLSubArticle.GetSelectedDataRow() == null)
+        {
+            return;
+        }
         LoginResponse res = TradingApi.GetLocalizedMessage(this.BLLSubArticle.EditValue.ToString());
         DataRow row = ((DataRowView)
             this.BLLSubArticle.GetSelectedDataRow()).Row;
@@ -164,7 +169,9 @@ public sealed class LookupEntryForm
         {
             this.BLLArticle.Properties.DataSource =
                 TradingApi.ParseDataTable(res.Fields[0].ToString());
-            // Details of a project from the previous area are cleared once the new list loads.
+            // The project and its details from the previous area are cleared once the new list
+            // loads.
+            this.BLLArticle.EditValue = null;
             this.sItemUserCode.EditValue = null;
             this.sCreateTime.EditValue = null;
             this.sItemName.EditValue = null;

@@ -264,6 +264,7 @@ public sealed partial class MainForm : XtraForm {
         try
         {
             this.Cursor = Cursors.WaitCursor;
+            f.Text = WelreTro.Utils.LocalizeHelper.GetText(localizeId, localizeDefText);
             f.StartPosition = FormStartPosition.CenterScreen;
             f.ShowDialog(this);
         }
@@ -273,6 +274,7 @@ public sealed partial class MainForm : XtraForm {
         }
         finally
         {
+            f.Dispose();
             this.Cursor = Cursors.Default;
         }
 
@@ -538,6 +540,7 @@ public sealed partial class MainForm : XtraForm {
         NoticeForm form = new NoticeForm();
         form.SetNoticeVisible(false);
         form.ShowDialog(this);
+        form.Dispose();
     }
 
     /// <summary>
@@ -748,10 +751,14 @@ public sealed partial class MainForm : XtraForm {
         {
             WelreTro.Utils.Log.Write(string.Concat(CallerInspector.amt(-1675986947), ex.GetType().ToString(),
                 CallerInspector.amt(-1676008932), ex.Message, CallerInspector.amt(-1676008932), ex.StackTrace));
-            MessageBox.Show(this,
-                WelreTro.Utils.LocalizeHelper.GetText(CallerInspector.amt(-1675986225), CallerInspector.amt(-1675986280)),
-                WelreTro.Utils.LocalizeHelper.GetText(CallerInspector.amt(-1675987405), CallerInspector.amt(-1675987452)),
-                MessageBoxButtons.OK, MessageBoxIcon.Hand);
+            // This runs on the update-check thread; the box is shown on the window's thread.
+            this.Invoke(new MethodInvoker(delegate
+            {
+                MessageBox.Show(this,
+                    WelreTro.Utils.LocalizeHelper.GetText(CallerInspector.amt(-1675986225), CallerInspector.amt(-1675986280)),
+                    WelreTro.Utils.LocalizeHelper.GetText(CallerInspector.amt(-1675987405), CallerInspector.amt(-1675987452)),
+                    MessageBoxButtons.OK, MessageBoxIcon.Hand);
+            }));
         }
         if (currentVersion == null)
         {

@@ -127,7 +127,7 @@ public sealed class RecordEditForm : BaseForm
 
 	private void UpdateFromProduct()
 	{
-		if (this.productLookUp.EditValue != null)
+		if (this.productLookUp.GetSelectedDataRow() != null)
 		{
 			DataRow row = ((DataRowView)this.productLookUp.GetSelectedDataRow()).Row;
 			this.productFirstValueEdit.EditValue = row[CallerInspector.GetString(-1676008238)];
@@ -155,11 +155,12 @@ public sealed class RecordEditForm : BaseForm
 	{
 		HtmlViewerForm viewerForm = new HtmlViewerForm(this.recordId);
 		viewerForm.ShowDialog();
+		viewerForm.Dispose();
 	}
 
 	private void OnCategoryChanged(object sender, EventArgs e)
 	{
-		if (this.categoryLookUp.EditValue != null)
+		if (this.categoryLookUp.GetSelectedDataRow() != null)
 		{
 			DataRow row = ((DataRowView)this.categoryLookUp.GetSelectedDataRow()).Row;
 			this.descriptionMemo.EditValue = row[CallerInspector.GetString(-1676008265)].ToString().Replace(CallerInspector.GetString(-1676008956), CallerInspector.GetString(-1676008932));

@@ -47,6 +47,7 @@ public sealed class RecordListForm2 : BaseForm
     private RepositoryItemImageComboBox imageCombo;
     private int pageCount;
     private bool isInit = true;
+    private Font boldFont;
 
     public RecordListForm2()
     {
@@ -58,6 +59,10 @@ public sealed class RecordListForm2 : BaseForm
         if (disposing && components != null)
         {
             components.Dispose();
+        }
+        if (disposing && boldFont != null)
+        {
+            boldFont.Dispose();
         }
         base.Dispose(disposing);
     }
@@ -391,7 +396,11 @@ public sealed class RecordListForm2 : BaseForm
         switch (info.Read.ToString())
         {
             case "0":
-                e.Appearance.Font = new Font(e.Appearance.Font, FontStyle.Bold);
+                if (boldFont == null)
+                {
+                    boldFont = new Font(e.Appearance.Font, FontStyle.Bold);
+                }
+                e.Appearance.Font = boldFont;
                 break;
             default: break;
         }
@@ -407,18 +416,18 @@ public sealed class RecordListForm2 : BaseForm
         if (gridView1.SelectedRowsCount > 0)
         {
             int nSelect = gridView1.GetSelectedRows()[0];
-            int handle = gridView1.GetRowHandle(nSelect);
 
             NotificationItem info = (NotificationItem)gridView1.GetRow(nSelect);
 
             NotificationBrowserForm f = new NotificationBrowserForm(info);
             f.ShowDialog();
+            f.Dispose();
 
             if (info.Read == 0)
             {
                 info.Read = 1;
 
-                gridView1.RefreshRow(handle);
+                gridView1.RefreshRow(nSelect);
             }
         }
     }
@@ -523,14 +532,16 @@ public sealed class RecordListForm2 : BaseForm
         save.Filter = Language.getLanguageString("FILE_FILTER_EXCEL");
         if (save.ShowDialog(this) != DialogResult.OK)
         {
+            save.Dispose();
             return null;
         }
 
         string path = save.FileName;
+        save.Dispose();
 
         if (path != null)
         {
-            string extension = System.IO.Path.GetExtension(save.FileName);
+            string extension = System.IO.Path.GetExtension(path);
             if (extension == ".xls")
             {
                 XlsExportOptions xlsOptions = new XlsExportOptions();

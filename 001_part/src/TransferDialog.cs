@@ -138,6 +138,11 @@ public sealed class TransferDialog : BaseForm
 
     private void OnCurrentRegionChanged(object sender, System.EventArgs e)
     {
+        // A region that is not in the list selects no row.
+        if (this.currentRegionLookUp.GetSelectedDataRow() == null)
+        {
+            return;
+        }
         System.Data.DataRow row = ((System.Data.DataRowView)this.currentRegionLookUp.GetSelectedDataRow()).Row;
         // Shows the selected row's description column with one substring replaced, for display in
         // the read-only memo.
@@ -147,6 +152,11 @@ public sealed class TransferDialog : BaseForm
 
     private void OnTargetRegionChanged(object sender, System.EventArgs e)
     {
+        // A cleared choice selects no row.
+        if (this.targetRegionLookUp.GetSelectedDataRow() == null)
+        {
+            return;
+        }
         System.Data.DataRow row = ((System.Data.DataRowView)this.targetRegionLookUp.GetSelectedDataRow()).Row;
         this.targetRegionMemo.EditValue = row[CallerInspector.GetString(-1676014942)].ToString().Replace(CallerInspector.GetString(-1676008956), CallerInspector.GetString(-1676008932));
     }

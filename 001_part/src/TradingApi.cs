@@ -140,7 +140,7 @@ public static partial class TradingApi
 			textWriter.Write(jsonContent);
 			textWriter.Close();
 			textWriter = null;
-			uploadStats.PushData((double)httpWebRequest.ContentLength);
+			uploadStats.PushData((double)jsonContent.Length);
 			webResponse = httpWebRequest.GetResponse();
 			stream = webResponse.GetResponseStream();
 			streamReader = new StreamReader(stream, System.Text.Encoding.UTF8);
@@ -217,7 +217,7 @@ public static partial class TradingApi
 			textWriter.Write(jsonContent);
 			textWriter.Close();
 			textWriter = null;
-			uploadStats.PushData((double)httpWebRequest.ContentLength);
+			uploadStats.PushData((double)jsonContent.Length);
 			webResponse = httpWebRequest.GetResponse();
 			stream = webResponse.GetResponseStream();
 			streamReader = new StreamReader(stream, System.Text.Encoding.UTF8);
@@ -282,7 +282,7 @@ public static partial class TradingApi
 
 		try
 		{
-			uploadStats.PushData((double)httpWebRequest.ContentLength);
+			uploadStats.PushData((double)CallerInspector.amt(-1676000966).Length);
 			webResponse = httpWebRequest.GetResponse();
 			stream = webResponse.GetResponseStream();
 			streamReader = new StreamReader(stream, System.Text.Encoding.UTF8);

@@ -10,17 +10,17 @@ namespace WelreTro.Data
             /// <summary>
             /// 读取该属性对应列的值；未映射的属性返回 null
             /// </summary>
-            public object GetProeprtyValue(DataRow row)
+            public object GetPropertyValue(DataRow row)
             {
-                return _index < 0 ? null : _filed(row, _index);
+                return _index < 0 ? null : _field(row, _index);
             }
         }
 
         private sealed partial class DbReaderProperty
         {
-            public object GetProeprtyValue(DbDataReader dr)
+            public object GetPropertyValue(DbDataReader dr)
             {
-                return _index < 0 || dr.IsDBNull(_index) ? null : _filed(dr, _index);
+                return _index < 0 || dr.IsDBNull(_index) ? null : _field(dr, _index);
             }
         }
     }

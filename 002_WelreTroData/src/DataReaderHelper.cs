@@ -19,16 +19,16 @@ namespace WelreTro.Data
             /// </summary>
             private int _index = -1;
 
-            private DataRowFiled _filed;
+            private DataRowField _field;
 
             public CustomProperty()
             {
             }
 
-            public CustomProperty(int index, DataRowFiled filed)
+            public CustomProperty(int index, DataRowField field)
             {
                 _index = index;
-                _filed = filed;
+                _field = field;
             }
         }
 
@@ -39,22 +39,22 @@ namespace WelreTro.Data
             /// </summary>
             private int _index = -1;
 
-            private DbDataReaderFiled _filed;
+            private DbDataReaderField _field;
 
             public DbReaderProperty()
             {
             }
 
-            public DbReaderProperty(int index, DbDataReaderFiled filed)
+            public DbReaderProperty(int index, DbDataReaderField field)
             {
                 _index = index;
-                _filed = filed;
+                _field = field;
             }
         }
 
-        private delegate object DataRowFiled(DataRow e, int column);
+        private delegate object DataRowField(DataRow e, int column);
 
-        private delegate object DbDataReaderFiled(DbDataReader e, int column);
+        private delegate object DbDataReaderField(DbDataReader e, int column);
 
         /// <summary>
         /// A single lock is shared by both mapping caches and guards only the building of a
@@ -66,22 +66,19 @@ namespace WelreTro.Data
         {
             // DBNull.ToString() returns an empty string, so a null column maps to "" rather than
             // null.
-            string value = e[column].ToString();
-            return value;
+            return e[column].ToString();
         }
 
         private static object GetDataRowInt(DataRow e, int column)
         {
             // Parsing uses the current culture. A DBNull value is skipped, leaving the property
             // unset.
-            string value = e[column].ToString();
-            return e.IsNull(column) ? null : (object)int.Parse(value);
+            return e.IsNull(column) ? null : (object)int.Parse(e[column].ToString());
         }
 
         private static object GetDataRowLong(DataRow e, int column)
         {
-            string value = e[column].ToString();
-            return e.IsNull(column) ? null : (object)long.Parse(value);
+            return e.IsNull(column) ? null : (object)long.Parse(e[column].ToString());
         }
 
         private static object GetDataRowDateTime(DataRow e, int column)
@@ -95,26 +92,22 @@ namespace WelreTro.Data
         {
             // A boolean column gives its own value. Otherwise only a value whose text is exactly
             // "1" becomes true. "True", "0" and DBNull all give false.
-            bool value = (e[column] is bool) ? (bool)e[column] : e[column].ToString() == "1";
-            return value;
+            return (e[column] is bool) ? (bool)e[column] : e[column].ToString() == "1";
         }
 
         private static object GetDataRowDouble(DataRow e, int column)
         {
-            string value = e[column].ToString();
-            return e.IsNull(column) ? null : (object)double.Parse(value);
+            return e.IsNull(column) ? null : (object)double.Parse(e[column].ToString());
         }
 
         private static object GetDataRowFloat(DataRow e, int column)
         {
-            string value = e[column].ToString();
-            return e.IsNull(column) ? null : (object)float.Parse(value);
+            return e.IsNull(column) ? null : (object)float.Parse(e[column].ToString());
         }
 
         private static object GetDataRowDecimal(DataRow e, int column)
         {
-            string value = e[column].ToString();
-            return e.IsNull(column) ? null : (object)decimal.Parse(value);
+            return e.IsNull(column) ? null : (object)decimal.Parse(e[column].ToString());
         }
 
         /// <summary>
@@ -127,26 +120,26 @@ namespace WelreTro.Data
             // list is returned rather than null.
             if (LicenseHelper.Valid && tb != null && tb.Rows.Count != 0)
             {
-                Type typeFromHandle = typeof(T);
-                string text = ".DataRowMapper:" + typeFromHandle.ToString();
+                Type type = typeof(T);
+                string cacheKey = ".DataRowMapper:" + type.ToString();
                 // The cache key holds the table's column names in order, so a table of another
                 // layout gets its own column indexes.
                 foreach (DataColumn column in tb.Columns)
                 {
-                    text = text + "," + column.ColumnName;
+                    cacheKey = cacheKey + "," + column.ColumnName;
                 }
                 // Properties are fetched on every call. The cached array is indexed against this
                 // order.
-                PropertyInfo[] properties = typeFromHandle.GetProperties();
-                CustomProperty[] array = (CustomProperty[])Cache.Get(text);
-                if (array == null)
+                PropertyInfo[] properties = type.GetProperties();
+                CustomProperty[] mapping = (CustomProperty[])Cache.Get(cacheKey);
+                if (mapping == null)
                 {
                     lock (_lock)
                     {
                         // Checked again inside the lock so that only one thread builds and stores
                         // the mapping. The others pick up the stored array.
-                        array = (CustomProperty[])Cache.Get(text);
-                        if (array == null)
+                        mapping = (CustomProperty[])Cache.Get(cacheKey);
+                        if (mapping == null)
                         {
                             SortedList<string, int> sortedList = new SortedList<string, int>();
                             for (int i = 0; i < tb.Columns.Count; i++)
@@ -156,89 +149,87 @@ namespace WelreTro.Data
                                 // make SortedList.Add throw an ArgumentException.
                                 sortedList.Add(tb.Columns[i].ColumnName.Replace("_", string.Empty).ToLower(), i);
                             }
-                            List<CustomProperty> list2 = new List<CustomProperty>();
-                            int value = -1;
-                            PropertyInfo[] array2 = properties;
-                            foreach (PropertyInfo propertyInfo in array2)
+                            List<CustomProperty> entries = new List<CustomProperty>();
+                            int index = -1;
+                            foreach (PropertyInfo propertyInfo in properties)
                             {
                                 // Property names are only lower-cased, so a property named User_Id
                                 // never matches any column. Every property gets exactly one entry,
                                 // matched or not, so entry j always lines up with properties[j].
-                                if (sortedList.TryGetValue(propertyInfo.Name.ToLower(), out value) && propertyInfo.CanWrite)
+                                if (sortedList.TryGetValue(propertyInfo.Name.ToLower(), out index) && propertyInfo.CanWrite)
                                 {
-                                    DataRowFiled dataRowFiled = null;
+                                    DataRowField dataRowField = null;
                                     if (propertyInfo.PropertyType == typeof(string))
                                     {
-                                        dataRowFiled = GetDataRowString;
+                                        dataRowField = GetDataRowString;
                                     }
                                     else if (propertyInfo.PropertyType == typeof(int))
                                     {
-                                        dataRowFiled = GetDataRowInt;
+                                        dataRowField = GetDataRowInt;
                                     }
                                     else if (propertyInfo.PropertyType == typeof(long))
                                     {
-                                        dataRowFiled = GetDataRowLong;
+                                        dataRowField = GetDataRowLong;
                                     }
                                     else if (propertyInfo.PropertyType == typeof(DateTime))
                                     {
-                                        dataRowFiled = GetDataRowDateTime;
+                                        dataRowField = GetDataRowDateTime;
                                     }
                                     else if (propertyInfo.PropertyType == typeof(bool))
                                     {
-                                        dataRowFiled = GetDataRowBool;
+                                        dataRowField = GetDataRowBool;
                                     }
                                     else if (propertyInfo.PropertyType == typeof(double))
                                     {
-                                        dataRowFiled = GetDataRowDouble;
+                                        dataRowField = GetDataRowDouble;
                                     }
                                     else if (propertyInfo.PropertyType == typeof(float))
                                     {
-                                        dataRowFiled = GetDataRowFloat;
+                                        dataRowField = GetDataRowFloat;
                                     }
                                     else if (propertyInfo.PropertyType == typeof(decimal))
                                     {
-                                        dataRowFiled = GetDataRowDecimal;
+                                        dataRowField = GetDataRowDecimal;
                                     }
-                                    if (dataRowFiled == null)
+                                    if (dataRowField == null)
                                     {
                                         // Matched properties of a type with no converter get an
                                         // entry with index -1, the same as unmatched ones.
-                                        list2.Add(new CustomProperty());
+                                        entries.Add(new CustomProperty());
                                     }
                                     else
                                     {
-                                        list2.Add(new CustomProperty(value, dataRowFiled));
+                                        entries.Add(new CustomProperty(index, dataRowField));
                                     }
                                 }
                                 else
                                 {
-                                    list2.Add(new CustomProperty());
+                                    entries.Add(new CustomProperty());
                                 }
                             }
-                            array = list2.ToArray();
-                            Cache.Set(text, array);
+                            mapping = entries.ToArray();
+                            Cache.Set(cacheKey, mapping);
                         }
                     }
                 }
                 // The loop runs over all properties and relies on the cached array having the same
                 // length and order as GetProperties returns for T.
-                int num = properties.Length;
                 foreach (DataRow row in tb.Rows)
                 {
                     // For reference types default(T) is null, so a new instance is created. For
                     // value types the default value is used as the starting object.
-                    object val = (default(T) != null) ? default(T) : Activator.CreateInstance<T>();
-                    for (int j = 0; j < num; j++)
+                    object item = (default(T) != null) ? default(T) : Activator.CreateInstance<T>();
+                    for (int j = 0; j < properties.Length; j++)
                     {
-                        object obj = array[j].GetProeprtyValue(row);
+                        object obj = mapping[j].GetPropertyValue(row);
                         // A null result leaves the property at whatever value the new instance
                         // gave it.
                         if (obj != null)
                         {
-                            properties[j].SetValue(val, obj, null);
+                            properties[j].SetValue(item, obj, null);
                         }
                     }
-                    list.Add((T)val);
+                    list.Add((T)item);
                 }
             }
             return list;
@@ -290,25 +281,25 @@ namespace WelreTro.Data
 
         private static DbReaderProperty[] CreateDbReaderMapper<T>(DbDataReader dr)
         {
-            Type typeFromHandle = typeof(T);
+            Type type = typeof(T);
             // This key differs from the DataTable key, so the same T keeps separate mappings for
             // tables and for readers. Like that key, it holds the column names in order, so a
             // result of another layout gets its own mapping.
-            string text = ".DbReaderMapper:" + typeFromHandle.ToString();
+            string cacheKey = ".DbReaderMapper:" + type.ToString();
             for (int i = 0; i < dr.FieldCount; i++)
             {
-                text = text + "," + dr.GetName(i);
+                cacheKey = cacheKey + "," + dr.GetName(i);
             }
-            PropertyInfo[] properties = typeFromHandle.GetProperties();
-            DbReaderProperty[] array = (DbReaderProperty[])Cache.Get(text);
-            if (array == null)
+            PropertyInfo[] properties = type.GetProperties();
+            DbReaderProperty[] mapping = (DbReaderProperty[])Cache.Get(cacheKey);
+            if (mapping == null)
             {
                 lock (_lock)
                 {
                     // This is the same check inside the lock as in FromDataTable, so the mapping
                     // is built once per T and layout.
-                    array = (DbReaderProperty[])Cache.Get(text);
-                    if (array == null)
+                    mapping = (DbReaderProperty[])Cache.Get(cacheKey);
+                    if (mapping == null)
                     {
                         SortedList<string, int> sortedList = new SortedList<string, int>();
                         for (int i = 0; i < dr.FieldCount; i++)
@@ -317,66 +308,65 @@ namespace WelreTro.Data
                             // duplicate-key exception.
                             sortedList.Add(dr.GetName(i).Replace("_", string.Empty).ToLower(), i);
                         }
-                        List<DbReaderProperty> list = new List<DbReaderProperty>();
-                        int value = -1;
-                        PropertyInfo[] array2 = properties;
-                        foreach (PropertyInfo propertyInfo in array2)
+                        List<DbReaderProperty> entries = new List<DbReaderProperty>();
+                        int index = -1;
+                        foreach (PropertyInfo propertyInfo in properties)
                         {
-                            if (sortedList.TryGetValue(propertyInfo.Name.ToLower(), out value) && propertyInfo.CanWrite)
+                            if (sortedList.TryGetValue(propertyInfo.Name.ToLower(), out index) && propertyInfo.CanWrite)
                             {
-                                DbDataReaderFiled dbDataReaderFiled = null;
+                                DbDataReaderField dbDataReaderField = null;
                                 if (propertyInfo.PropertyType == typeof(string))
                                 {
-                                    dbDataReaderFiled = GetString;
+                                    dbDataReaderField = GetString;
                                 }
                                 else if (propertyInfo.PropertyType == typeof(int))
                                 {
-                                    dbDataReaderFiled = GetInt;
+                                    dbDataReaderField = GetInt;
                                 }
                                 else if (propertyInfo.PropertyType == typeof(long))
                                 {
-                                    dbDataReaderFiled = GetLong;
+                                    dbDataReaderField = GetLong;
                                 }
                                 else if (propertyInfo.PropertyType == typeof(DateTime))
                                 {
-                                    dbDataReaderFiled = GetDateTime;
+                                    dbDataReaderField = GetDateTime;
                                 }
                                 else if (propertyInfo.PropertyType == typeof(bool))
                                 {
-                                    dbDataReaderFiled = GetBool;
+                                    dbDataReaderField = GetBool;
                                 }
                                 else if (propertyInfo.PropertyType == typeof(double))
                                 {
-                                    dbDataReaderFiled = GetDouble;
+                                    dbDataReaderField = GetDouble;
                                 }
                                 else if (propertyInfo.PropertyType == typeof(float))
                                 {
-                                    dbDataReaderFiled = GetFloat;
+                                    dbDataReaderField = GetFloat;
                                 }
                                 else if (propertyInfo.PropertyType == typeof(decimal))
                                 {
-                                    dbDataReaderFiled = GetDecimal;
+                                    dbDataReaderField = GetDecimal;
                                 }
-                                if (dbDataReaderFiled == null)
+                                if (dbDataReaderField == null)
                                 {
-                                    list.Add(new DbReaderProperty());
+                                    entries.Add(new DbReaderProperty());
                                 }
                                 else
                                 {
-                                    list.Add(new DbReaderProperty(value, dbDataReaderFiled));
+                                    entries.Add(new DbReaderProperty(index, dbDataReaderField));
                                 }
                             }
                             else
                             {
-                                list.Add(new DbReaderProperty());
+                                entries.Add(new DbReaderProperty());
                             }
                         }
-                        array = list.ToArray();
-                        Cache.Set(text, array);
+                        mapping = entries.ToArray();
+                        Cache.Set(cacheKey, mapping);
                     }
                 }
             }
-            return array;
+            return mapping;
         }
 
         /// <summary>
@@ -389,27 +379,27 @@ namespace WelreTro.Data
             // rather than null. A null reader throws a NullReferenceException here.
             if (LicenseHelper.Valid && dr.HasRows)
             {
-                DbReaderProperty[] filed = CreateDbReaderMapper<T>(dr);
+                DbReaderProperty[] mapping = CreateDbReaderMapper<T>(dr);
                 // Reading moves the reader forward, so the reader is spent after this call.
                 while (dr.Read())
                 {
-                    list.Add(ObjectFromReader<T>(dr, filed));
+                    list.Add(ObjectFromReader<T>(dr, mapping));
                 }
             }
             return list;
         }
 
-        private static T ObjectFromReader<T>(DbDataReader dr, DbReaderProperty[] filed) where T : new()
+        private static T ObjectFromReader<T>(DbDataReader dr, DbReaderProperty[] mapping) where T : new()
         {
-            Type typeFromHandle = typeof(T);
+            Type type = typeof(T);
             // For reference types a new instance is created. For value types default(T) is used.
             object result = (default(T) == null) ? Activator.CreateInstance<T>() : default(T);
             // The indexes into properties assume the mapper array was built from this same
             // property order.
-            PropertyInfo[] properties = typeFromHandle.GetProperties();
-            for (int i = 0; i < filed.Length; i++)
+            PropertyInfo[] properties = type.GetProperties();
+            for (int i = 0; i < mapping.Length; i++)
             {
-                object obj = filed[i].GetProeprtyValue(dr);
+                object obj = mapping[i].GetPropertyValue(dr);
                 if (obj != null)
                 {
                     properties[i].SetValue(result, obj, null);

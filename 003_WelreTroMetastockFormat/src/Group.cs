@@ -27,14 +27,14 @@ namespace WelreTro.Metastock.Format
         {
         }
 
-        internal static int CompareWith(Group i, string r)
+        internal static int CompareWith(Group group, string path)
         {
-            return string.Compare(i.path, r, true);
+            return string.Compare(group.path, path, true);
         }
 
-        internal static int CompareWith(Group i, Group r)
+        internal static int CompareWith(Group a, Group b)
         {
-            return string.CompareOrdinal(i.path, r.path);
+            return string.CompareOrdinal(a.path, b.path);
         }
 
         internal EmasterA EmasterA
@@ -149,13 +149,12 @@ namespace WelreTro.Metastock.Format
         private void ResetTickerList()
         {
             tickers = new List<Ticker>();
-            int i;
             Ticker tk;
             // Emaster and xmaster records pair up by index, so emasterA[i] holds the data for
             // xmasterA[i].
-            for (i = 0; i < xmasterA.Count(); i++)
+            for (int i = 0; i < xmasterA.Count(); i++)
             {
-                var xt = (XmasterRecord) xmasterA[i];
+                var xt = xmasterA[i];
                 tk = ConvertHelper.Convert<Ticker>(xt);
                 tk.SetTickerInfo(xt);
                 tk.SetTickerData(emasterA[i]);
@@ -163,9 +162,9 @@ namespace WelreTro.Metastock.Format
                 tickers.Add(tk);
             }
 
-            for (int seq = 0; seq < nemasA.Count(); seq++)
+            for (int i = 0; i < nemasA.Count(); i++)
             {
-                var nt = (NemasRecord) nemasA[seq];
+                var nt = nemasA[i];
                 tk = ConvertHelper.Convert<Ticker>(nt);
                 tk.SetTickerInfo(nt);
                 tk.Group = this;
@@ -277,8 +276,8 @@ namespace WelreTro.Metastock.Format
                 Ticker tk;
                 if (!ticker.IsNemas())
                 {
-                    var te1 = (EmasterRecord) emasterA[seq];
-                    var tt1 = (XmasterRecord) xmasterA[seq];
+                    var te = (EmasterRecord) emasterA[seq];
+                    var tx = (XmasterRecord) xmasterA[seq];
 
                     // Removing an emaster ticker while nemas entries exist moves the last nemas ticker
                     // into the freed slot. Its file takes the removed ticker's name, its nemas record
@@ -286,8 +285,8 @@ namespace WelreTro.Metastock.Format
                     // freed FileSeq. This keeps the numbering compact.
                     if (nemasA.Count() > 0)
                     {
-                        var muchPos = nemasA.Count() - 1;
-                        tk = QuickSearchHelper.ValueOf<Ticker, string>(tickers, nemasA[muchPos].Symbol, Ticker.CompareWith);
+                        var lastPos = nemasA.Count() - 1;
+                        tk = QuickSearchHelper.ValueOf<Ticker, string>(tickers, nemasA[lastPos].Symbol, Ticker.CompareWith);
 
                         if (File.Exists(tk.FileName))
                         {
@@ -296,14 +295,14 @@ namespace WelreTro.Metastock.Format
 
                         nemasA.Remove();
 
-                        ConvertHelper.Convert<EmasterRecord>(tk, te1);
-                        te1.Seq = ticker.FileSeq;
-                        ConvertHelper.Convert<XmasterRecord>(tk, tt1);
-                        tt1.Seq = ticker.FileSeq;
-                        tt1.ShortName = tt1.Symbol;
+                        ConvertHelper.Convert<EmasterRecord>(tk, te);
+                        te.Seq = ticker.FileSeq;
+                        ConvertHelper.Convert<XmasterRecord>(tk, tx);
+                        tx.Seq = ticker.FileSeq;
+                        tx.ShortName = tx.Symbol;
 
-                        tk.SetTickerInfo(tt1);
-                        tk.SetTickerData(te1);
+                        tk.SetTickerInfo(tx);
+                        tk.SetTickerData(te);
                     }
                     else
                     {

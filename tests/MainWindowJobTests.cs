@@ -502,7 +502,7 @@ namespace WelreTro.Tests
         {
             View("barButtonItemTools").PerformClick();
 
-            Form tools = Assert.IsType<ax>(main.MdiChildren.Single());
+            Form tools = Assert.IsType<ToolsForm>(main.MdiChildren.Single());
             Assert.Equal(CallerInspector.amt(-1675986038), tools.Text);
             Assert.True(tools.Visible);
         }
@@ -513,7 +513,7 @@ namespace WelreTro.Tests
             SettingsStore.SetMinimizeToTray(false);
             View("barButtonItemAlerts").PerformClick();
 
-            Form alerts = Assert.IsType<an>(main.MdiChildren.Single());
+            Form alerts = Assert.IsType<AlertsForm>(main.MdiChildren.Single());
             Assert.Equal(CallerInspector.amt(-1675986562), alerts.Text);
             Assert.False(View("barButtonItemAlerts").Enabled);
         }
@@ -756,7 +756,7 @@ namespace WelreTro.Tests
         public void TheSecondStartsMessageShowsTheWindow()
         {
             main.Hide();
-            var message = new object[] { Message.Create(main.Handle, AppInfo.oo, IntPtr.Zero, IntPtr.Zero) };
+            var message = new object[] { Message.Create(main.Handle, AppInfo.ShowWindowMessage, IntPtr.Zero, IntPtr.Zero) };
 
             Call("WndProc", message);
 

@@ -16,18 +16,18 @@ public static class AppInfo
     /// The message a second instance sends so that the running one shows its main window
     /// (MainForm.WndProc). A private application message number (WM_APP + 1).
     /// </summary>
-    public static readonly int oo = 0x8001;
+    public static readonly int ShowWindowMessage = 0x8001;
 
     /// <summary>
     /// Windows' PostMessage: posts a window message to the window (65535: every top-level window).
     /// </summary>
     [DllImport("user32.dll", EntryPoint = "PostMessage")]
-    public static extern bool oq(IntPtr hWnd, IntPtr msg, IntPtr wParam, IntPtr lParam);
+    public static extern bool PostMessage(IntPtr hWnd, IntPtr msg, IntPtr wParam, IntPtr lParam);
 
     /// <summary>
     /// Closes the form that owns the window handle.
     /// </summary>
-    public static void oq(IntPtr hWnd)
+    public static void CloseForm(IntPtr hWnd)
     {
         Form form = Control.FromHandle(hWnd) as Form;
         if (form != null)
@@ -40,7 +40,7 @@ public static class AppInfo
     /// The folder under which the default install and data folders are made. Name is the full
     /// path of the user's local application-data folder, ending with a separator.
     /// </summary>
-    public static AppFolder awt()
+    public static AppFolder GetLocalAppDataFolder()
     {
         string path = Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData);
         return new AppFolder(path.TrimEnd(Path.DirectorySeparatorChar) + Path.DirectorySeparatorChar);

@@ -134,7 +134,7 @@ public class BaseForm : XtraForm
     {
         // Once this is set, ShowLocalizedWarning and ShowErrorText stay silent.
         this.isClosing = true;
-        AppInfo.oq(this.Handle);
+        AppInfo.CloseForm(this.Handle);
     }
 
     protected DialogResult ShowMessage(string textKey, string textValue)

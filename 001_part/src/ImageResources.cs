@@ -17,27 +17,27 @@ public static class ImageResources
     }
 
     // Menu and tool bar glyphs of MainForm.
-    public static Image aru() { return Glyph(); }
-    public static Image aqz() { return Glyph(); }
-    public static Image asq() { return Glyph(); }
-    public static Image asu() { return Glyph(); }
-    public static Image arv() { return Glyph(); }
-    public static Image arl() { return Glyph(); }
-    public static Image axz() { return Glyph(); }
-    public static Image asi() { return Glyph(); }
-    public static Image asf() { return Glyph(); }
-    public static Image ash() { return Glyph(); }
-    public static Image arg() { return Glyph(); }
-    public static Image ard() { return Glyph(); }
-    public static Image arw() { return Glyph(); }
-    public static Image ase() { return Glyph(); }
-    public static Image arb() { return Glyph(); }
-    public static Image ars() { return Glyph(); }
+    public static Image GetLogoutImage() { return Glyph(); }
+    public static Image GetChangePasswordImage() { return Glyph(); }
+    public static Image GetSettingsImage() { return Glyph(); }
+    public static Image GetSyncTimeImage() { return Glyph(); }
+    public static Image GetCacheRebuildImage() { return Glyph(); }
+    public static Image GetExitImage() { return Glyph(); }
+    public static Image GetRecordEditImage() { return Glyph(); }
+    public static Image GetEntryImage() { return Glyph(); }
+    public static Image GetBalanceImage() { return Glyph(); }
+    public static Image GetListImage() { return Glyph(); }
+    public static Image GetRebuildSymbolsImage() { return Glyph(); }
+    public static Image GetToolsImage() { return Glyph(); }
+    public static Image GetAlertsImage() { return Glyph(); }
+    public static Image GetMessagesImage() { return Glyph(); }
+    public static Image GetNoticeImage() { return Glyph(); }
+    public static Image GetWebpageImage() { return Glyph(); }
 
     /// <summary>
     /// Watermark of the empty MDI area.
     /// </summary>
-    public static Image ari() { return Blank(640, 480); }
+    public static Image GetWatermarkImage() { return Blank(640, 480); }
 
     // Button images.
     public static Image GetRefreshImage() { return Glyph(); }

@@ -188,13 +188,13 @@ public sealed partial class MainForm : XtraForm {
     }
 
     /// <summary>
-    /// The base handler runs first. A message whose id equals AppInfo.oo then shows the window,
+    /// The base handler runs first. A message whose id equals AppInfo.ShowWindowMessage then shows the window,
     /// just as the tray Show item does.
     /// </summary>
     protected override void WndProc(ref System.Windows.Forms.Message m)
     {
         base.WndProc(ref m);
-        if (m.Msg == AppInfo.oo)
+        if (m.Msg == AppInfo.ShowWindowMessage)
         {
             barButtonItem显示_ItemClick(null, null);
         }
@@ -619,7 +619,7 @@ public sealed partial class MainForm : XtraForm {
 
     private void barButtonItemTools_ItemClick(object sender, ItemClickEventArgs e)
     {
-        ax form = new ax();
+        ToolsForm form = new ToolsForm();
         this.ShowChildForm(form, CallerInspector.amt(-1675986038), CallerInspector.amt(-1675986331));
     }
 
@@ -800,7 +800,7 @@ public sealed partial class MainForm : XtraForm {
 
     private void barButtonItemAlerts_ItemClick(object sender, ItemClickEventArgs e)
     {
-        an form = new an();
+        AlertsForm form = new AlertsForm();
         this.ShowChildForm(form, CallerInspector.amt(-1675986562), CallerInspector.amt(-1675986627));
         // After the window opens, the button's enabled state follows the MinimizeToTray setting.
         _instance.barButtonItemAlerts.Enabled = SettingsStore.GetMinimizeToTray();
@@ -1141,7 +1141,7 @@ public sealed partial class MainForm : XtraForm {
         // 
         resources.ApplyResources(this.barButtonItemLogout, CallerInspector.amt(-1675986781));
         this.barButtonItemLogout.Enabled = false;
-        this.barButtonItemLogout.Glyph = ImageResources.aru();
+        this.barButtonItemLogout.Glyph = ImageResources.GetLogoutImage();
         this.barButtonItemLogout.Id = 11;
         this.barButtonItemLogout.Name = CallerInspector.amt(-1675986781);
         this.barButtonItemLogout.PaintStyle = BarItemPaintStyle.CaptionGlyph;
@@ -1151,7 +1151,7 @@ public sealed partial class MainForm : XtraForm {
         // 
         resources.ApplyResources(this.barButtonItemChangePassword, CallerInspector.amt(-1675986765));
         this.barButtonItemChangePassword.Enabled = false;
-        this.barButtonItemChangePassword.Glyph = ImageResources.aqz();
+        this.barButtonItemChangePassword.Glyph = ImageResources.GetChangePasswordImage();
         this.barButtonItemChangePassword.Id = 12;
         this.barButtonItemChangePassword.Name = CallerInspector.amt(-1675986765);
         this.barButtonItemChangePassword.PaintStyle = BarItemPaintStyle.CaptionGlyph;
@@ -1163,7 +1163,7 @@ public sealed partial class MainForm : XtraForm {
         this.barButtonItemSettings.Appearance.Options.UseFont = true;
         resources.ApplyResources(this.barButtonItemSettings, CallerInspector.amt(-1675986789));
         this.barButtonItemSettings.Enabled = false;
-        this.barButtonItemSettings.Glyph = ImageResources.asq();
+        this.barButtonItemSettings.Glyph = ImageResources.GetSettingsImage();
         this.barButtonItemSettings.Id = 13;
         this.barButtonItemSettings.Name = CallerInspector.amt(-1675986789);
         this.barButtonItemSettings.PaintStyle = BarItemPaintStyle.CaptionGlyph;
@@ -1172,7 +1172,7 @@ public sealed partial class MainForm : XtraForm {
         // barButtonItemSyncTime
         // 
         resources.ApplyResources(this.barButtonItemSyncTime, CallerInspector.amt(-1675985046));
-        this.barButtonItemSyncTime.Glyph = ImageResources.asu();
+        this.barButtonItemSyncTime.Glyph = ImageResources.GetSyncTimeImage();
         this.barButtonItemSyncTime.Id = 21;
         this.barButtonItemSyncTime.Name = CallerInspector.amt(-1675985046);
         this.barButtonItemSyncTime.PaintStyle = BarItemPaintStyle.CaptionGlyph;
@@ -1181,7 +1181,7 @@ public sealed partial class MainForm : XtraForm {
         // barButtonItemCacheRebuild
         // 
         resources.ApplyResources(this.barButtonItemCacheRebuild, CallerInspector.amt(-1675985026));
-        this.barButtonItemCacheRebuild.Glyph = ImageResources.arv();
+        this.barButtonItemCacheRebuild.Glyph = ImageResources.GetCacheRebuildImage();
         this.barButtonItemCacheRebuild.Id = 94;
         this.barButtonItemCacheRebuild.Name = CallerInspector.amt(-1675985026);
         this.barButtonItemCacheRebuild.ItemClick += new ItemClickEventHandler(this.barButtonItemCacheRebuild_ItemClick);
@@ -1189,7 +1189,7 @@ public sealed partial class MainForm : XtraForm {
         // barButtonItemExit
         // 
         resources.ApplyResources(this.barButtonItemExit, CallerInspector.amt(-1675985084));
-        this.barButtonItemExit.Glyph = ImageResources.arl();
+        this.barButtonItemExit.Glyph = ImageResources.GetExitImage();
         this.barButtonItemExit.Id = 14;
         this.barButtonItemExit.Name = CallerInspector.amt(-1675985084);
         this.barButtonItemExit.PaintStyle = BarItemPaintStyle.CaptionGlyph;
@@ -1213,7 +1213,7 @@ public sealed partial class MainForm : XtraForm {
         this.barButtonItemRecordEdit.Appearance.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Bold);
         this.barButtonItemRecordEdit.Appearance.Options.UseFont = true;
         resources.ApplyResources(this.barButtonItemRecordEdit, CallerInspector.amt(-1675985120));
-        this.barButtonItemRecordEdit.Glyph = ImageResources.axz();
+        this.barButtonItemRecordEdit.Glyph = ImageResources.GetRecordEditImage();
         this.barButtonItemRecordEdit.Id = 23;
         this.barButtonItemRecordEdit.Name = CallerInspector.amt(-1675985120);
         this.barButtonItemRecordEdit.PaintStyle = BarItemPaintStyle.CaptionGlyph;
@@ -1222,7 +1222,7 @@ public sealed partial class MainForm : XtraForm {
         // barButtonItemEntry
         // 
         resources.ApplyResources(this.barButtonItemEntry, CallerInspector.amt(-1675985098));
-        this.barButtonItemEntry.Glyph = ImageResources.asi();
+        this.barButtonItemEntry.Glyph = ImageResources.GetEntryImage();
         this.barButtonItemEntry.Id = 77;
         this.barButtonItemEntry.Name = CallerInspector.amt(-1675985098);
         this.barButtonItemEntry.PaintStyle = BarItemPaintStyle.CaptionGlyph;
@@ -1235,7 +1235,7 @@ public sealed partial class MainForm : XtraForm {
         this.barButtonItemBalance.Appearance.Options.UseFont = true;
         this.barButtonItemBalance.Appearance.Options.UseForeColor = true;
         resources.ApplyResources(this.barButtonItemBalance, CallerInspector.amt(-1675985121));
-        this.barButtonItemBalance.Glyph = ImageResources.asf();
+        this.barButtonItemBalance.Glyph = ImageResources.GetBalanceImage();
         this.barButtonItemBalance.Id = 73;
         this.barButtonItemBalance.Name = CallerInspector.amt(-1675985121);
         this.barButtonItemBalance.PaintStyle = BarItemPaintStyle.CaptionGlyph;
@@ -1244,7 +1244,7 @@ public sealed partial class MainForm : XtraForm {
         // barButtonItemRecordList
         // 
         resources.ApplyResources(this.barButtonItemRecordList, CallerInspector.amt(-1675984926));
-        this.barButtonItemRecordList.Glyph = ImageResources.ash();
+        this.barButtonItemRecordList.Glyph = ImageResources.GetListImage();
         this.barButtonItemRecordList.Id = 74;
         this.barButtonItemRecordList.Name = CallerInspector.amt(-1675984926);
         this.barButtonItemRecordList.PaintStyle = BarItemPaintStyle.CaptionGlyph;
@@ -1253,7 +1253,7 @@ public sealed partial class MainForm : XtraForm {
         // barButtonItemHistory
         // 
         resources.ApplyResources(this.barButtonItemHistory, CallerInspector.amt(-1675984905));
-        this.barButtonItemHistory.Glyph = ImageResources.ash();
+        this.barButtonItemHistory.Glyph = ImageResources.GetListImage();
         this.barButtonItemHistory.Id = 75;
         this.barButtonItemHistory.Name = CallerInspector.amt(-1675984905);
         this.barButtonItemHistory.PaintStyle = BarItemPaintStyle.CaptionGlyph;
@@ -1273,7 +1273,7 @@ public sealed partial class MainForm : XtraForm {
         // barButtonItemRebuildSymbols
         // 
         resources.ApplyResources(this.barButtonItemRebuildSymbols, CallerInspector.amt(-1675984980));
-        this.barButtonItemRebuildSymbols.Glyph = ImageResources.arg();
+        this.barButtonItemRebuildSymbols.Glyph = ImageResources.GetRebuildSymbolsImage();
         this.barButtonItemRebuildSymbols.Id = 92;
         this.barButtonItemRebuildSymbols.Name = CallerInspector.amt(-1675984980);
         this.barButtonItemRebuildSymbols.ItemClick += new ItemClickEventHandler(this.barButtonItemRebuildSymbols_ItemClick);
@@ -1281,7 +1281,7 @@ public sealed partial class MainForm : XtraForm {
         // barButtonItemTools
         // 
         resources.ApplyResources(this.barButtonItemTools, CallerInspector.amt(-1675984972));
-        this.barButtonItemTools.Glyph = ImageResources.ard();
+        this.barButtonItemTools.Glyph = ImageResources.GetToolsImage();
         this.barButtonItemTools.Id = 65;
         this.barButtonItemTools.Name = CallerInspector.amt(-1675984972);
         this.barButtonItemTools.PaintStyle = BarItemPaintStyle.CaptionGlyph;
@@ -1290,7 +1290,7 @@ public sealed partial class MainForm : XtraForm {
         // barButtonItemAlerts
         // 
         resources.ApplyResources(this.barButtonItemAlerts, CallerInspector.amt(-1675984997));
-        this.barButtonItemAlerts.Glyph = ImageResources.arw();
+        this.barButtonItemAlerts.Glyph = ImageResources.GetAlertsImage();
         this.barButtonItemAlerts.Id = 78;
         this.barButtonItemAlerts.Name = CallerInspector.amt(-1675984997);
         this.barButtonItemAlerts.PaintStyle = BarItemPaintStyle.CaptionGlyph;
@@ -1299,7 +1299,7 @@ public sealed partial class MainForm : XtraForm {
         // barSubItemMessages
         // 
         this.barSubItemMessages.Alignment = BarItemLinkAlignment.Right;
-        this.barSubItemMessages.Glyph = ImageResources.ase();
+        this.barSubItemMessages.Glyph = ImageResources.GetMessagesImage();
         resources.ApplyResources(this.barSubItemMessages, CallerInspector.amt(-1675985301));
         this.barSubItemMessages.Id = 81;
         this.barSubItemMessages.Name = CallerInspector.amt(-1675985301);
@@ -1318,7 +1318,7 @@ public sealed partial class MainForm : XtraForm {
         // barButtonItemNotice
         // 
         resources.ApplyResources(this.barButtonItemNotice, CallerInspector.amt(-1675985341));
-        this.barButtonItemNotice.Glyph = ImageResources.arb();
+        this.barButtonItemNotice.Glyph = ImageResources.GetNoticeImage();
         this.barButtonItemNotice.Id = 29;
         this.barButtonItemNotice.Name = CallerInspector.amt(-1675985341);
         this.barButtonItemNotice.ItemClick += new ItemClickEventHandler(this.barButtonItemNotice_ItemClick);
@@ -1326,7 +1326,7 @@ public sealed partial class MainForm : XtraForm {
         // barButtonItemGoToWebpage
         // 
         resources.ApplyResources(this.barButtonItemGoToWebpage, CallerInspector.amt(-1675985328));
-        this.barButtonItemGoToWebpage.Glyph = ImageResources.ars();
+        this.barButtonItemGoToWebpage.Glyph = ImageResources.GetWebpageImage();
         this.barButtonItemGoToWebpage.Id = 69;
         this.barButtonItemGoToWebpage.Name = CallerInspector.amt(-1675985328);
         this.barButtonItemGoToWebpage.ItemClick += new ItemClickEventHandler(this.barButtonItemGoToWebpage_ItemClick);
@@ -1520,7 +1520,7 @@ public sealed partial class MainForm : XtraForm {
         // 
         // childdlg
         // 
-        this.childdlg.SetWatermark(ImageResources.ari());
+        this.childdlg.SetWatermark(ImageResources.GetWatermarkImage());
         this.childdlg.MdiParent = null;
         // 
         // bar5
@@ -1657,7 +1657,7 @@ public sealed partial class MainForm : XtraForm {
         foreach (Form form in new System.Collections.ArrayList(Application.OpenForms))
         {
             // Only windows with a live handle are touched. BaseForm windows are asked to close
-            // through MarkClosing, and the rest are passed by handle to AppInfo.oq.
+            // through MarkClosing, and the rest are passed by handle to AppInfo.CloseForm.
             if (form != _instance && form.IsHandleCreated && !form.IsDisposed)
             {
                 if (form is BaseForm)
@@ -1666,7 +1666,7 @@ public sealed partial class MainForm : XtraForm {
                 }
                 else
                 {
-                    AppInfo.oq(form.Handle);
+                    AppInfo.CloseForm(form.Handle);
                 }
             }
         }

@@ -65,7 +65,7 @@ public static class MetastockCache
 
         if (String.IsNullOrEmpty(SettingsStore.GetBackupFolder()))
         {
-            SettingsStore.SetBackupFolder(AppInfo.awt().Name);
+            SettingsStore.SetBackupFolder(AppInfo.GetLocalAppDataFolder().Name);
         }
 
         while (true)

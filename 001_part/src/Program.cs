@@ -59,7 +59,7 @@ static class Program
         instanceMutex = new Mutex(true, CallerInspector.amt(-1675973806), out flag);
         if (!flag)
         {
-            AppInfo.oq((IntPtr)65535, (IntPtr)AppInfo.oo, (IntPtr)0, (IntPtr)0);
+            AppInfo.PostMessage((IntPtr)65535, (IntPtr)AppInfo.ShowWindowMessage, IntPtr.Zero, IntPtr.Zero);
             return;
         }
 
@@ -70,7 +70,7 @@ static class Program
             text = SettingsStore.GetInstallFolder();
             if (string.IsNullOrEmpty(text))
             {
-                text = AppInfo.awt().Name + CallerInspector.amt(-1675998267);
+                text = AppInfo.GetLocalAppDataFolder().Name + CallerInspector.amt(-1675998267);
                 SettingsStore.SetInstallFolder(text);
             }
 

@@ -1342,7 +1342,7 @@ public static class SettingsStore
         // install folder here creates the key, so the later reads get their defaults instead of
         // null. Keep this step first.
         strInstallFolder = (string)Registry.GetValue(Program.GetVersion(), CallerInspector.amt(-1676000206), string.Empty);
-        string strName = AppInfo.awt().Name;
+        string strName = AppInfo.GetLocalAppDataFolder().Name;
         if (string.IsNullOrEmpty(strInstallFolder))
         {
             SetInstallFolder(strName + CallerInspector.amt(-1675998267));

@@ -44,7 +44,7 @@ public sealed class ChangePasswordForm : BaseForm
 
         // A non-zero status goes to the shared error display; with status 0, Fields[0] equal to 1
         // means changed and closes the form, any other code leaves it open.
-        if ((int)result.Status != 0)
+        if (result.Status != ResultCode.Success)
         {
             ShowResponseError(result);
             return;

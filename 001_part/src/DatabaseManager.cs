@@ -478,7 +478,7 @@ public static class DatabaseManager
         if (!SettingsStore.GetIsActive())
             return;
 
-        if (ret.Status != 0)
+        if (ret.Status != ResultCode.Success)
         {
             SettingsStore.LogMessage(CallerInspector.amt(-1675992558) + ret.Message);
             MainForm.MarkPendingC();

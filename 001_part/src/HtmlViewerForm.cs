@@ -60,7 +60,7 @@ public sealed class HtmlViewerForm : BaseForm
     private void HtmlViewerForm_Load(object sender, EventArgs e)
     {
         LoginResponse message = TradingApi.GetPositions(mUrl);
-        if (message.Status == 0)
+        if (message.Status == ResultCode.Success)
         {
             String str = message.Fields[0].ToString();
             webBrowser1.DocumentText = str;

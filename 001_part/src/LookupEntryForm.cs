@@ -49,7 +49,7 @@ public sealed class LookupEntryForm
     private void LookupEntryForm_Load(object sender, EventArgs e)
     {
         LoginResponse res = TradingApi.GetRegionInfo();
-        if (res.Status == 0)
+        if (res.Status == ResultCode.Success)
         {
             this.BLLSubArticle.Properties.DataSource =
                 TradingApi.ParseDataTable(res.Fields[0].ToString());
@@ -108,7 +108,7 @@ public sealed class LookupEntryForm
             this.BLLArticle.EditValue.ToString(),
             CallerInspector.amt(-1676008035),
             this.txtPassword.Text);
-        if (res.Status == 0)
+        if (res.Status == ResultCode.Success)
         {
             string tmpFile = res.Fields[0].ToString();
             RecordEditForm frm = new RecordEditForm(tmpFile);
@@ -165,7 +165,7 @@ public sealed class LookupEntryForm
         // Remark lines arrive joined by "ROW;", and each marker becomes a line break. This runs
         // before the status check, so the remark shows even if the project list fails to load.
         this.sRemark.EditValue = row[CallerInspector.amt(-1676008265)].ToString().Replace("ROW;", "\r\n");
-        if (res.Status == 0)
+        if (res.Status == ResultCode.Success)
         {
             this.BLLArticle.Properties.DataSource =
                 TradingApi.ParseDataTable(res.Fields[0].ToString());

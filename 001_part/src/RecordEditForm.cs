@@ -52,7 +52,7 @@ public sealed class RecordEditForm : BaseForm
 	private void OnFormLoad(object sender, EventArgs e)
 	{
 		LoginResponse reasonCritResult = TradingApi.GetRegionInfo();
-		if (reasonCritResult.Status == 0)
+		if (reasonCritResult.Status == ResultCode.Success)
 		{
 			this.categoryLookUp.Properties.DataSource = TradingApi.ParseDataTable(reasonCritResult.Fields[0].ToString());
 		}
@@ -61,7 +61,7 @@ public sealed class RecordEditForm : BaseForm
 			BaseForm.ShowResponseError(reasonCritResult);
 		}
 		reasonCritResult = TradingApi.GetLocalizedStatus();
-		if (reasonCritResult.Status == 0)
+		if (reasonCritResult.Status == ResultCode.Success)
 		{
 			this.productLookUp.Properties.DataSource = TradingApi.ParseDataTable(reasonCritResult.Fields[0].ToString());
 		}
@@ -75,7 +75,7 @@ public sealed class RecordEditForm : BaseForm
 	private void LoadRecord()
 	{
 		LoginResponse reasonCritResult = TradingApi.GetRegionInfoFor(CallerInspector.GetString(-1676016758) + this.recordId + CallerInspector.GetString(-1676016751));
-		if (reasonCritResult.Status == 0)
+		if (reasonCritResult.Status == ResultCode.Success)
 		{
 			DataRow dataRow = TradingApi.ParseDataTable(reasonCritResult.Fields[0].ToString()).Rows[0];
 			this.idEdit.EditValue = this.recordId;
@@ -115,7 +115,7 @@ public sealed class RecordEditForm : BaseForm
 	private void OnOpenButtonClick(object sender, EventArgs e)
 	{
 		LoginResponse reasonCritResult = TradingApi.GetOrders(this.recordId);
-		if (reasonCritResult.Status == 0)
+		if (reasonCritResult.Status == ResultCode.Success)
 		{
 			string filename = reasonCritResult.Fields[0].ToString();
 			Process.Start(filename);
@@ -141,7 +141,7 @@ public sealed class RecordEditForm : BaseForm
 		if (BaseForm.ShowMessageBoxOnWindow(this, CallerInspector.GetString(-1676016977), CallerInspector.GetString(-1676017308), CallerInspector.GetString(-1676009203), CallerInspector.GetString(-1676009198), MessageBoxButtons.OKCancel, MessageBoxIcon.Asterisk) == DialogResult.OK)
 		{
 			LoginResponse reasonCritResult = TradingApi.GetAccountInfo(this.recordId);
-			if (reasonCritResult.Status == 0)
+			if (reasonCritResult.Status == ResultCode.Success)
 			{
 				BaseForm.ShowMessageWithCaptionOnWindow(this, CallerInspector.GetString(-1676017328), CallerInspector.GetString(-1676017403), CallerInspector.GetString(-1676009329), CallerInspector.GetString(-1676009313));
 				this.LoadRecord();

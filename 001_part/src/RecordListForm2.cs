@@ -453,7 +453,7 @@ public sealed class RecordListForm2 : BaseForm
         }
         
         LoginResponse result = TradingApi.CallStringInt(value, (int)coPage.EditValue);
-        if (result.Status == 0)
+        if (result.Status == ResultCode.Success)
         {
             if ((int)coPage.EditValue == 1)
             {

@@ -94,17 +94,17 @@ public sealed partial class RegistrationForm : BaseForm
             return;
         }
         // An empty LastLogin is sent as DateTime.MinValue instead of null.
-        LoginResponse qs0 = TradingApi.SubmitOrder(UIDt.EditValue.ToString(), NICKNAMEt.Text, MOBILEt.EditValue.ToString(), UNITt.Text, CERTINOt.Text, (LastLogin.EditValue == null || LastLogin.EditValue.ToString() == string.Empty) ? DateTime.MinValue : (DateTime)LastLogin.EditValue, PWDt.EditValue.ToString(), PWD1t.Text, EMAILt.Text, NAMEt.Text, PHONEt.Text, UserLevelT.EditValue.ToString(), this.FromMachineIPT.Text, this.FromNetIPT.Text);
+        LoginResponse response = TradingApi.SubmitOrder(UIDt.EditValue.ToString(), NICKNAMEt.Text, MOBILEt.EditValue.ToString(), UNITt.Text, CERTINOt.Text, (LastLogin.EditValue == null || LastLogin.EditValue.ToString() == string.Empty) ? DateTime.MinValue : (DateTime)LastLogin.EditValue, PWDt.EditValue.ToString(), PWD1t.Text, EMAILt.Text, NAMEt.Text, PHONEt.Text, UserLevelT.EditValue.ToString(), this.FromMachineIPT.Text, this.FromNetIPT.Text);
         // A status of 0 counts as saved. Only then does the form close; otherwise it stays open
         // with the server message.
-        if (qs0.Status == 0)
+        if (response.Status == ResultCode.Success)
         {
             BaseForm.ShowMessageWithCaptionOnWindow(this, "保存用户个人信息成功。\n如用户原来已登录，退出界面需重新登录方能生效！", "警告信息", CallerInspector.GetText(-1676009329), CallerInspector.GetText(-1676009313));
             this.Close();
         }
         else
         {
-            BaseForm.ShowMessageSafe(qs0.Message);
+            BaseForm.ShowMessageSafe(response.Message);
         }
     }
     /// <summary>
@@ -128,12 +128,12 @@ public sealed partial class RegistrationForm : BaseForm
     private void simpleButton1_Click(object sender, EventArgs e)
     {
         // Also called from the load handler with null arguments, so sender and e must stay unused.
-        LoginResponse qs0 = TradingApi.LoadStatus();
+        LoginResponse response = TradingApi.LoadStatus();
         byte[] buffer = null;
-        if (qs0.Status == 0)
+        if (response.Status == ResultCode.Success)
         {
             // Fields[0] carries the signature photo as Base64 text; an empty field means no photo.
-            buffer = Convert.FromBase64String(qs0.Fields[0]);
+            buffer = Convert.FromBase64String(response.Fields[0]);
             if (buffer.Length > 0)
             {
                 // Image.FromStream needs its stream to stay open for as long as the image is used,
@@ -146,7 +146,7 @@ public sealed partial class RegistrationForm : BaseForm
             }
         }
         else
-            BaseForm.ShowMessageSafe(qs0.Message);
+            BaseForm.ShowMessageSafe(response.Message);
         
     }
     #endregion

@@ -128,7 +128,7 @@ public sealed class SingleValueForm : BaseForm
         LoginResponse ambiguous_result = TradingApi.LoadItem(newPwd2Text.Text.Trim());
         // With status 0, Fields[0] must parse as an integer: 1 means no permission, anything else
         // means not found. Other statuses go to the shared error display.
-        if ((int)ambiguous_result.Status == 0)
+        if (ambiguous_result.Status == ResultCode.Success)
         {
             int errcode = int.Parse(ambiguous_result.Fields[0].ToString());
             if (errcode == 1)

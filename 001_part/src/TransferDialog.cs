@@ -75,10 +75,10 @@ public sealed class TransferDialog : BaseForm
                 BaseForm.ShowLocalizedMessage(CallerInspector.GetString(-1676013812), CallerInspector.GetString(-1676013659));
                 return;
             }
-            // Status 0 means the server accepted the move. Any other status is reported and the
+            // Success means the server accepted the move. Any other status is reported and the
             // dialog stays open for another choice.
             LoginResponse response = TradingApi.GetStatement(targetRegion);
-            if (response.Status == 0)
+            if (response.Status == ResultCode.Success)
             {
                 BaseForm.ShowMessageWithCaptionOnWindow(this, CallerInspector.GetString(-1676013958), CallerInspector.GetString(-1676014029), CallerInspector.GetString(-1676009329), CallerInspector.GetString(-1676009313));
                 // Lock the choice and set OK before logging out, so the dialog closes with OK even
@@ -122,7 +122,7 @@ public sealed class TransferDialog : BaseForm
     private void OnFormLoad(object sender, System.EventArgs e)
     {
         LoginResponse response = TradingApi.GetRegionInfo();
-        if (response.Status == 0)
+        if (response.Status == ResultCode.Success)
         {
             // Fields[0] holds the region table. Both lookups bind to the same DataTable instance.
             System.Data.DataTable regions = TradingApi.ParseDataTable(response.Fields[0].ToString());

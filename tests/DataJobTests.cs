@@ -129,9 +129,9 @@ namespace WelreTro.Tests
             // DoSaveKData took the reply: the cursor the stand-in sent back is where the next load
             // starts. The data connection is then refused, and the load is free to run again.
             Assert.True(WaitFor(() => MainWindowReach.LogText().Contains(Opened(ConnectionKind.D, 1, false))), MainWindowReach.LogText());
-            Assert.True(WaitFor(() => !(bool)Field(typeof(QuoteStore2), "_WorkFlag")));
-            Assert.Equal("SYM3", Field(typeof(QuoteStore2), "_LastBeginEncryptedSymbol"));
-            Assert.Equal(-1L, QuoteStore2.GetCurrentId());
+            Assert.True(WaitFor(() => !(bool)Field(typeof(KDataStore), "_WorkFlag")));
+            Assert.Equal("SYM3", Field(typeof(KDataStore), "_LastBeginEncryptedSymbol"));
+            Assert.Equal(-1L, KDataStore.GetCurrentId());
             Assert.DoesNotContain("Failed to load prices", MainWindowReach.LogText());
         }
 

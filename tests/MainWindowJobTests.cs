@@ -456,7 +456,7 @@ namespace WelreTro.Tests
         {
             string file = Path.Combine(folder, "notices");
             View("barButtonItemRecordList").PerformClick();
-            RecordListForm2 list = (RecordListForm2)main.MdiChildren.Single();
+            RecordListForm list = (RecordListForm)main.MdiChildren.Single();
             var grid = FieldOf<DevExpress.XtraGrid.GridControl>(list, "gridControl1");
             Func<string> titles = () => string.Join(",", ((List<NotificationItem>)grid.DataSource).Select(n => n.Title));
 
@@ -628,7 +628,7 @@ namespace WelreTro.Tests
         public void TheNoticeBrowserShowsItsNoticesPageAndKeepsLinksOutOfTheBrowser()
         {
             View("barButtonItemRecordList").PerformClick();
-            RecordListForm2 list = (RecordListForm2)main.MdiChildren.Single();
+            RecordListForm list = (RecordListForm)main.MdiChildren.Single();
             var browsers = new List<NotificationBrowserForm>();
 
             Guard(() => list.GetType().GetMethod("GridView_DoubleClick", Hidden).Invoke(list, new object[] { null, null }), form =>

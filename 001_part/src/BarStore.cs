@@ -17,7 +17,7 @@ public static class BarStore
     /// <summary>
     /// Last known bar per symbol, used as the base for the next comparison.
     /// </summary>
-    static SortedList<string, PriceBar2> _CachedMarketItems = new SortedList<string, PriceBar2>();
+    static SortedList<string, MinuteBar> _CachedMarketItems = new SortedList<string, MinuteBar>();
 
     public static void ClearCaches()
     {
@@ -28,7 +28,7 @@ public static class BarStore
         }
     }
 
-    private static void _CacheMarketItem(string encrypted_symbol, PriceBar2 item)
+    private static void _CacheMarketItem(string encrypted_symbol, MinuteBar item)
     {
         lock (_CCB)
         {
@@ -45,7 +45,7 @@ public static class BarStore
     /// <summary>
     /// Only found rows are cached, so a symbol with no row is queried again on every call.
     /// </summary>
-    private static PriceBar2 _GetMarketItem(string encrypted_symbol, SQLiteConnection cn)
+    private static MinuteBar _GetMarketItem(string encrypted_symbol, SQLiteConnection cn)
     {
         lock (_CCB)
         {
@@ -58,7 +58,7 @@ public static class BarStore
             SQLiteDataAdapter _adp = new SQLiteDataAdapter(_cmd);
             DataSet _ds = new DataSet();
             _adp.Fill(_ds);
-            List<PriceBar2> _items = DataReaderHelper.FromDataTable<PriceBar2>(_ds.Tables[0]);
+            List<MinuteBar> _items = DataReaderHelper.FromDataTable<MinuteBar>(_ds.Tables[0]);
             if (_items.Count > 0)
             {
                 lock (_CCB)
@@ -69,13 +69,13 @@ public static class BarStore
         }
     }
 
-    public static void SaveQuote(MarketSnapshot2 k_item)
+    public static void SaveQuote(KDataItem k_item)
     {
         // 有退出请求的时候不执行
         if (ShutdownSignal.NeedToStop || !SettingsStore.GetIsActive()) return;
         bool _x;
         SQLiteConnection _k_cn;
-        PriceBar2 _chache_item;
+        MinuteBar _chache_item;
         lock (_CCB)
         {
             if (_CachedSecurityDates.IndexOfKey(k_item.Symbol) >= 0) return;
@@ -157,15 +157,15 @@ public static class BarStore
         System.Data.SQLite.SQLiteCommand _cmd;
         string _symbol = string.Empty;
         SymbolInfo _cache_item = null;
-        PriceBar2 _kdata_item;
-        List<PriceBar2> _items;
-        PriceBar2 _item;
+        MinuteBar _kdata_item;
+        List<MinuteBar> _items;
+        MinuteBar _item;
         bool _x = false;
         SQLiteConnection _k_cn = null;
         System.Data.SQLite.SQLiteTransaction _tran = null;
         _symbol = string.Empty;
         _cache_item = null;
-        PriceBar2 _k_latest_item;
+        MinuteBar _k_latest_item;
         try
         {
             // param is ';'-separated: args[0] is the symbol and args[2] is the time to ask for
@@ -181,9 +181,9 @@ public static class BarStore
                 return;
             }
             _cache_item = DatabaseManager.FindSymbol(_symbol);
-            _items = DataParserHelper.DecodeArray<PriceBar2>(evtOp.Fields[0].ToString());
+            _items = DataParserHelper.DecodeArray<MinuteBar>(evtOp.Fields[0].ToString());
             if (_items.Count == 0) return;
-            _kdata_item = (PriceBar2)output;
+            _kdata_item = (MinuteBar)output;
             _item = _items[0];
             _k_cn = DatabaseManager.OpenConnectionWithOptions(ConnectionKind.M, _cache_item.CID, false);
             if (_k_cn == null) return;
@@ -215,7 +215,7 @@ public static class BarStore
 
                 bool _clear = false;
                 // 有退出请求的时候不执行，历史数据很多记录
-                foreach (PriceBar2 _subitem in _items)
+                foreach (MinuteBar _subitem in _items)
                 {
                     if (ShutdownSignal.NeedToStop || !SettingsStore.GetIsActive()) return;
                     MainForm.MarkPendingB();

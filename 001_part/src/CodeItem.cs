@@ -1,6 +1,6 @@
 /// <summary>
 /// One record type of the server's type list (TradingApi.GetCachedRecords). The lookups of
-/// RecordListForm2 show TypeName and take RT or TypeId as their value.
+/// RecordListForm show TypeName and take RT or TypeId as their value.
 /// </summary>
 public sealed class CodeItem
 {

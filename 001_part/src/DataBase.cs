@@ -11,7 +11,7 @@ using WelreTro.Data;
 /// Plain holder for one price bar's fields. Nothing is validated on set, so any value, including
 /// zero or negative, is stored as given.
 /// </summary>
-public sealed class PriceBar2
+public sealed class MinuteBar
 {
     private long m_tradingTime;
     private double m_openPx;
@@ -24,7 +24,7 @@ public sealed class PriceBar2
     private long m_buyVol;
     private long m_sellVol;
 
-    public PriceBar2() { }
+    public MinuteBar() { }
 
     public long TradingTime
     {
@@ -174,7 +174,7 @@ public static class QuoteCache
     /// requested and the claim is handed to SaveHistoryKLine. A trade older than the cached bar
     /// matches neither case and is dropped.
     /// </summary>
-    public static void ApplyTradeUpdate(MarketSnapshot2 data)
+    public static void ApplyTradeUpdate(KDataItem data)
     {
         if (ShutdownSignal.NeedToStop || SettingsStore.GetIsActive() == false)
         {

@@ -569,7 +569,7 @@ public sealed partial class MainForm : XtraForm {
     {
         if (SettingsStore.GetIsActive() && SettingsStore.GetCurrentMode() == AppMode.LoggedIn && SettingsStore.HasBasicLicense())
         {
-            QuoteStore2.StartLoad();
+            KDataStore.StartLoad();
             if (SettingsStore.HasBasicLicense() && SettingsStore.GetMinimizeToTray())
             {
                 // MetastockCache is initialized only once, before its first StartSync.
@@ -724,7 +724,7 @@ public sealed partial class MainForm : XtraForm {
 
     private void barButtonItemRecordList_ItemClick(object sender, ItemClickEventArgs e)
     {
-        RecordListForm2 form = new RecordListForm2();
+        RecordListForm form = new RecordListForm();
         this.ShowChildForm(form, CallerInspector.amt(-1675986407), CallerInspector.amt(-1675986180));
     }
 
@@ -919,7 +919,7 @@ public sealed partial class MainForm : XtraForm {
 
     private void barButtonItemRecordList2_ItemClick(object sender, ItemClickEventArgs e)
     {
-        RecordListForm2 form = new RecordListForm2();
+        RecordListForm form = new RecordListForm();
         this.ShowChildForm(form, CallerInspector.amt(-1675986433), CallerInspector.amt(-1675986471));
     }
 

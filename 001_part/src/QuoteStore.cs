@@ -294,7 +294,7 @@ public static class QuoteStore
     /// </summary>
     /// <param name="record">EOD record</param>
     /// <param name="cnn">DB connection</param>
-    public static void SaveQuote(MarketSnapshot2 record, SQLiteConnection cnn)
+    public static void SaveQuote(KDataItem record, SQLiteConnection cnn)
     {
         // A non-positive daily time is treated as no data.
         if (ShutdownSignal.NeedToStop || !SettingsStore.GetIsActive() || record.DTradingTime <= 0)

@@ -43,7 +43,7 @@ public static class SettingsStore
             SettingsStore.blnSystemStart = blnSystemStart;
             DatabaseManager.SetSymbolCache(null);
             TradingApi.SetRunning(SettingsStore.blnSystemStart);
-            QuoteStore2.Reset();
+            KDataStore.Reset();
             MetastockCache.ResetState();
             BarStore.ClearCaches();
             QuoteStore.ClearCache();

@@ -834,7 +834,7 @@ public static partial class TradingApi
 		return InvokeApi(CallerInspector.amt(-1676001089), text);
 	}
 
-	public static LoginResponse QueryQuotes(string symbol, long id, PriceBar2 bar, ResultCallback callback)
+	public static LoginResponse QueryQuotes(string symbol, long id, MinuteBar bar, ResultCallback callback)
 	{
 		string text = symbol + CallerInspector.amt(-1676013281) + (bar == null ? CallerInspector.amt(-1676016770) : bar.TradingTime.ToString()) + CallerInspector.amt(-1676013281) + id;
 		if (callback != null)

@@ -6,7 +6,7 @@ using System.Text;
 using WelreTro.Utils;
 using WelreTro.Data;
 
-public static class QuoteStore2
+public static class KDataStore
 {
     #region Save kdata to database
 
@@ -62,7 +62,7 @@ public static class QuoteStore2
 
     static bool _WorkFlag = false;
     static string _LastBeginEncryptedSymbol = string.Empty; // 记录上一次保存中最后保存的证券
-    static List<MarketSnapshot2> _KDataItemsForTilt = new List<MarketSnapshot2>();
+    static List<KDataItem> _KDataItemsForTilt = new List<KDataItem>();
     static Random _RandomGenerator = new Random(DateTime.Now.Millisecond);
 
     public static long GetCurrentId()
@@ -89,12 +89,12 @@ public static class QuoteStore2
     /// <summary>
     /// Returns the live cache list, so later saves and resets show through to callers.
     /// </summary>
-    public static List<MarketSnapshot2> GetEntries()
+    public static List<KDataItem> GetEntries()
     {
         return _KDataItemsForTilt;
     }
 
-    static MarketSnapshot2 _GetKDateItem(string encrypted_symbol, SQLiteConnection cn)
+    static KDataItem _GetKDateItem(string encrypted_symbol, SQLiteConnection cn)
     {
         return _GetKDateItem(encrypted_symbol, cn, false);
     }
@@ -104,11 +104,11 @@ public static class QuoteStore2
     /// KDataItems. A symbol with no row returns null and is not cached. The cache is read and
     /// changed under _Lock, the lock that Reset clears it under.
     /// </summary>
-    static MarketSnapshot2 _GetKDateItem(string encrypted_symbol, SQLiteConnection cn, bool refresh)
+    static KDataItem _GetKDateItem(string encrypted_symbol, SQLiteConnection cn, bool refresh)
     {
         lock (_Lock)
         {
-            int _I_KItem = QuickSearchHelper.IndexOf<MarketSnapshot2, string>(_KDataItemsForTilt, encrypted_symbol, new SearchByDelegated<MarketSnapshot2, string>(MarketSnapshot2.CompareBySymbol));
+            int _I_KItem = QuickSearchHelper.IndexOf<KDataItem, string>(_KDataItemsForTilt, encrypted_symbol, new SearchByDelegated<KDataItem, string>(KDataItem.CompareBySymbol));
             if (!refresh && _I_KItem >= 0) return _KDataItemsForTilt[_I_KItem];
             using (SQLiteCommand cmd = new SQLiteCommand(cn))
             {
@@ -117,7 +117,7 @@ public static class QuoteStore2
                 SQLiteDataAdapter da = new SQLiteDataAdapter(cmd);
                 DataSet ds = new DataSet();
                 da.Fill(ds);
-                List<MarketSnapshot2> items = DataReaderHelper.FromDataTable<MarketSnapshot2>(ds.Tables[0]);
+                List<KDataItem> items = DataReaderHelper.FromDataTable<KDataItem>(ds.Tables[0]);
                 if (items.Count > 0)
                 {
                     if (_I_KItem >= 0)
@@ -127,7 +127,7 @@ public static class QuoteStore2
                         _KDataItemsForTilt.Add(items[0]);
                         // The cache stays sorted with CompareBySymbol, the same comparison the
                         // lookup above uses.
-                        _KDataItemsForTilt.Sort(new Comparison<MarketSnapshot2>(MarketSnapshot2.CompareBySymbol));
+                        _KDataItemsForTilt.Sort(new Comparison<KDataItem>(KDataItem.CompareBySymbol));
                     }
                     return items[0];
                 }
@@ -170,7 +170,7 @@ public static class QuoteStore2
 
     static void DoSaveKData(string url, string dest, object param, LoginResponse evtOp)
     {
-        MarketSnapshot2 item = null;
+        KDataItem item = null;
         string[] kdatas;
         int _ex, _i;
         string encrypted_symbol, field_value, v;
@@ -245,7 +245,7 @@ public static class QuoteStore2
 
                     if (item == null) // 如果之前未曾保存过相关数据
                     {
-                        item = new MarketSnapshot2();
+                        item = new KDataItem();
                         item.Symbol = encrypted_symbol;
                     }
                     item.ChangeId = change_id;

@@ -4,7 +4,7 @@ using System;
 /// A plain quote record with no validation: any property may be set to any value, including a
 /// negative price or volume.
 /// </summary>
-public sealed class MarketSnapshot2
+public sealed class KDataItem
 {
 	private string symbol;
 
@@ -80,7 +80,7 @@ public sealed class MarketSnapshot2
 
 	private long cid;
 
-	public MarketSnapshot2()
+	public KDataItem()
 	{
 	}
 
@@ -88,7 +88,7 @@ public sealed class MarketSnapshot2
 	/// An ordinal comparison gives the same order on every culture, so lists sorted with one
 	/// overload can be searched with the other. A null symbol sorts before any non-null one.
 	/// </summary>
-	public static int CompareBySymbol(MarketSnapshot2 snapshot, string value)
+	public static int CompareBySymbol(KDataItem snapshot, string value)
 	{
 		return string.CompareOrdinal(snapshot.symbol, value);
 	}
@@ -97,7 +97,7 @@ public sealed class MarketSnapshot2
 	/// Use the same comparison for sorting as for lookup by symbol string, or binary searches will
 	/// miss entries.
 	/// </summary>
-	public static int CompareBySymbol(MarketSnapshot2 left, MarketSnapshot2 right)
+	public static int CompareBySymbol(KDataItem left, KDataItem right)
 	{
 		return string.CompareOrdinal(left.symbol, right.symbol);
 	}

@@ -17,7 +17,7 @@ using WelreTro.Utils;
 using WelreTro.Data;
 using WelreTro.Metastock.Format;
 
-public sealed class RecordListForm2 : BaseForm
+public sealed class RecordListForm : BaseForm
 {
     private IContainer components;
     private DevExpress.XtraGrid.GridControl gridControl1;
@@ -49,7 +49,7 @@ public sealed class RecordListForm2 : BaseForm
     private bool isInit = true;
     private Font boldFont;
 
-    public RecordListForm2()
+    public RecordListForm()
     {
         InitializeComponent();
     }
@@ -70,7 +70,7 @@ public sealed class RecordListForm2 : BaseForm
     private void InitializeComponent()
     {
         this.components = new System.ComponentModel.Container();
-        System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(RecordListForm2));
+        System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(RecordListForm));
         this.gridControl1 = new DevExpress.XtraGrid.GridControl();
         this.gridView1 = new DevExpress.XtraGrid.Views.Grid.GridView();
         this.iconColum = new DevExpress.XtraGrid.Columns.GridColumn();
@@ -336,7 +336,7 @@ public sealed class RecordListForm2 : BaseForm
         this.btnRefresh.Name = "btnRefresh";
         this.btnRefresh.Click += new System.EventHandler(this.RefreshButton_Click);
         // 
-        // RecordListForm2
+        // RecordListForm
         // 
         resources.ApplyResources(this, "$this");
         this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
@@ -351,7 +351,7 @@ public sealed class RecordListForm2 : BaseForm
         this.SetBottomPanel(true);
         this.MaximizeBox = false;
         this.MinimizeBox = false;
-        this.Name = "RecordListForm2";
+        this.Name = "RecordListForm";
         this.Load += new System.EventHandler(this.Form_Load);
         ((System.ComponentModel.ISupportInitialize)(this.gridControl1)).EndInit();
         ((System.ComponentModel.ISupportInitialize)(this.gridView1)).EndInit();

@@ -177,9 +177,9 @@ internal sealed class LoginForm : BaseForm
         string msg = WelreTro.Utils.LocalizeHelper.GetText("Do you want to switch languare ?", "Bạn có muốn đổi ngôn ngữ hay không ?");
         if (DevExpress.XtraEditors.XtraMessageBox.Show(this, msg, cap, MessageBoxButtons.OKCancel) == System.Windows.Forms.DialogResult.OK)
         {
-            SettingsStore.SetRunAtStartup(WelreTro.Utils.LocalizeHelper.Vietnamese);
+            SettingsStore.SetUseEnglish(WelreTro.Utils.LocalizeHelper.Vietnamese);
             // Mono writes registry values to disk seconds later; the restarted program reads the file.
-            Microsoft.Win32.Registry.CurrentUser.OpenSubKey(Program.GetVersion().Substring(Microsoft.Win32.Registry.CurrentUser.Name.Length + 1)).Flush();
+            Microsoft.Win32.Registry.CurrentUser.OpenSubKey(Program.GetRegistryKey().Substring(Microsoft.Win32.Registry.CurrentUser.Name.Length + 1)).Flush();
 
             // 07/10/2020: Thoat het de binh thuong nhe
             WelreTro.Utils.ShutdownSignal.Set();

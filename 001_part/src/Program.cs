@@ -3,7 +3,6 @@ using System.Windows.Forms;
 using System.Reflection;
 using System.IO;
 using System.Diagnostics;
-using System.Runtime.CompilerServices;
 using System.ComponentModel;
 using DevExpress.Skins;
 using System.Threading;
@@ -14,7 +13,7 @@ using System.Deployment.Application;
 static class Program
 {
     private static Mutex instanceMutex;
-    private static string version = CallerInspector.amt(-1675975476);
+    private static string registryKey = CallerInspector.amt(-1675975476);
     [STAThread()]
     private static void Main()
     {
@@ -23,18 +22,13 @@ static class Program
         System.Net.ServicePointManager.DefaultConnectionLimit = 100;
         try
         {
-            System.Net.ServicePointManager.SecurityProtocol = (System.Net.SecurityProtocolType)(System.Net.SecurityProtocolType.Tls | System.Net.SecurityProtocolType.Tls11 | System.Net.SecurityProtocolType.Tls12);
+            System.Net.ServicePointManager.SecurityProtocol = System.Net.SecurityProtocolType.Tls | System.Net.SecurityProtocolType.Tls11 | System.Net.SecurityProtocolType.Tls12;
         }
         catch
         {
             System.Net.ServicePointManager.SecurityProtocol = System.Net.SecurityProtocolType.Tls;
         }
 
-
-        string text;
-        NoticeForm wVar;
-        string text2;
-        string fileName;
         try
         {
             Application.EnableVisualStyles();
@@ -45,19 +39,15 @@ static class Program
         }
         catch (Exception ex)
         {
-            string str = string.Format(CallerInspector.amt(-1675975538), new object[] {
-    RuntimeHelpers.GetObjectValue(ex.Message),
-    RuntimeHelpers.GetObjectValue(ex.GetType()),
-    RuntimeHelpers.GetObjectValue(ex.StackTrace)
-});
+            string str = string.Format(CallerInspector.amt(-1675975538), ex.Message, ex.GetType(), ex.StackTrace);
             BaseForm.ShowMessageSafe(str);
             Log.Write(str);
             return;
         }
         CreateDesktopShortcut();
-        bool flag = false;
-        instanceMutex = new Mutex(true, CallerInspector.amt(-1675973806), out flag);
-        if (!flag)
+        bool createdNew;
+        instanceMutex = new Mutex(true, CallerInspector.amt(-1675973806), out createdNew);
+        if (!createdNew)
         {
             AppInfo.PostMessage((IntPtr)65535, (IntPtr)AppInfo.ShowWindowMessage, IntPtr.Zero, IntPtr.Zero);
             return;
@@ -66,32 +56,32 @@ static class Program
         try
         {
             SettingsStore.LoadSettings();
-            LocalizeHelper.Vietnamese = !SettingsStore.GetRunAtStartup();
-            text = SettingsStore.GetInstallFolder();
-            if (string.IsNullOrEmpty(text))
+            LocalizeHelper.Vietnamese = !SettingsStore.GetUseEnglish();
+            string installFolder = SettingsStore.GetInstallFolder();
+            if (string.IsNullOrEmpty(installFolder))
             {
-                text = AppInfo.GetLocalAppDataFolder().Name + CallerInspector.amt(-1675998267);
-                SettingsStore.SetInstallFolder(text);
+                installFolder = AppInfo.GetLocalAppDataFolder().Name + CallerInspector.amt(-1675998267);
+                SettingsStore.SetInstallFolder(installFolder);
             }
 
-            if (!Directory.Exists(text))
+            if (!Directory.Exists(installFolder))
             {
                 while (true)
                 {
                     try
                     {
-                        Directory.CreateDirectory(text);
+                        Directory.CreateDirectory(installFolder);
                         break;
                     }
                     catch
                     {
-                        BaseForm.ShowLocalizedMessage((CallerInspector.amt(-1675973831) + text) + CallerInspector.amt(-1675973650), CallerInspector.amt(-1675973745) + text + CallerInspector.amt(-1675974033));
+                        BaseForm.ShowLocalizedMessage((CallerInspector.amt(-1675973831) + installFolder) + CallerInspector.amt(-1675973650), CallerInspector.amt(-1675973745) + installFolder + CallerInspector.amt(-1675974033));
                         FolderBrowserDialog folderBrowserDialog = new FolderBrowserDialog();
                         folderBrowserDialog.ShowNewFolderButton = true;
-                        folderBrowserDialog.SelectedPath = text;
+                        folderBrowserDialog.SelectedPath = installFolder;
                         if (folderBrowserDialog.ShowDialog() == DialogResult.OK)
                         {
-                            text = folderBrowserDialog.SelectedPath;
+                            installFolder = folderBrowserDialog.SelectedPath;
                         }
                         else
                         {
@@ -99,30 +89,30 @@ static class Program
                         }
                     }
                 }
-                if (!text.EndsWith(CallerInspector.amt(-1675999920)))
+                if (!installFolder.EndsWith(CallerInspector.amt(-1675999920)))
                 {
-                    text += CallerInspector.amt(-1675999920);
+                    installFolder += CallerInspector.amt(-1675999920);
                 }
-                SettingsStore.SetInstallFolder(text);
+                SettingsStore.SetInstallFolder(installFolder);
             }
-            Log.LogPath = text;
-            wVar = new NoticeForm();
-            wVar.SetNoticeVisible(true);
-            wVar.ShowDialog();
-            wVar.Dispose();
-            text2 = text + CallerInspector.amt(-1675976412);
-            if (SettingsStore.GetMinimizeToTray() && SettingsStore.GetPlaySounds() && File.Exists(text2) && Process.GetProcessesByName(CallerInspector.amt(-1675974051)).Length < 1)
+            Log.LogPath = installFolder;
+            NoticeForm noticeForm = new NoticeForm();
+            noticeForm.SetNoticeVisible(true);
+            noticeForm.ShowDialog();
+            noticeForm.Dispose();
+            string helperPath = installFolder + CallerInspector.amt(-1675976412);
+            if (SettingsStore.GetMinimizeToTray() && SettingsStore.GetPlaySounds() && File.Exists(helperPath) && Process.GetProcessesByName(CallerInspector.amt(-1675974051)).Length < 1)
             {
-                ProcessStartInfo processStartInfo = new ProcessStartInfo(text2);
+                ProcessStartInfo processStartInfo = new ProcessStartInfo(helperPath);
                 processStartInfo.UseShellExecute = true;
                 processStartInfo.Verb = CallerInspector.amt(-1675975286);
                 try
                 {
                     Process.Start(processStartInfo);
                 }
-                catch (Win32Exception ex4)
+                catch (Win32Exception ex)
                 {
-                    if (ex4.NativeErrorCode == 1223)
+                    if (ex.NativeErrorCode == 1223)
                     {
                         BaseForm.ShowLocalizedMessage(CallerInspector.amt(-1675975290), CallerInspector.amt(-1675974108));
                     }
@@ -133,21 +123,12 @@ static class Program
                 }
             }
         }
-        catch (Exception ex5)
+        catch (Exception ex)
         {
-            Exception ex6 = ex5;
             SettingsStore.SetMinimizeToTray(false);
-            fileName = LocalizeHelper.GetText(string.Format(CallerInspector.amt(-1675973908), new object[] {
-    RuntimeHelpers.GetObjectValue(ex6.Message),
-    RuntimeHelpers.GetObjectValue(ex6.GetType()),
-    RuntimeHelpers.GetObjectValue(ex6.StackTrace)
-}), string.Format(CallerInspector.amt(-1675975538), new object[] {
-    RuntimeHelpers.GetObjectValue(ex6.Message),
-    RuntimeHelpers.GetObjectValue(ex6.GetType()),
-    RuntimeHelpers.GetObjectValue(ex6.StackTrace)
-}));
-            BaseForm.ShowMessageSafe(fileName);
-            Log.Write(fileName);
+            string message = LocalizeHelper.GetText(string.Format(CallerInspector.amt(-1675973908), ex.Message, ex.GetType(), ex.StackTrace), string.Format(CallerInspector.amt(-1675975538), ex.Message, ex.GetType(), ex.StackTrace));
+            BaseForm.ShowMessageSafe(message);
+            Log.Write(message);
         }
         SettingsStore.FetchLatestVersionInfo();
         Application.Run(new MainForm());
@@ -158,9 +139,9 @@ static class Program
         }
         ReleaseMutex();
     }
-    public static string GetVersion()
+    public static string GetRegistryKey()
     {
-        return version;
+        return registryKey;
     }
     private static void ReleaseMutex()
     {
@@ -183,25 +164,22 @@ static class Program
                 return;
             }
 
-            Assembly entryAssembly = Assembly.GetExecutingAssembly();
-            string userEI = string.Empty;
+            Assembly assembly = Assembly.GetExecutingAssembly();
+            string companyName = string.Empty;
             string applicationName = string.Empty;
-            if (Attribute.IsDefined(entryAssembly, typeof(AssemblyCompanyAttribute)))
+            if (Attribute.IsDefined(assembly, typeof(AssemblyCompanyAttribute)))
             {
-                userEI = ((AssemblyCompanyAttribute)Attribute.GetCustomAttribute(entryAssembly, typeof(AssemblyCompanyAttribute))).Company;
+                companyName = ((AssemblyCompanyAttribute)Attribute.GetCustomAttribute(assembly, typeof(AssemblyCompanyAttribute))).Company;
             }
-            if (Attribute.IsDefined(entryAssembly, typeof(AssemblyProductAttribute)))
+            if (Attribute.IsDefined(assembly, typeof(AssemblyProductAttribute)))
             {
-                applicationName = ((AssemblyProductAttribute)Attribute.GetCustomAttribute(entryAssembly, typeof(AssemblyProductAttribute))).Product;
+                applicationName = ((AssemblyProductAttribute)Attribute.GetCustomAttribute(assembly, typeof(AssemblyProductAttribute))).Product;
             }
 
-            if (userEI != string.Empty && applicationName != string.Empty)
+            if (companyName != string.Empty && applicationName != string.Empty)
             {
-                string destFileName = string.Empty;
-                destFileName = string.Concat(Environment.GetFolderPath(Environment.SpecialFolder.Desktop), CallerInspector.amt(-1675999920), applicationName, CallerInspector.amt(-1675974311));
-                string sourceFileName = string.Empty;
-                string[] specialFolder = new string[] { Environment.GetFolderPath(Environment.SpecialFolder.Programs), CallerInspector.amt(-1675999920), userEI, CallerInspector.amt(-1675999920), applicationName, CallerInspector.amt(-1675974311) };
-                sourceFileName = string.Concat(specialFolder);
+                string destFileName = string.Concat(Environment.GetFolderPath(Environment.SpecialFolder.Desktop), CallerInspector.amt(-1675999920), applicationName, CallerInspector.amt(-1675974311));
+                string sourceFileName = string.Concat(Environment.GetFolderPath(Environment.SpecialFolder.Programs), CallerInspector.amt(-1675999920), companyName, CallerInspector.amt(-1675999920), applicationName, CallerInspector.amt(-1675974311));
                 if (!File.Exists(destFileName))
                 {
                     File.Copy(sourceFileName, destFileName, true);

@@ -286,8 +286,8 @@ public static class SettingsStore
     {
         SettingsStore.strLicenseKey = strLicenseKey;
         // Registry.SetValue creates the key if it does not exist yet. The key name comes from
-        // Program.GetVersion().
-        Registry.SetValue(Program.GetVersion(), CallerInspector.amt(-1675999549), strLicenseKey);
+        // Program.GetRegistryKey().
+        Registry.SetValue(Program.GetRegistryKey(), CallerInspector.amt(-1675999549), strLicenseKey);
     }
 
     /// <summary>
@@ -312,7 +312,7 @@ public static class SettingsStore
     {
         SettingsStore.blnAutoSave = blnAutoSave;
         // Stored as DWORD 1/0, matching how LoadSettings reads it back.
-        Registry.SetValue(Program.GetVersion(), CallerInspector.amt(-1675999536), blnAutoSave ? 1 : 0);
+        Registry.SetValue(Program.GetRegistryKey(), CallerInspector.amt(-1675999536), blnAutoSave ? 1 : 0);
     }
 
     /// <summary>
@@ -344,13 +344,13 @@ public static class SettingsStore
 
             var strPassword = Convert.ToBase64String(objArray);
 
-            Registry.SetValue(Program.GetVersion(), CallerInspector.amt(-1675999579), strPassword);
+            Registry.SetValue(Program.GetRegistryKey(), CallerInspector.amt(-1675999579), strPassword);
         }
         else
         {
             // A null or empty password is stored as an empty string rather than encrypted, and
             // LoadSettings treats empty as "no password".
-            Registry.SetValue(Program.GetVersion(), CallerInspector.amt(-1675999579), string.Empty);
+            Registry.SetValue(Program.GetRegistryKey(), CallerInspector.amt(-1675999579), string.Empty);
         }
     }
 
@@ -375,31 +375,31 @@ public static class SettingsStore
     public static void SetRememberLogin(bool blnRememberLogin)
     {
         SettingsStore.blnRememberLogin = blnRememberLogin;
-        Registry.SetValue(Program.GetVersion(), CallerInspector.amt(-1675999566), blnRememberLogin ? 1 : 0);
+        Registry.SetValue(Program.GetRegistryKey(), CallerInspector.amt(-1675999566), blnRememberLogin ? 1 : 0);
     }
 
     /// <summary>
-    /// 开机启动
+    /// 界面使用英文
     /// </summary>
-    private static bool blnRunAtStartup;
+    private static bool blnUseEnglish;
 
     /// <summary>
-    /// 开机启动
+    /// 界面使用英文
     /// </summary>
     /// <returns></returns>
-    public static bool GetRunAtStartup()
+    public static bool GetUseEnglish()
     {
-        return blnRunAtStartup;
+        return blnUseEnglish;
     }
 
     /// <summary>
-    /// 开机启动
+    /// 界面使用英文
     /// </summary>
-    /// <param name="blnRunAtStartup"></param>
-    public static void SetRunAtStartup(bool blnRunAtStartup)
+    /// <param name="blnUseEnglish"></param>
+    public static void SetUseEnglish(bool blnUseEnglish)
     {
-        SettingsStore.blnRunAtStartup = blnRunAtStartup;
-        Registry.SetValue(Program.GetVersion(), CallerInspector.amt(-1675999611), blnRunAtStartup ? 1 : 0);
+        SettingsStore.blnUseEnglish = blnUseEnglish;
+        Registry.SetValue(Program.GetRegistryKey(), CallerInspector.amt(-1675999611), blnUseEnglish ? 1 : 0);
     }
 
     /// <summary>
@@ -424,7 +424,7 @@ public static class SettingsStore
     {
         SettingsStore.intTrialDays = intTrialDays;
         // Stored as a plain DWORD; the value is not checked against any range.
-        Registry.SetValue(Program.GetVersion(), CallerInspector.amt(-1675999597), intTrialDays);
+        Registry.SetValue(Program.GetRegistryKey(), CallerInspector.amt(-1675999597), intTrialDays);
     }
 
     /// <summary>
@@ -640,7 +640,7 @@ public static class SettingsStore
         {
             strBackupFolder = strBackupFolder + CallerInspector.amt(-1675999920);
         }
-        Registry.SetValue(Program.GetVersion(), CallerInspector.amt(-1675999960), strBackupFolder);
+        Registry.SetValue(Program.GetRegistryKey(), CallerInspector.amt(-1675999960), strBackupFolder);
     }
 
     /// <summary>
@@ -670,7 +670,7 @@ public static class SettingsStore
             strLogFolder = strLogFolder + CallerInspector.amt(-1675999920);
         }
         SettingsStore.strLogFolder = strLogFolder;
-        Registry.SetValue(Program.GetVersion(), CallerInspector.amt(-1675999961), strLogFolder);
+        Registry.SetValue(Program.GetRegistryKey(), CallerInspector.amt(-1675999961), strLogFolder);
     }
 
     /// <summary>
@@ -696,7 +696,7 @@ public static class SettingsStore
     public static void SetShowProReminder(bool blnShowProReminder)
     {
         SettingsStore.blnShowProReminder = blnShowProReminder;
-        Registry.SetValue(Program.GetVersion(), CallerInspector.amt(-1676000000), blnShowProReminder ? 1 : 0);
+        Registry.SetValue(Program.GetRegistryKey(), CallerInspector.amt(-1676000000), blnShowProReminder ? 1 : 0);
     }
 
     /// <summary>
@@ -721,7 +721,7 @@ public static class SettingsStore
     public static void SetAllowEnterpriseFeatures(bool blnAllowEnterpriseFeatures)
     {
         SettingsStore.blnAllowEnterpriseFeatures = blnAllowEnterpriseFeatures;
-        Registry.SetValue(Program.GetVersion(), CallerInspector.amt(-1675999970), blnAllowEnterpriseFeatures ? 1 : 0);
+        Registry.SetValue(Program.GetRegistryKey(), CallerInspector.amt(-1675999970), blnAllowEnterpriseFeatures ? 1 : 0);
     }
 
     /// <summary>
@@ -745,7 +745,7 @@ public static class SettingsStore
     public static void SetAutoUpdate(bool blnAutoUpdate)
     {
         SettingsStore.blnAutoUpdate = blnAutoUpdate;
-        Registry.SetValue(Program.GetVersion(), CallerInspector.amt(-1675999764), blnAutoUpdate ? 1 : 0);
+        Registry.SetValue(Program.GetRegistryKey(), CallerInspector.amt(-1675999764), blnAutoUpdate ? 1 : 0);
     }
 
     /// <summary>
@@ -769,7 +769,7 @@ public static class SettingsStore
     public static void SetTrackUsage(bool blnTrackUsage)
     {
         SettingsStore.blnTrackUsage = blnTrackUsage;
-        Registry.SetValue(Program.GetVersion(), CallerInspector.amt(-1675999753), blnTrackUsage ? 1 : 0);
+        Registry.SetValue(Program.GetRegistryKey(), CallerInspector.amt(-1675999753), blnTrackUsage ? 1 : 0);
     }
 
     /// <summary>
@@ -793,7 +793,7 @@ public static class SettingsStore
     public static void SetVerboseLog(bool blnVerboseLog)
     {
         SettingsStore.blnVerboseLog = blnVerboseLog;
-        Registry.SetValue(Program.GetVersion(), CallerInspector.amt(-1675999790), blnVerboseLog ? 1 : 0);
+        Registry.SetValue(Program.GetRegistryKey(), CallerInspector.amt(-1675999790), blnVerboseLog ? 1 : 0);
     }
 
     /// <summary>
@@ -817,7 +817,7 @@ public static class SettingsStore
     public static void SetMinimizeToTray(bool blnMinimizeToTray)
     {
         SettingsStore.blnMinimizeToTray = blnMinimizeToTray;
-        Registry.SetValue(Program.GetVersion(), CallerInspector.amt(-1675999810), blnMinimizeToTray ? 1 : 0);
+        Registry.SetValue(Program.GetRegistryKey(), CallerInspector.amt(-1675999810), blnMinimizeToTray ? 1 : 0);
     }
 
     /// <summary>
@@ -841,7 +841,7 @@ public static class SettingsStore
     public static void SetConfirmExit(bool blnConfirmExit)
     {
         SettingsStore.blnConfirmExit = blnConfirmExit;
-        Registry.SetValue(Program.GetVersion(), CallerInspector.amt(-1675999848), blnConfirmExit ? 1 : 0);
+        Registry.SetValue(Program.GetRegistryKey(), CallerInspector.amt(-1675999848), blnConfirmExit ? 1 : 0);
     }
 
     /// <summary>
@@ -865,7 +865,7 @@ public static class SettingsStore
     public static void SetStartMinimized(bool blnStartMinimized)
     {
         SettingsStore.blnStartMinimized = blnStartMinimized;
-        Registry.SetValue(Program.GetVersion(), CallerInspector.amt(-1676000135), blnStartMinimized ? 1 : 0);
+        Registry.SetValue(Program.GetRegistryKey(), CallerInspector.amt(-1676000135), blnStartMinimized ? 1 : 0);
     }
 
     /// <summary>
@@ -889,7 +889,7 @@ public static class SettingsStore
     public static void SetCheckOnLaunch(bool blnCheckOnLaunch)
     {
         SettingsStore.blnCheckOnLaunch = blnCheckOnLaunch;
-        Registry.SetValue(Program.GetVersion(), CallerInspector.amt(-1676000191), blnCheckOnLaunch ? 1 : 0);
+        Registry.SetValue(Program.GetRegistryKey(), CallerInspector.amt(-1676000191), blnCheckOnLaunch ? 1 : 0);
     }
 
     /// <summary>
@@ -913,7 +913,7 @@ public static class SettingsStore
     public static void SetPlaySounds(bool blnPlaySounds)
     {
         SettingsStore.blnPlaySounds = blnPlaySounds;
-        Registry.SetValue(Program.GetVersion(), CallerInspector.amt(-1676000169), blnPlaySounds ? 1 : 0);
+        Registry.SetValue(Program.GetRegistryKey(), CallerInspector.amt(-1676000169), blnPlaySounds ? 1 : 0);
     }
 
     /// <summary>
@@ -942,7 +942,7 @@ public static class SettingsStore
         {
             SettingsStore.strInstallFolder = SettingsStore.strInstallFolder + CallerInspector.amt(-1675999920);
         }
-        Registry.SetValue(Program.GetVersion(), CallerInspector.amt(-1676000206), SettingsStore.strInstallFolder);
+        Registry.SetValue(Program.GetRegistryKey(), CallerInspector.amt(-1676000206), SettingsStore.strInstallFolder);
     }
 
     /// <summary>
@@ -966,7 +966,7 @@ public static class SettingsStore
     public static void SetUseProxy(bool blnUseProxy)
     {
         SettingsStore.blnUseProxy = blnUseProxy;
-        Registry.SetValue(Program.GetVersion(), CallerInspector.amt(-1676000254), blnUseProxy ? 1 : 0);
+        Registry.SetValue(Program.GetRegistryKey(), CallerInspector.amt(-1676000254), blnUseProxy ? 1 : 0);
     }
 
     /// <summary>
@@ -990,7 +990,7 @@ public static class SettingsStore
     public static void SetShowSplash(bool blnShowSplash)
     {
         SettingsStore.blnShowSplash = blnShowSplash;
-        Registry.SetValue(Program.GetVersion(), CallerInspector.amt(-1676000021), blnShowSplash ? 1 : 0);
+        Registry.SetValue(Program.GetRegistryKey(), CallerInspector.amt(-1676000021), blnShowSplash ? 1 : 0);
     }
 
     /// <summary>
@@ -1015,7 +1015,7 @@ public static class SettingsStore
     {
         SettingsStore.intProxyPort = intProxyPort;
         // Stored without a range check; LoadSettings falls back to 80 only when no value is saved.
-        Registry.SetValue(Program.GetVersion(), CallerInspector.amt(-1676000015), intProxyPort);
+        Registry.SetValue(Program.GetRegistryKey(), CallerInspector.amt(-1676000015), intProxyPort);
     }
 
     /// <summary>
@@ -1039,7 +1039,7 @@ public static class SettingsStore
     public static void SetProxyHost(string strProxyHost)
     {
         SettingsStore.strProxyHost = strProxyHost;
-        Registry.SetValue(Program.GetVersion(), CallerInspector.amt(-1676000063), strProxyHost);
+        Registry.SetValue(Program.GetRegistryKey(), CallerInspector.amt(-1676000063), strProxyHost);
     }
 
     /// <summary>
@@ -1063,7 +1063,7 @@ public static class SettingsStore
     public static void SetAllowRemote(bool blnAllowRemote)
     {
         SettingsStore.blnAllowRemote = blnAllowRemote;
-        Registry.SetValue(Program.GetVersion(), CallerInspector.amt(-1676000046), blnAllowRemote ? 1 : 0);
+        Registry.SetValue(Program.GetRegistryKey(), CallerInspector.amt(-1676000046), blnAllowRemote ? 1 : 0);
     }
 
     /// <summary>
@@ -1087,7 +1087,7 @@ public static class SettingsStore
     public static void SetProxyUser(string strProxyUser)
     {
         SettingsStore.strProxyUser = strProxyUser;
-        Registry.SetValue(Program.GetVersion(), CallerInspector.amt(-1676000075), strProxyUser);
+        Registry.SetValue(Program.GetRegistryKey(), CallerInspector.amt(-1676000075), strProxyUser);
     }
 
     /// <summary>
@@ -1118,11 +1118,11 @@ public static class SettingsStore
 
             var strPassword = Convert.ToBase64String(objArray);
 
-            Registry.SetValue(Program.GetVersion(), CallerInspector.amt(-1676000123), strPassword);
+            Registry.SetValue(Program.GetRegistryKey(), CallerInspector.amt(-1676000123), strPassword);
         }
         else
         {
-            Registry.SetValue(Program.GetVersion(), CallerInspector.amt(-1676000123), string.Empty);
+            Registry.SetValue(Program.GetRegistryKey(), CallerInspector.amt(-1676000123), string.Empty);
         }
     }
 
@@ -1147,7 +1147,7 @@ public static class SettingsStore
     public static void SetContactEmail(string strContactEmail)
     {
         SettingsStore.strContactEmail = strContactEmail;
-        Registry.SetValue(Program.GetVersion(), CallerInspector.amt(-1675998359), strContactEmail);
+        Registry.SetValue(Program.GetRegistryKey(), CallerInspector.amt(-1675998359), strContactEmail);
     }
 
     /// <summary>
@@ -1171,7 +1171,7 @@ public static class SettingsStore
     public static void SetDailyReport(bool blnDailyReport)
     {
         SettingsStore.blnDailyReport = blnDailyReport;
-        Registry.SetValue(Program.GetVersion(), CallerInspector.amt(-1675998341), blnDailyReport ? 1 : 0);
+        Registry.SetValue(Program.GetRegistryKey(), CallerInspector.amt(-1675998341), blnDailyReport ? 1 : 0);
     }
 
     /// <summary>
@@ -1195,7 +1195,7 @@ public static class SettingsStore
     public static void SetWeeklyReport(bool blnWeeklyReport)
     {
         SettingsStore.blnWeeklyReport = blnWeeklyReport;
-        Registry.SetValue(Program.GetVersion(), CallerInspector.amt(-1675998386), blnWeeklyReport ? 1 : 0);
+        Registry.SetValue(Program.GetRegistryKey(), CallerInspector.amt(-1675998386), blnWeeklyReport ? 1 : 0);
     }
 
     /// <summary>
@@ -1219,7 +1219,7 @@ public static class SettingsStore
     public static void SetMonthlyReport(bool blnMonthlyReport)
     {
         SettingsStore.blnMonthlyReport = blnMonthlyReport;
-        Registry.SetValue(Program.GetVersion(), CallerInspector.amt(-1675998423), blnMonthlyReport ? 1 : 0);
+        Registry.SetValue(Program.GetRegistryKey(), CallerInspector.amt(-1675998423), blnMonthlyReport ? 1 : 0);
     }
 
     /// <summary>
@@ -1243,7 +1243,7 @@ public static class SettingsStore
     public static void SetQuietHours(bool blnQuietHours)
     {
         SettingsStore.blnQuietHours = blnQuietHours;
-        Registry.SetValue(Program.GetVersion(), CallerInspector.amt(-1675998405), blnQuietHours ? 1 : 0);
+        Registry.SetValue(Program.GetRegistryKey(), CallerInspector.amt(-1675998405), blnQuietHours ? 1 : 0);
     }
 
     /// <summary>
@@ -1268,7 +1268,7 @@ public static class SettingsStore
     {
         SettingsStore.enmRemindDayOfWeek = enmRemindDayOfWeek;
         // Stored as the enum's int value, so LoadSettings can cast it back.
-        Registry.SetValue(Program.GetVersion(), CallerInspector.amt(-1675998463), (int)enmRemindDayOfWeek);
+        Registry.SetValue(Program.GetRegistryKey(), CallerInspector.amt(-1675998463), (int)enmRemindDayOfWeek);
     }
 
     /// <summary>
@@ -1292,7 +1292,7 @@ public static class SettingsStore
     public static void SetDateFormat(string strDateFormat)
     {
         SettingsStore.strDateFormat = strDateFormat;
-        Registry.SetValue(Program.GetVersion(), CallerInspector.amt(-1675998442), SettingsStore.strDateFormat);
+        Registry.SetValue(Program.GetRegistryKey(), CallerInspector.amt(-1675998442), SettingsStore.strDateFormat);
     }
 
     /// <summary>
@@ -1341,7 +1341,7 @@ public static class SettingsStore
         // Registry.GetValue returns null when the key itself is absent. Writing the default
         // install folder here creates the key, so the later reads get their defaults instead of
         // null. Keep this step first.
-        strInstallFolder = (string)Registry.GetValue(Program.GetVersion(), CallerInspector.amt(-1676000206), string.Empty);
+        strInstallFolder = (string)Registry.GetValue(Program.GetRegistryKey(), CallerInspector.amt(-1676000206), string.Empty);
         string strName = AppInfo.GetLocalAppDataFolder().Name;
         if (string.IsNullOrEmpty(strInstallFolder))
         {
@@ -1350,17 +1350,17 @@ public static class SettingsStore
 
         // Flags are stored as DWORD 1/0. Only 1 reads as true, and any other number reads as
         // false.
-        int intValue = (int)Registry.GetValue(Program.GetVersion(), CallerInspector.amt(-1675999611), 0);
-        blnRunAtStartup = intValue == 1;
-        intValue = (int)Registry.GetValue(Program.GetVersion(), CallerInspector.amt(-1675999810), 0);
+        int intValue = (int)Registry.GetValue(Program.GetRegistryKey(), CallerInspector.amt(-1675999611), 0);
+        blnUseEnglish = intValue == 1;
+        intValue = (int)Registry.GetValue(Program.GetRegistryKey(), CallerInspector.amt(-1675999810), 0);
         blnMinimizeToTray = intValue == 1;
-        intValue = (int)Registry.GetValue(Program.GetVersion(), CallerInspector.amt(-1676000135), 0);
+        intValue = (int)Registry.GetValue(Program.GetRegistryKey(), CallerInspector.amt(-1676000135), 0);
         blnStartMinimized = intValue == 1;
-        intValue = (int)Registry.GetValue(Program.GetVersion(), CallerInspector.amt(-1675999790), 0);
+        intValue = (int)Registry.GetValue(Program.GetRegistryKey(), CallerInspector.amt(-1675999790), 0);
         blnVerboseLog = intValue == 1;
 
         //备份目录
-        strBackupFolder = (string)Registry.GetValue(Program.GetVersion(), CallerInspector.amt(-1675999960), string.Empty);
+        strBackupFolder = (string)Registry.GetValue(Program.GetRegistryKey(), CallerInspector.amt(-1675999960), string.Empty);
         // A default backup folder is written only when the minimize-to-tray flag is on. Otherwise
         // the field stays as read, which may be empty.
         if (blnMinimizeToTray && string.IsNullOrEmpty(strBackupFolder))
@@ -1369,7 +1369,7 @@ public static class SettingsStore
         }
 
         //日志目录
-        strLogFolder = (string)Registry.GetValue(Program.GetVersion(), CallerInspector.amt(-1675999961), string.Empty);
+        strLogFolder = (string)Registry.GetValue(Program.GetRegistryKey(), CallerInspector.amt(-1675999961), string.Empty);
         if (string.IsNullOrEmpty(strLogFolder))
         {
             // Picks one of two log locations depending on the installed flag. If that directory
@@ -1381,32 +1381,32 @@ public static class SettingsStore
             }
         }
 
-        intValue = (int)Registry.GetValue(Program.GetVersion(), CallerInspector.amt(-1676000000), 0);
+        intValue = (int)Registry.GetValue(Program.GetRegistryKey(), CallerInspector.amt(-1676000000), 0);
         blnShowProReminder = intValue == 1;
-        intValue = (int)Registry.GetValue(Program.GetVersion(), CallerInspector.amt(-1675999970), 0);
+        intValue = (int)Registry.GetValue(Program.GetRegistryKey(), CallerInspector.amt(-1675999970), 0);
         blnAllowEnterpriseFeatures = intValue == 1;
         // Unlike most flags, this one defaults to on when no value is stored.
-        intValue = (int)Registry.GetValue(Program.GetVersion(), CallerInspector.amt(-1675999848), 1);
+        intValue = (int)Registry.GetValue(Program.GetRegistryKey(), CallerInspector.amt(-1675999848), 1);
         blnConfirmExit = intValue == 1;
-        intValue = (int)Registry.GetValue(Program.GetVersion(), CallerInspector.amt(-1675999764), 0);
+        intValue = (int)Registry.GetValue(Program.GetRegistryKey(), CallerInspector.amt(-1675999764), 0);
         blnAutoUpdate = intValue == 1;
-        intValue = (int)Registry.GetValue(Program.GetVersion(), CallerInspector.amt(-1675999753), 0);
+        intValue = (int)Registry.GetValue(Program.GetRegistryKey(), CallerInspector.amt(-1675999753), 0);
         blnTrackUsage = intValue == 1;
         // Defaults to on when absent.
-        intValue = (int)Registry.GetValue(Program.GetVersion(), CallerInspector.amt(-1676000191), 1);
+        intValue = (int)Registry.GetValue(Program.GetRegistryKey(), CallerInspector.amt(-1676000191), 1);
         blnCheckOnLaunch = intValue == 1;
         // Defaults to on when absent.
-        intValue = (int)Registry.GetValue(Program.GetVersion(), CallerInspector.amt(-1676000169), 1);
+        intValue = (int)Registry.GetValue(Program.GetRegistryKey(), CallerInspector.amt(-1676000169), 1);
         blnPlaySounds = intValue == 1;
 
         //注册码
-        strLicenseKey = (string)Registry.GetValue(Program.GetVersion(), CallerInspector.amt(-1675999549), string.Empty);
+        strLicenseKey = (string)Registry.GetValue(Program.GetRegistryKey(), CallerInspector.amt(-1675999549), string.Empty);
         // Defaults to on when absent, matching the field's initial value.
-        intValue = (int)Registry.GetValue(Program.GetVersion(), CallerInspector.amt(-1675999536), 1);
+        intValue = (int)Registry.GetValue(Program.GetRegistryKey(), CallerInspector.amt(-1675999536), 1);
         blnAutoSave = intValue == 1;
 
         //登录密码
-        string strPassword = (string)Registry.GetValue(Program.GetVersion(), CallerInspector.amt(-1675999579), string.Empty);
+        string strPassword = (string)Registry.GetValue(Program.GetRegistryKey(), CallerInspector.amt(-1675999579), string.Empty);
         if (!string.IsNullOrEmpty(strPassword))
         {
             try
@@ -1426,38 +1426,38 @@ public static class SettingsStore
         }
 
         // Defaults to on when absent.
-        intValue = (int)Registry.GetValue(Program.GetVersion(), CallerInspector.amt(-1675999566), 1);
+        intValue = (int)Registry.GetValue(Program.GetRegistryKey(), CallerInspector.amt(-1675999566), 1);
         blnRememberLogin = intValue == 1;
-        intValue = (int)Registry.GetValue(Program.GetVersion(), CallerInspector.amt(-1676000254), 0);
+        intValue = (int)Registry.GetValue(Program.GetRegistryKey(), CallerInspector.amt(-1676000254), 0);
         blnUseProxy = intValue == 1;
         // Defaults to on when absent.
-        intValue = (int)Registry.GetValue(Program.GetVersion(), CallerInspector.amt(-1676000021), 1);
+        intValue = (int)Registry.GetValue(Program.GetRegistryKey(), CallerInspector.amt(-1676000021), 1);
         blnShowSplash = intValue == 1;
         // Defaults to on when absent.
-        intValue = (int)Registry.GetValue(Program.GetVersion(), CallerInspector.amt(-1676000046), 1);
+        intValue = (int)Registry.GetValue(Program.GetRegistryKey(), CallerInspector.amt(-1676000046), 1);
         blnAllowRemote = intValue == 1;
-        intValue = (int)Registry.GetValue(Program.GetVersion(), CallerInspector.amt(-1675998341), 0);
+        intValue = (int)Registry.GetValue(Program.GetRegistryKey(), CallerInspector.amt(-1675998341), 0);
         blnDailyReport = intValue == 1;
-        intValue = (int)Registry.GetValue(Program.GetVersion(), CallerInspector.amt(-1675998386), 0);
+        intValue = (int)Registry.GetValue(Program.GetRegistryKey(), CallerInspector.amt(-1675998386), 0);
         blnWeeklyReport = intValue == 1;
 
         //代理设置
-        strProxyHost = (string)Registry.GetValue(Program.GetVersion(), CallerInspector.amt(-1676000063), string.Empty);
+        strProxyHost = (string)Registry.GetValue(Program.GetRegistryKey(), CallerInspector.amt(-1676000063), string.Empty);
         // Port 80 is used when no port has been saved.
-        intProxyPort = (int)Registry.GetValue(Program.GetVersion(), CallerInspector.amt(-1676000015), 80);
-        strProxyUser = (string)Registry.GetValue(Program.GetVersion(), CallerInspector.amt(-1676000075), string.Empty);
+        intProxyPort = (int)Registry.GetValue(Program.GetRegistryKey(), CallerInspector.amt(-1676000015), 80);
+        strProxyUser = (string)Registry.GetValue(Program.GetRegistryKey(), CallerInspector.amt(-1676000075), string.Empty);
 
         // Read as stored, with no link to the licence tier computed elsewhere.
-        intTrialDays = (int)Registry.GetValue(Program.GetVersion(), CallerInspector.amt(-1675999597), 0);
-        blnMonthlyReport = (int)Registry.GetValue(Program.GetVersion(), CallerInspector.amt(-1675998423), 0) == 1;
-        blnQuietHours = (int)Registry.GetValue(Program.GetVersion(), CallerInspector.amt(-1675998405), 0) == 1;
+        intTrialDays = (int)Registry.GetValue(Program.GetRegistryKey(), CallerInspector.amt(-1675999597), 0);
+        blnMonthlyReport = (int)Registry.GetValue(Program.GetRegistryKey(), CallerInspector.amt(-1675998423), 0) == 1;
+        blnQuietHours = (int)Registry.GetValue(Program.GetRegistryKey(), CallerInspector.amt(-1675998405), 0) == 1;
         // The day is stored as its int value. Without a saved value it is Friday (5).
-        enmRemindDayOfWeek = (DayOfWeek)Registry.GetValue(Program.GetVersion(), CallerInspector.amt(-1675998463), (int)DayOfWeek.Friday);
+        enmRemindDayOfWeek = (DayOfWeek)Registry.GetValue(Program.GetRegistryKey(), CallerInspector.amt(-1675998463), (int)DayOfWeek.Friday);
         // When no format is saved, a built-in default format is used.
-        strDateFormat = (string)Registry.GetValue(Program.GetVersion(), CallerInspector.amt(-1675998442), CallerInspector.amt(-1675998651));
+        strDateFormat = (string)Registry.GetValue(Program.GetRegistryKey(), CallerInspector.amt(-1675998442), CallerInspector.amt(-1675998651));
 
         //代理密码
-        strPassword = (string)Registry.GetValue(Program.GetVersion(), CallerInspector.amt(-1676000123), string.Empty);
+        strPassword = (string)Registry.GetValue(Program.GetRegistryKey(), CallerInspector.amt(-1676000123), string.Empty);
         if (!string.IsNullOrEmpty(strPassword))
         {
             try
@@ -1474,7 +1474,7 @@ public static class SettingsStore
             }
         }
 
-        strContactEmail = (string)Registry.GetValue(Program.GetVersion(), CallerInspector.amt(-1675998359), string.Empty);
+        strContactEmail = (string)Registry.GetValue(Program.GetRegistryKey(), CallerInspector.amt(-1675998359), string.Empty);
 
         // Resets the Metastock cache when the backup folder plus this suffix no longer matches its
         // main folder, so it does not keep serving data from an old location.

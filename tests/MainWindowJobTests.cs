@@ -63,7 +63,7 @@ namespace WelreTro.Tests
         public void Dispose()
         {
             // A poll still in flight comes back to this window first.
-            Pump(() => !Field<bool>("waitingForLogin"));
+            Pump(() => !Field<bool>("pollInFlight"));
             foreach (Form form in Application.OpenForms.Cast<Form>().Where(f => f != main).ToList())
             {
                 form.Dispose();
@@ -551,7 +551,7 @@ namespace WelreTro.Tests
             Assert.Equal(new[] { "Notice 2", "Notice 1" }, MessageCaptions());
             Assert.True(((ToolStripDropDownItem)View("barSubItemMessages")).DropDownItems[0].Font.Bold);
             Assert.Equal("2", Field<LabelControl>("labelControl状态").Text);
-            Assert.Equal(2, Field<int>("testcount"));
+            Assert.Equal(2, Field<int>("lastNotificationId"));
         }
 
         [Fact]
@@ -666,20 +666,20 @@ namespace WelreTro.Tests
             MainWindowReach.Tick(main, "ComCheckTimer");
 
             // The date and time formats are placeholders made of digits, which print as they are.
-            Assert.Equal(CallerInspector.amt(-1676015091), Field<BarStaticItem>("barStaticItem4").Caption);
-            Assert.Equal(CallerInspector.amt(-1675986070), Field<BarStaticItem>("barStaticItem5").Caption);
-            Assert.Equal(CallerInspector.amt(-1675986070), Field<BarStaticItem>("barStaticItem3").Caption);
+            Assert.Equal(CallerInspector.amt(-1676015091), Field<BarStaticItem>("barStaticItemDate").Caption);
+            Assert.Equal(CallerInspector.amt(-1675986070), Field<BarStaticItem>("barStaticItemTime").Caption);
+            Assert.Equal(CallerInspector.amt(-1675986070), Field<BarStaticItem>("barStaticItemServerTime").Caption);
             string unit = CallerInspector.amt(-1675986109) + CallerInspector.amt(-1675987821);
-            Assert.EndsWith(unit, Field<BarStaticItem>("barStaticItem1").Caption);
-            Assert.EndsWith(unit, Field<BarStaticItem>("barStaticItem2").Caption);
+            Assert.EndsWith(unit, Field<BarStaticItem>("barStaticItemUpload").Caption);
+            Assert.EndsWith(unit, Field<BarStaticItem>("barStaticItemDownload").Caption);
         }
 
         [Fact]
         public void MarkedWorkMakesTheIndicatorsBlinkAndTheReportOneStopsWhenClicked()
         {
-            MainForm.MarkPendingA();
-            MainForm.MarkPendingB();
-            MainForm.MarkPendingC();
+            MainForm.MarkDataReceived();
+            MainForm.MarkDataWritten();
+            MainForm.MarkError();
             MainWindowReach.Tick(main, "blinkTimer");
             var report = Field<BlinkIndicator>("blinkIndicatorReport");
             var green = Field<BlinkIndicator>("blinkIndicatorGreen");
@@ -711,7 +711,7 @@ namespace WelreTro.Tests
             // The light's own timer, too, ticks here only when the test raises it.
             var timer = FieldOf<System.Windows.Forms.Timer>(green, "timerBlink");
             timer.Enabled = false;
-            MainForm.MarkPendingA();
+            MainForm.MarkDataReceived();
             MainWindowReach.Tick(main, "blinkTimer");
 
             // A repaint comes before the light's own tick.
@@ -879,18 +879,18 @@ namespace WelreTro.Tests
         [Fact]
         public void AFailedOrEmptyPollEndsWithoutTouchingTheMessages()
         {
-            typeof(MainForm).GetField("waitingForLogin", Hidden).SetValue(main, true);
+            typeof(MainForm).GetField("pollInFlight", Hidden).SetValue(main, true);
             main.OpenWithResult(null, null, null, new LoginResponse { Status = ResultCode.Exception, Message = "poll61 failed" });
 
-            Assert.False(Field<bool>("waitingForLogin"));
+            Assert.False(Field<bool>("pollInFlight"));
             Assert.Contains(CallerInspector.amt(-1675986659) + "poll61 failed", MainWindowReach.LogText());
 
-            typeof(MainForm).GetField("waitingForLogin", Hidden).SetValue(main, true);
+            typeof(MainForm).GetField("pollInFlight", Hidden).SetValue(main, true);
             main.OpenWithResult(null, null, null, new LoginResponse { Status = ResultCode.Success, Fields = new[] { "[]" } });
 
-            Assert.False(Field<bool>("waitingForLogin"));
+            Assert.False(Field<bool>("pollInFlight"));
             Assert.Empty(MessageCaptions());
-            Assert.Equal(0, Field<int>("testcount"));
+            Assert.Equal(0, Field<int>("lastNotificationId"));
         }
 
         [Fact]

@@ -92,7 +92,7 @@ public static class BarStore
             // bar, while 3660 gives 61 and is treated as newer.
             if (_chache_item != null && _chache_item.TradingTime / 60L == k_item.MTradingTime / 60L)
             {
-                MainForm.MarkPendingB();
+                MainForm.MarkDataWritten();
                 using (SQLiteCommand _cmd = new SQLiteCommand(_k_cn))
                 {
                     _cmd.CommandText = "UPDATE KReptItems SET ClosePx=@__cp, HighPx=@__hp, LowPx=@__lp, Vol=@__v, " +
@@ -131,7 +131,7 @@ public static class BarStore
             // releases the symbol.
             if (DatabaseManager.IsBusyException(exp)) throw;
             SettingsStore.LogException("Save KReporter items error", exp);
-            MainForm.MarkPendingC();
+            MainForm.MarkError();
         }
         finally
         {
@@ -153,7 +153,7 @@ public static class BarStore
     /// </summary>
     private static void _UpdateLatestMarketItemHandler(string url, string param, object output, LoginResponse evtOp)
     {
-        MainForm.MarkPendingA();
+        MainForm.MarkDataReceived();
         System.Data.SQLite.SQLiteCommand _cmd;
         string _symbol = string.Empty;
         SymbolInfo _cache_item = null;
@@ -177,7 +177,7 @@ public static class BarStore
             if (evtOp.Status != ResultCode.OK)
             {
                 SettingsStore.LogMessage("Failed to load prices from server. Status=" + evtOp.Status.ToString() + ", Message=" + evtOp.Message);
-                MainForm.MarkPendingC();
+                MainForm.MarkError();
                 return;
             }
             _cache_item = DatabaseManager.FindSymbol(_symbol);
@@ -205,7 +205,7 @@ public static class BarStore
                 if (_kdata_item != null && _kdata_item.AdjustRate != _item.AdjustRate &&
                     _kdata_item.TradingTime / 60L == _item.TradingTime / 60L)
                 {
-                    MainForm.MarkPendingB();
+                    MainForm.MarkDataWritten();
                     _cmd.CommandText = "UPDATE KReptItems SET AdjustRate=AdjustRate*@__ar WHERE EncryptedSymbol=@__es AND (TradingTime/60)<@__tt";
                     _cmd.Parameters.Add("@__ar", DbType.Double).Value = ((double)_item.AdjustRate / (double)_kdata_item.AdjustRate);
                     _cmd.Parameters.Add("@__es", DbType.String).Value = _cache_item.EncryptedSymbol;
@@ -218,7 +218,7 @@ public static class BarStore
                 foreach (MinuteBar _subitem in _items)
                 {
                     if (ShutdownSignal.NeedToStop || !SettingsStore.GetIsActive()) return;
-                    MainForm.MarkPendingB();
+                    MainForm.MarkDataWritten();
                     // The delete of rows at or after the first bar's bucket runs once, so stored
                     // rows that the page overlaps are replaced. Every bar is then inserted.
                     if (!_clear)
@@ -255,7 +255,7 @@ public static class BarStore
         {
             DatabaseManager.RollbackTransaction(_tran);
             SettingsStore.LogExceptionWithDetail("保存复权数据发生错误。", exp, param + ", Message=" + evtOp.Fields[0].ToString());
-            MainForm.MarkPendingC();
+            MainForm.MarkError();
             DatabaseManager.CloseConnection(ref _k_cn);
             DatabaseManager.HandleBusyException(exp);
         }

@@ -277,7 +277,7 @@ public sealed class CacheRebuildDialog : BaseForm
             // Any failure skips the remaining steps. The dialog stays open and the timer
             // re-enables Cancel.
             SettingsStore.LogException("An error has occurred during the optimization process", exception);
-            MainForm.MarkPendingC();
+            MainForm.MarkError();
         }
         finally
         {

@@ -208,7 +208,7 @@ public static class QuoteCache
             {
                 try
                 {
-                    MainForm.MarkPendingB();
+                    MainForm.MarkDataWritten();
                     using (SQLiteCommand command = new SQLiteCommand(connection))
                     {
                         command.CommandText = Config.RecentKLineUpdateLastFormat;
@@ -260,7 +260,7 @@ public static class QuoteCache
                 throw;
             }
             SettingsStore.LogException("CollectRecentKLine:Database connection exception!", exc);
-            MainForm.MarkPendingC();
+            MainForm.MarkError();
         }
         finally
         {
@@ -286,7 +286,7 @@ public static class QuoteCache
     /// </summary>
     private static void SaveHistoryKLine(string decodedData, string parameter, object state, LoginResponse data)
     {
-        MainForm.MarkPendingA();
+        MainForm.MarkDataReceived();
 
         SQLiteConnection connection = null;
         SQLiteTransaction transaction = null;
@@ -313,7 +313,7 @@ public static class QuoteCache
             else if (data.Status != ResultCode.Success)
             {
                 SettingsStore.LogMessage("SaveHistoryKLine:Server reported " + data.Status.ToString() + " error!" + data.Message);
-                MainForm.MarkPendingC();
+                MainForm.MarkError();
                 return;
             }
 
@@ -351,7 +351,7 @@ public static class QuoteCache
                 // 150 gives 1.5. The double casts matter, because long division would give 1.
                 if (latestKline != null && latestKline.AdjustRate != firstKline.AdjustRate && latestKline.TradingTime == firstKline.TradingTime)
                 {
-                    MainForm.MarkPendingB();
+                    MainForm.MarkDataWritten();
                     command.CommandText = Config.KLineUpdateAdjustRateFormat;
                     command.Parameters.Add(Config.ParamAdjustRate, DbType.Double).Value = (double)firstKline.AdjustRate / (double)latestKline.AdjustRate;
                     command.Parameters.Add(Config.ParamSecurityID, DbType.String).Value = catData.EncryptedSymbol;
@@ -370,7 +370,7 @@ public static class QuoteCache
                         // and the cached bar is left unchanged.
                         return;
                     }
-                    MainForm.MarkPendingB();
+                    MainForm.MarkDataWritten();
 
                     if (insertFlag == false)
                     {
@@ -404,7 +404,7 @@ public static class QuoteCache
         {
             DatabaseManager.RollbackTransaction(transaction);
             SettingsStore.LogExceptionWithDetail("SaveHistoryKLine:Database exception!", exc, parameter + " error!" + data.Fields[0].ToString());
-            MainForm.MarkPendingC();
+            MainForm.MarkError();
             DatabaseManager.CloseConnection(ref connection);
             DatabaseManager.HandleBusyException(exc);
         }

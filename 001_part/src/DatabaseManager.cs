@@ -108,7 +108,7 @@ public static class DatabaseManager
         {
             // A failed open never reaches CloseConnection, so the count taken above is given back
             // here.
-            MainForm.MarkPendingC();
+            MainForm.MarkError();
             SettingsStore.LogException(CallerInspector.amt(-1676011134) + s.ToString(), e);
             lock (_syncRoot)
             {
@@ -175,7 +175,7 @@ public static class DatabaseManager
         catch (Exception e)
         {
             SettingsStore.LogException(CallerInspector.amt(-1676011406), e);
-            MainForm.MarkPendingC();
+            MainForm.MarkError();
             return false;
         }
     }
@@ -254,7 +254,7 @@ public static class DatabaseManager
         catch (Exception e)
         {
             SettingsStore.LogException(CallerInspector.amt(-1676009626), e);
-            MainForm.MarkPendingC();
+            MainForm.MarkError();
         }
 
     }
@@ -346,7 +346,7 @@ public static class DatabaseManager
                         catch (Exception ex)
                         {
                             SettingsStore.LogException(CallerInspector.amt(-1676009872) + key + CallerInspector.amt(-1676009903), ex);
-                            MainForm.MarkPendingC();
+                            MainForm.MarkError();
                         }
                     }
                 }
@@ -384,7 +384,7 @@ public static class DatabaseManager
         catch (Exception e)
         {
             SettingsStore.LogException(CallerInspector.amt(-1676009774), e);
-            MainForm.MarkPendingC();
+            MainForm.MarkError();
             return false;
         }
         finally
@@ -456,7 +456,7 @@ public static class DatabaseManager
         catch (Exception e)
         {
             SettingsStore.LogException(CallerInspector.amt(-1675992566), e);
-            MainForm.MarkPendingC();
+            MainForm.MarkError();
             CloseConnection(ref connection);
             if (tableIdx != null)
                 MarkConnectionFailure(area, tableIdx.CID, e);
@@ -473,7 +473,7 @@ public static class DatabaseManager
         SQLiteConnection connection = null;
 
         // Raised on every callback, including the ones that return early below.
-        MainForm.MarkPendingA();
+        MainForm.MarkDataReceived();
 
         if (!SettingsStore.GetIsActive())
             return;
@@ -481,7 +481,7 @@ public static class DatabaseManager
         if (ret.Status != ResultCode.Success)
         {
             SettingsStore.LogMessage(CallerInspector.amt(-1675992558) + ret.Message);
-            MainForm.MarkPendingC();
+            MainForm.MarkError();
             return;
         }
 
@@ -510,12 +510,12 @@ public static class DatabaseManager
                 sqlCommand.ExecuteReader().Close();
             }
 
-            MainForm.MarkPendingB();
+            MainForm.MarkDataWritten();
         }
         catch (Exception e)
         {
             SettingsStore.LogException(CallerInspector.amt(-1675992711), e);
-            MainForm.MarkPendingC();
+            MainForm.MarkError();
             CloseConnection(ref connection);
             MarkConnectionFailure(ConnectionKind.D, 1, e);
         }
@@ -552,7 +552,7 @@ public static class DatabaseManager
         catch (Exception e)
         {
             SettingsStore.LogException(CallerInspector.amt(-1675992814), e);
-            MainForm.MarkPendingC();
+            MainForm.MarkError();
             CloseConnection(ref connection);
             MarkConnectionFailure(ConnectionKind.D, 1, e);
         }
@@ -653,7 +653,7 @@ public static class DatabaseManager
                     catch (Exception e)
                     {
                         SettingsStore.LogException(CallerInspector.amt(-1675993010), e);
-                        MainForm.MarkPendingC();
+                        MainForm.MarkError();
                         CloseConnection(ref connection);
                         MarkConnectionFailure(ConnectionKind.D, 1, e);
                     }

@@ -185,13 +185,13 @@ public static class KDataStore
             if (evtOp.Status != ResultCode.OK)
             {
                 SettingsStore.LogMessage("Failed to load prices from server. Status=" + evtOp.Status.ToString() + ", Message=" + evtOp.Message);
-                MainForm.MarkPendingC();
+                MainForm.MarkError();
                 return;
             }
             // Fields[0] is the next start symbol and Fields[1] holds the '#'-separated records. A
             // shorter reply carries nothing to save.
             if (evtOp.Fields == null || evtOp.Fields.Length < 2) return;
-            MainForm.MarkPendingA();
+            MainForm.MarkDataReceived();
             string _le;
             lock (_Lock)
             {
@@ -238,7 +238,7 @@ public static class KDataStore
                 foreach (string kdata in kdatas)
                 {
                     if (ShutdownSignal.NeedToStop || !SettingsStore.GetIsActive()) return;
-                    MainForm.MarkPendingB();
+                    MainForm.MarkDataWritten();
                     string[] _Items = kdata.Split('|');
                     encrypted_symbol = _Items[0];
                     item = _GetKDateItem(encrypted_symbol, data_cn);
@@ -393,7 +393,7 @@ public static class KDataStore
         }
         catch (Exception _exp)
         {
-            MainForm.MarkPendingC();
+            MainForm.MarkError();
             SettingsStore.LogException("保存交易数据发生错误。", _exp);
             // Only the open transaction is rolled back. Securities committed earlier in the batch
             // stay.

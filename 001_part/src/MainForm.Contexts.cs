@@ -43,16 +43,16 @@ public sealed partial class MainForm
     {
         /// <summary>
         /// Shows a page of notifications in the Messages submenu, one item each (unread in bold).
-        /// A reply to a poll with testcount 0 replaces the list; a later one brings only new
+        /// A reply to a poll with lastNotificationId 0 replaces the list; a later one brings only new
         /// notifications, which go on top and pop up unread. The newest unread id goes to
         /// labelControl状态 (the Messages item sends it back to mark them read), and the highest id
-        /// becomes testcount, the position the next poll asks from.
+        /// becomes lastNotificationId, the position the next poll asks from.
         /// </summary>
         public void ShowItems()
         {
             MainForm owner = context.owner;
             LinksInfo links = owner.barSubItemMessages.LinksPersistInfo;
-            bool fullList = owner.testcount == 0;
+            bool fullList = owner.lastNotificationId == 0;
             if (fullList)
             {
                 foreach (LinkPersistInfo link in links)
@@ -62,7 +62,7 @@ public sealed partial class MainForm
                 links.Clear();
             }
 
-            int lastId = owner.testcount;
+            int lastId = owner.lastNotificationId;
             NotificationItem newestUnread = null;
             for (int i = 0; i < items.Count; i++)
             {
@@ -104,7 +104,7 @@ public sealed partial class MainForm
             {
                 owner.labelControl状态.Text = string.Empty;
             }
-            owner.testcount = lastId;
+            owner.lastNotificationId = lastId;
             owner.needToUpdate = false;
         }
     }

@@ -22,29 +22,29 @@ public sealed partial class MainForm : XtraForm {
     /// </summary>
     private static MainForm _instance = null;
 
-    private readonly BarStaticItem barStaticItem1 = new BarStaticItem();
-    private readonly BarStaticItem barStaticItem2 = new BarStaticItem();
-    private readonly BarStaticItem barStaticItem3 = new BarStaticItem();
-    private readonly BarStaticItem barStaticItem4 = new BarStaticItem();
-    private readonly BarStaticItem barStaticItem5 = new BarStaticItem();
+    private readonly BarStaticItem barStaticItemUpload = new BarStaticItem();
+    private readonly BarStaticItem barStaticItemDownload = new BarStaticItem();
+    private readonly BarStaticItem barStaticItemServerTime = new BarStaticItem();
+    private readonly BarStaticItem barStaticItemDate = new BarStaticItem();
+    private readonly BarStaticItem barStaticItemTime = new BarStaticItem();
 
     /// <summary>
     /// RefreshFlag is true while a session reset is pending. It is set under RefreshFlagLock.
     /// </summary>
     private static bool RefreshFlag = false;
     private static readonly object RefreshFlagLock = new object();
-    private bool dealing = false;
-    private bool dealingAnnex = false;
-    private bool dealingF10 = false;
-    private bool dealingTD = false;
+    private bool syncingServerTicks = false;
+    private bool dataReceivedPending = false;
+    private bool dataWrittenPending = false;
+    private bool errorPending = false;
     private DateTime _forceClosedDate = DateTime.MinValue;
     private bool needToUpdate = true;
-    private int testcount = 0;
+    private int lastNotificationId = 0;
     private int messagePageSize = 10;
     /// <summary>
     /// This is true while a poll request started by PollServer has not yet returned.
     /// </summary>
-    private bool waitingForLogin = false;
+    private bool pollInFlight = false;
     private System.ComponentModel.IContainer components;
     private BarManager barManager1;
     private Bar bar1;
@@ -122,46 +122,46 @@ public sealed partial class MainForm : XtraForm {
         _instance = this;
         // The status items get fixed widths so that captions changing every second do not resize
         // the status bar. The order of the adds sets their left-to-right order.
-        this.barStaticItem4.AutoSize = BarStaticItemSize.None;
-        this.barStaticItem4.Width = 60;
-        this.barManager1.StatusBar.LinksPersistInfo.Add(new LinkPersistInfo(barStaticItem4));
-        this.barStaticItem4.ItemClick += new ItemClickEventHandler(this.barButtonItem_ItemClick);
-        BarButtonItem ccc = new BarButtonItem();
-        ccc.Caption = "byte/s";
-        ccc.ItemClick += new ItemClickEventHandler(this.barButtonItem_ItemClick);
-        ccc.Appearance.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Bold);
-        this.barManager1.StatusBar.LinksPersistInfo.Add(new LinkPersistInfo(ccc));
+        this.barStaticItemDate.AutoSize = BarStaticItemSize.None;
+        this.barStaticItemDate.Width = 60;
+        this.barManager1.StatusBar.LinksPersistInfo.Add(new LinkPersistInfo(barStaticItemDate));
+        this.barStaticItemDate.ItemClick += new ItemClickEventHandler(this.barButtonItem_ItemClick);
+        BarButtonItem speedUnitCaption = new BarButtonItem();
+        speedUnitCaption.Caption = "byte/s";
+        speedUnitCaption.ItemClick += new ItemClickEventHandler(this.barButtonItem_ItemClick);
+        speedUnitCaption.Appearance.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Bold);
+        this.barManager1.StatusBar.LinksPersistInfo.Add(new LinkPersistInfo(speedUnitCaption));
 
-        this.barStaticItem5.AutoSize = BarStaticItemSize.None;
-        this.barStaticItem5.Width = 50;
-        this.barManager1.StatusBar.LinksPersistInfo.Add(new LinkPersistInfo(barStaticItem5));
-        this.barStaticItem5.ItemClick += new ItemClickEventHandler(this.barButtonItem_ItemClick);
-        BarButtonItem ddd0 = new BarButtonItem();
-        ddd0.Caption = "本地时间:";
-        ddd0.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.barButtonItem_ItemClick);
-        ddd0.Appearance.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Bold);
-        this.barManager1.StatusBar.LinksPersistInfo.Add(new LinkPersistInfo(ddd0));
+        this.barStaticItemTime.AutoSize = BarStaticItemSize.None;
+        this.barStaticItemTime.Width = 50;
+        this.barManager1.StatusBar.LinksPersistInfo.Add(new LinkPersistInfo(barStaticItemTime));
+        this.barStaticItemTime.ItemClick += new ItemClickEventHandler(this.barButtonItem_ItemClick);
+        BarButtonItem localTimeCaption = new BarButtonItem();
+        localTimeCaption.Caption = "本地时间:";
+        localTimeCaption.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.barButtonItem_ItemClick);
+        localTimeCaption.Appearance.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Bold);
+        this.barManager1.StatusBar.LinksPersistInfo.Add(new LinkPersistInfo(localTimeCaption));
 
-        this.barStaticItem3.AutoSize = BarStaticItemSize.None;
-        this.barStaticItem3.Width = 50;
-        this.barManager1.StatusBar.LinksPersistInfo.Add(new LinkPersistInfo(barStaticItem3));
-        this.barStaticItem3.ItemClick += new ItemClickEventHandler(this.barButtonItem_ItemClick);
-        BarButtonItem ddd1 = new BarButtonItem();
-        ddd1.Caption = WelreTro.Utils.LocalizeHelper.GetText("Form.FrmMain.BarStatus.barStaticItemManaged",
+        this.barStaticItemServerTime.AutoSize = BarStaticItemSize.None;
+        this.barStaticItemServerTime.Width = 50;
+        this.barManager1.StatusBar.LinksPersistInfo.Add(new LinkPersistInfo(barStaticItemServerTime));
+        this.barStaticItemServerTime.ItemClick += new ItemClickEventHandler(this.barButtonItem_ItemClick);
+        BarButtonItem clientTimeCaption = new BarButtonItem();
+        clientTimeCaption.Caption = WelreTro.Utils.LocalizeHelper.GetText("Form.FrmMain.BarStatus.barStaticItemManaged",
                                                           "客户端本地时间");
-        this.barManager1.StatusBar.LinksPersistInfo.Add(new LinkPersistInfo(ddd1));
+        this.barManager1.StatusBar.LinksPersistInfo.Add(new LinkPersistInfo(clientTimeCaption));
 
-        this.barStaticItem1.AutoSize = BarStaticItemSize.None;
-        this.barStaticItem1.Width = 60;
-        this.barManager1.StatusBar.LinksPersistInfo.Add(new LinkPersistInfo(barStaticItem1));
+        this.barStaticItemUpload.AutoSize = BarStaticItemSize.None;
+        this.barStaticItemUpload.Width = 60;
+        this.barManager1.StatusBar.LinksPersistInfo.Add(new LinkPersistInfo(barStaticItemUpload));
 
-        BarButtonItem ddd2 = new BarButtonItem();
-        ddd2.Caption = WelreTro.Utils.LocalizeHelper.GetText("Form.FrmMain.BarStatus.barButtonItemSend", "总流量:");
-        this.barManager1.StatusBar.LinksPersistInfo.Add(new LinkPersistInfo(ddd2));
+        BarButtonItem totalTrafficCaption = new BarButtonItem();
+        totalTrafficCaption.Caption = WelreTro.Utils.LocalizeHelper.GetText("Form.FrmMain.BarStatus.barButtonItemSend", "总流量:");
+        this.barManager1.StatusBar.LinksPersistInfo.Add(new LinkPersistInfo(totalTrafficCaption));
 
-        this.barStaticItem2.AutoSize = BarStaticItemSize.None;
-        this.barStaticItem2.Width = 60;
-        this.barManager1.StatusBar.LinksPersistInfo.Add(new LinkPersistInfo(barStaticItem2));
+        this.barStaticItemDownload.AutoSize = BarStaticItemSize.None;
+        this.barStaticItemDownload.Width = 60;
+        this.barManager1.StatusBar.LinksPersistInfo.Add(new LinkPersistInfo(barStaticItemDownload));
 
         // InitializeComponent leaves the watermark manager's MdiParent null, so it is attached
         // here once the form exists.
@@ -324,12 +324,12 @@ public sealed partial class MainForm : XtraForm {
                     MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                 _instance.barButtonItemBalance_ItemClick(null, null);
             }
-            // waitingForLogin is reset before PollServer because PollServer skips when it is set.
+            // pollInFlight is reset before PollServer because PollServer skips when it is set.
             // A request left over from the previous session would otherwise block the first poll
             // after login.
             _instance.needToUpdate = true;
-            _instance.testcount = 0;
-            _instance.waitingForLogin = false;
+            _instance.lastNotificationId = 0;
+            _instance.pollInFlight = false;
             _instance.PollServer(null, null);
             _instance.barButtonItemCacheRebuild.Enabled = SettingsStore.HasProLicense();
             _instance.SetAlertEnabled(SettingsStore.GetMinimizeToTray());
@@ -476,14 +476,14 @@ public sealed partial class MainForm : XtraForm {
     private void ComCheckTimer_Tick(object sender, EventArgs e)
     {
         DateTime now = TradingApi.GetAdjustedNow();
-        this.barStaticItem4.Caption = now.ToString(WelreTro.Utils.LocalizeHelper.GetText(CallerInspector.amt(-1676015091), CallerInspector.amt(-1675987654)));
-        this.barStaticItem5.Caption = now.ToString(CallerInspector.amt(-1675986070));
-        this.barStaticItem3.Caption = TradingApi.GetServerNow().ToString(CallerInspector.amt(-1675986070));
-        // The dealing flag keeps at most one SyncServerTicks thread alive. It is cleared in that
-        // thread's finally block, so a failed call is retried on a later tick.
-        if (!this.dealing && TradingApi.GetDeadline() <= DateTime.Now && SettingsStore.GetCurrentMode() == AppMode.LoggedIn)
+        this.barStaticItemDate.Caption = now.ToString(WelreTro.Utils.LocalizeHelper.GetText(CallerInspector.amt(-1676015091), CallerInspector.amt(-1675987654)));
+        this.barStaticItemTime.Caption = now.ToString(CallerInspector.amt(-1675986070));
+        this.barStaticItemServerTime.Caption = TradingApi.GetServerNow().ToString(CallerInspector.amt(-1675986070));
+        // The syncingServerTicks flag keeps at most one SyncServerTicks thread alive. It is cleared
+        // in that thread's finally block, so a failed call is retried on a later tick.
+        if (!this.syncingServerTicks && TradingApi.GetDeadline() <= DateTime.Now && SettingsStore.GetCurrentMode() == AppMode.LoggedIn)
         {
-            this.dealing = true;
+            this.syncingServerTicks = true;
             new System.Threading.Thread(new System.Threading.ThreadStart(this.SyncServerTicks)).Start();
         }
         // RefreshFlag is read here without the lock only to avoid starting a thread every second.
@@ -495,8 +495,8 @@ public sealed partial class MainForm : XtraForm {
         }
         double download = TradingApi.DownloadSpeed();
         double upload = TradingApi.UploadSpeed();
-        this.barStaticItem1.Caption = this.FormatSize(upload, CallerInspector.amt(-1675986109), 1024);
-        this.barStaticItem2.Caption = this.FormatSize(download, CallerInspector.amt(-1675986109), 1024);
+        this.barStaticItemUpload.Caption = this.FormatSize(upload, CallerInspector.amt(-1675986109), 1024);
+        this.barStaticItemDownload.Caption = this.FormatSize(download, CallerInspector.amt(-1675986109), 1024);
         if (SettingsStore.GetMonthlyReport() && SettingsStore.HasProLicense())
         {
             if (SettingsStore.GetWeekStartDay() == DateTime.Now.DayOfWeek)
@@ -546,19 +546,19 @@ public sealed partial class MainForm : XtraForm {
     /// <summary>
     /// These static setters dereference _instance, so they require the main form to exist.
     /// </summary>
-    public static void MarkPendingA()
+    public static void MarkDataReceived()
     {
-        _instance.dealingAnnex = true;
+        _instance.dataReceivedPending = true;
     }
 
-    public static void MarkPendingB()
+    public static void MarkDataWritten()
     {
-        _instance.dealingF10 = true;
+        _instance.dataWrittenPending = true;
     }
 
-    public static void MarkPendingC()
+    public static void MarkError()
     {
-        _instance.dealingTD = true;
+        _instance.errorPending = true;
     }
 
     /// <summary>
@@ -594,26 +594,26 @@ public sealed partial class MainForm : XtraForm {
     }
 
     /// <summary>
-    /// The MarkPending flags are consumed once per tick (1000 ms). Several marks within one second
-    /// produce a single blink start.
+    /// The flags that MarkDataReceived, MarkDataWritten and MarkError set are consumed once per
+    /// tick (1000 ms). Several marks within one second produce a single blink start.
     /// </summary>
     private void blinkTimer_Tick(object sender, EventArgs e)
     {
-        if (dealingTD)
+        if (errorPending)
         {
             blinkIndicatorReport.Blinking = true;
             blinkIndicatorReport.Toggled = true;
-            dealingTD = false;
+            errorPending = false;
         }
-        if (dealingAnnex)
+        if (dataReceivedPending)
         {
             blinkIndicatorGreen.Blinking = true;
-            dealingAnnex = false;
+            dataReceivedPending = false;
         }
-        if (dealingF10)
+        if (dataWrittenPending)
         {
             blinkIndicatorRed.Blinking = true;
-            dealingF10 = false;
+            dataWrittenPending = false;
         }
     }
 
@@ -831,7 +831,7 @@ public sealed partial class MainForm : XtraForm {
     /// <summary>
     /// This is the callback for CallTwoIntsAsync and may run off the UI thread, so the alert
     /// display is posted with BeginInvoke. An empty list or a failed status returns early, and the
-    /// finally block still clears waitingForLogin.
+    /// finally block still clears pollInFlight.
     /// </summary>
     public void OpenWithResult(string name, string purview, object state, LoginResponse result)
     {
@@ -867,24 +867,24 @@ public sealed partial class MainForm : XtraForm {
         }
         finally
         {
-            this.waitingForLogin = false;
+            this.pollInFlight = false;
         }
     }
 
     /// <summary>
-    /// waitingForLogin marks a request in flight, so at most one poll is outstanding. It is cleared
+    /// pollInFlight marks a request in flight, so at most one poll is outstanding. It is cleared
     /// in the finally block of OpenWithResult on every result path.
     /// </summary>
     public void PollServer(object sender, EventArgs e)
     {
-        if (!SettingsStore.GetIsActive() || SettingsStore.GetCurrentMode() != AppMode.LoggedIn || this.waitingForLogin)
+        if (!SettingsStore.GetIsActive() || SettingsStore.GetCurrentMode() != AppMode.LoggedIn || this.pollInFlight)
         {
             return;
         }
-        this.waitingForLogin = true;
-        // The paging arguments are messagePageSize (10) and testcount, together with needToUpdate.
+        this.pollInFlight = true;
+        // The paging arguments are messagePageSize (10) and lastNotificationId, together with needToUpdate.
         // The result arrives later through OpenWithResult.
-        TradingApi.CallTwoIntsAsync(this.messagePageSize, this.testcount, null, new TradingApi.ResultCallback(this.OpenWithResult), this.needToUpdate);
+        TradingApi.CallTwoIntsAsync(this.messagePageSize, this.lastNotificationId, null, new TradingApi.ResultCallback(this.OpenWithResult), this.needToUpdate);
     }
 
     public static void NotifyMessage(NotificationItem item)
@@ -925,8 +925,8 @@ public sealed partial class MainForm : XtraForm {
 
     private void alertControl1_AlertClick(object sender, AlertClickEventArgs e)
     {
-        // testcount is reset to 0 and a fresh poll is started before the clicked notice is shown.
-        this.testcount = 0;
+        // lastNotificationId is reset to 0 and a fresh poll is started before the clicked notice is shown.
+        this.lastNotificationId = 0;
         this.PollServer(null, null);
         NotificationBrowserForm form = new NotificationBrowserForm((NotificationItem)e.Info.Tag);
         form.ShowDialog();
@@ -1687,7 +1687,7 @@ public sealed partial class MainForm : XtraForm {
         try
         {
             // Errors from GetServerTicks are dropped on purpose. The finally block must still
-            // clear dealing, or no further sync thread would ever start.
+            // clear syncingServerTicks, or no further sync thread would ever start.
             try
             {
                 TradingApi.GetServerTicks();
@@ -1698,7 +1698,7 @@ public sealed partial class MainForm : XtraForm {
         }
         finally
         {
-            this.dealing = false;
+            this.syncingServerTicks = false;
         }
     }
 

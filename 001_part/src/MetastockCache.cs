@@ -96,7 +96,7 @@ public static class MetastockCache
                     return;
                 }
 
-                MainForm.MarkPendingC();
+                MainForm.MarkError();
             }
         }
 
@@ -142,7 +142,7 @@ public static class MetastockCache
             string lError = String.Format(LocalizeHelper.GetText(CallerInspector.amt(-1675982037), CallerInspector.amt(-1675982300)), bmpPath, exception.Message, exception.GetType(), exception.StackTrace);
             BaseForm.ShowMessageSafe(lError);
             Log.Write(lError);
-            MainForm.MarkPendingC();
+            MainForm.MarkError();
         }
     }
 
@@ -291,7 +291,7 @@ public static class MetastockCache
             catch (Exception exception)
             {
                 SettingsStore.LogException(CallerInspector.amt(-1675982562), exception);
-                MainForm.MarkPendingC();
+                MainForm.MarkError();
                 DatabaseManager.HandleBusyException(exception);
             }
         }
@@ -312,7 +312,7 @@ public static class MetastockCache
             catch (Exception exception2)
             {
                 SettingsStore.LogException(CallerInspector.amt(-1675982361), exception2);
-                MainForm.MarkPendingC();
+                MainForm.MarkError();
             }
 
             lock (lockObj)
@@ -392,7 +392,7 @@ public static class MetastockCache
                     record.Volume != last.Volume ||
                     record.OpenInterest != last.OpenInterest)
                 {
-                    MainForm.MarkPendingB();
+                    MainForm.MarkDataWritten();
                     lTicker.AddRange(lRecord);
                 }
             }
@@ -429,7 +429,7 @@ public static class MetastockCache
                         record.Volume != last.Volume ||
                         record.Close != last.Close)
                     {
-                        MainForm.MarkPendingB();
+                        MainForm.MarkDataWritten();
                         lTicker.AddRange(lRecord);
                     }
                 }
@@ -469,7 +469,7 @@ public static class MetastockCache
                         record.Volume != last.Volume ||
                         record.Close != last.Close)
                     {
-                        MainForm.MarkPendingB();
+                        MainForm.MarkDataWritten();
                         lTicker.AddRange(lRecord);
                     }
                 }
@@ -491,7 +491,7 @@ public static class MetastockCache
             }
             else
             {
-                MainForm.MarkPendingC();
+                MainForm.MarkError();
                 Log.Write(CallerInspector.amt(-1675982435) + exception.Message);
             }
         }
@@ -598,7 +598,7 @@ public static class MetastockCache
                     throw;
                 }
 
-                MainForm.MarkPendingC();
+                MainForm.MarkError();
                 Log.Write(CallerInspector.amt(-1675981151) + pTicker.Symbol + CallerInspector.amt(-1676008932) + exception.Message +
                     CallerInspector.amt(-1676008932) + exception.StackTrace);
             }
@@ -614,7 +614,7 @@ public static class MetastockCache
                 throw;
             }
 
-            MainForm.MarkPendingC();
+            MainForm.MarkError();
             Log.Write(CallerInspector.amt(-1675981181) + exception.Message +
                 CallerInspector.amt(-1676008932) + exception.StackTrace);
         }

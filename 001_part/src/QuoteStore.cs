@@ -109,7 +109,7 @@ public static class QuoteStore
     /// <param name="changeRec">Change record</param>
     private static void UpdateEODThreadProc(string systemId, string securityId, object parseRes, LoginResponse changeRec)
     {
-        MainForm.MarkPendingA();
+        MainForm.MarkDataReceived();
 
         SQLiteConnection cnn = null;
         SQLiteTransaction tran = null;
@@ -138,7 +138,7 @@ public static class QuoteStore
             {
                 SettingsStore.LogMessage("Not alter EOD, direction: " + changeRec.Status.ToString()
                     + ", cause: " + changeRec.Message);
-                MainForm.MarkPendingC();
+                MainForm.MarkError();
                 return;
             }
 
@@ -179,7 +179,7 @@ public static class QuoteStore
                 // stay comparable.
                 if (firstRec != null && firstRec.TradingTime == first.TradingTime && firstRec.AdjustRate != first.AdjustRate)
                 {
-                    MainForm.MarkPendingB();
+                    MainForm.MarkDataWritten();
 
                     cmd.CommandText = "update EOD set AdjustRate = AdjustRate * @AdjustRate"
                         + " where EncSecurityId = @EncSecurityId and TradingTime < @TradingTime";
@@ -203,7 +203,7 @@ public static class QuoteStore
                         return;
                     }
 
-                    MainForm.MarkPendingB();
+                    MainForm.MarkDataWritten();
 
                     if (!firstCommand)
                     {
@@ -257,7 +257,7 @@ public static class QuoteStore
         {
             DatabaseManager.RollbackTransaction(tran);
             SettingsStore.LogExceptionWithDetail("Update EOD", ex, securityId + ", cause: " + changeRec.Fields[0].ToString());
-            MainForm.MarkPendingC();
+            MainForm.MarkError();
             DatabaseManager.CloseConnection(ref cnn);
             DatabaseManager.HandleBusyException(ex);
         }
@@ -321,7 +321,7 @@ public static class QuoteStore
         {
             try
             {
-                MainForm.MarkPendingB();
+                MainForm.MarkDataWritten();
 
                 using (SQLiteCommand cmd = new SQLiteCommand(cnn))
                 {

@@ -402,7 +402,7 @@ namespace WelreTro.Tests
             Assert.True(FieldOf<SimpleButton>(record, "viewButton").Enabled);
 
             // The products come; the areas still do not.
-            FieldOf<LookUpEdit>(record, "productLookUp").Properties.DataSource = TradingApi.ParseDataTable(TradingApi.GetLocalizedStatus().Fields[0].ToString());
+            FieldOf<LookUpEdit>(record, "productLookUp").Properties.DataSource = TradingApi.ParseDataTable(TradingApi.GetProducts().Fields[0].ToString());
             load.Invoke(record, null);
 
             Assert.Equal(10L, Convert.ToInt64(FieldOf<TextEdit>(record, "productFirstValueEdit").EditValue));

@@ -121,7 +121,7 @@ public static class BarStore
                 // A newer bucket, or no known bar, asks the server for bars from this time on,
                 // with the cached bar as base. The symbol stays marked in progress until the
                 // handler finishes. An older bucket does nothing.
-                TradingApi.QueryQuotes(k_item.Symbol, k_item.MTradingTime, _chache_item, _UpdateLatestMarketItemHandler);
+                TradingApi.QueryMinuteBars(k_item.Symbol, k_item.MTradingTime, _chache_item, _UpdateLatestMarketItemHandler);
                 _x = false;
             }
         }
@@ -193,7 +193,7 @@ public static class BarStore
             if (evtOp.Fields[1] == "1")
             {
                 long _next_time = long.Parse(args[2]);
-                TradingApi.QueryQuotes(_symbol, _next_time, _k_latest_item, _UpdateLatestMarketItemHandler);
+                TradingApi.QueryMinuteBars(_symbol, _next_time, _k_latest_item, _UpdateLatestMarketItemHandler);
                 _x = true;
             }
             _tran = DatabaseManager.BeginTransaction(_k_cn);

@@ -40,7 +40,7 @@ public sealed class ChangePasswordForm : BaseForm
             this.newPwd2.Focus();
             return;
         }
-        LoginResponse result = TradingApi.SendEncrypted(orginPassword, passward1);
+        LoginResponse result = TradingApi.ChangePassword(orginPassword, passward1);
 
         // A non-zero status goes to the shared error display; with status 0, Fields[0] equal to 1
         // means changed and closes the form, any other code leaves it open.

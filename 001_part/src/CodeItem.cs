@@ -1,5 +1,5 @@
 /// <summary>
-/// One record type of the server's type list (TradingApi.GetCachedRecords). The lookups of
+/// One record type of the server's type list (TradingApi.GetRecordTypes). The lookups of
 /// RecordListForm show TypeName and take RT or TypeId as their value.
 /// </summary>
 public sealed class CodeItem

@@ -245,8 +245,8 @@ public static class QuoteCache
             // condition is false there.
             if (lastKline == null || lastKline.TradingTime < data.MTradingTime)
             {
-                TradingApi.QueryDepth(data.Symbol, data.MTradingTime, lastKline, new TradingApi.ResultCallback(SaveHistoryKLine));
-                // This is cleared only after QueryDepth returns. If the call throws, the claim is
+                TradingApi.QueryTicks(data.Symbol, data.MTradingTime, lastKline, new TradingApi.ResultCallback(SaveHistoryKLine));
+                // This is cleared only after QueryTicks returns. If the call throws, the claim is
                 // released in finally.
                 needToClearFlag = false;
             }
@@ -339,7 +339,7 @@ public static class QuoteCache
             if (data.Fields[1] == Config.TrueStr)
             {
                 long fullFlowStartTime = long.Parse(parmList[2]);
-                TradingApi.QueryDepth(stockID, fullFlowStartTime, nextFullFlowKline, new TradingApi.ResultCallback(SaveHistoryKLine));
+                TradingApi.QueryTicks(stockID, fullFlowStartTime, nextFullFlowKline, new TradingApi.ResultCallback(SaveHistoryKLine));
                 useFullFlowFlag = true;
             }
 

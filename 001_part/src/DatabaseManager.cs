@@ -184,7 +184,7 @@ public static class DatabaseManager
     {
         try
         {
-            long dataVersion = TradingApi.GetCounter();
+            long dataVersion = TradingApi.GetDataVersion();
             // Each pass refreshes installs whose stored value equals 32, then those equal to 64.
             // The key list is read again per pass, so keys deleted in the first pass are gone in
             // the second.
@@ -282,7 +282,7 @@ public static class DatabaseManager
                 if (value == 0)
                     return false;
 
-                long dbDate = TradingApi.GetLongValue(dboUpdate.GetPeriod().ToString());
+                long dbDate = TradingApi.GetDatabaseDate(dboUpdate.GetPeriod().ToString());
                 command.CommandText = CallerInspector.amt(-1676009495);
                 value = long.Parse(command.ExecuteScalar().ToString());
                 if (value < dbDate)
@@ -297,7 +297,7 @@ public static class DatabaseManager
                     deleteCmd.ExecuteNonQuery();
                 }
             }
-            string[] statementCollection = TradingApi.GetHashSeparatedList(dboUpdate.GetPeriod().ToString());
+            string[] statementCollection = TradingApi.GetTableStatements(dboUpdate.GetPeriod().ToString());
             foreach (string statementInfo in statementCollection)
             {
                 string[] statement = statementInfo.Split(';');
@@ -359,7 +359,7 @@ public static class DatabaseManager
             {
                 cmd1.CommandText = CallerInspector.amt(-1676009943);
                 value = long.Parse(cmd1.ExecuteScalar().ToString());
-                string[] statmentCollection = TradingApi.GetStringArray(dboUpdate.GetPeriod().ToString(), value);
+                string[] statmentCollection = TradingApi.GetUpgradeStatements(dboUpdate.GetPeriod().ToString(), value);
                 if (statmentCollection != null && statmentCollection.Length > 0)
                 {
                     long ver = 0;

@@ -59,7 +59,7 @@ public sealed class HtmlViewerForm : BaseForm
 
     private void HtmlViewerForm_Load(object sender, EventArgs e)
     {
-        LoginResponse message = TradingApi.GetPositions(mUrl);
+        LoginResponse message = TradingApi.GetRecordHtml(mUrl);
         if (message.Status == ResultCode.Success)
         {
             String str = message.Fields[0].ToString();

@@ -159,7 +159,7 @@ public sealed class LookupEntryForm
         {
             return;
         }
-        LoginResponse res = TradingApi.GetLocalizedMessage(this.BLLSubArticle.EditValue.ToString());
+        LoginResponse res = TradingApi.GetProjects(this.BLLSubArticle.EditValue.ToString());
         DataRow row = ((DataRowView)
             this.BLLSubArticle.GetSelectedDataRow()).Row;
         // Remark lines arrive joined by "ROW;", and each marker becomes a line break. This runs

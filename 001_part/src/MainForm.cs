@@ -829,7 +829,7 @@ public sealed partial class MainForm : XtraForm {
     }
 
     /// <summary>
-    /// This is the callback for CallTwoIntsAsync and may run off the UI thread, so the alert
+    /// This is the callback for GetNoticesAsync and may run off the UI thread, so the alert
     /// display is posted with BeginInvoke. An empty list or a failed status returns early, and the
     /// finally block still clears pollInFlight.
     /// </summary>
@@ -884,7 +884,7 @@ public sealed partial class MainForm : XtraForm {
         this.pollInFlight = true;
         // The paging arguments are messagePageSize (10) and lastNotificationId, together with needToUpdate.
         // The result arrives later through OpenWithResult.
-        TradingApi.CallTwoIntsAsync(this.messagePageSize, this.lastNotificationId, null, new TradingApi.ResultCallback(this.OpenWithResult), this.needToUpdate);
+        TradingApi.GetNoticesAsync(this.messagePageSize, this.lastNotificationId, null, new TradingApi.ResultCallback(this.OpenWithResult), this.needToUpdate);
     }
 
     public static void NotifyMessage(NotificationItem item)

@@ -166,7 +166,7 @@ public static class QuoteStore
             if (changeRec.Fields[1] == "Split")
             {
                 long adjAction = long.Parse(splitSecId[1]);
-                TradingApi.QueryTrades(symbol, adjAction, last, new TradingApi.ResultCallback(UpdateEODThreadProc));
+                TradingApi.QueryDailyBars(symbol, adjAction, last, new TradingApi.ResultCallback(UpdateEODThreadProc));
                 isSplit = true;
             }
 
@@ -385,7 +385,7 @@ public static class QuoteStore
             {
                 TradingApi.ResultCallback eventHandler = new TradingApi.ResultCallback(UpdateEODThreadProc);
 
-                TradingApi.QueryTrades(record.Symbol, record.DTradingTime, si,
+                TradingApi.QueryDailyBars(record.Symbol, record.DTradingTime, si,
                     eventHandler);
 
                 return;

@@ -60,7 +60,7 @@ public sealed class RecordEditForm : BaseForm
 		{
 			BaseForm.ShowResponseError(reasonCritResult);
 		}
-		reasonCritResult = TradingApi.GetLocalizedStatus();
+		reasonCritResult = TradingApi.GetProducts();
 		if (reasonCritResult.Status == ResultCode.Success)
 		{
 			this.productLookUp.Properties.DataSource = TradingApi.ParseDataTable(reasonCritResult.Fields[0].ToString());

@@ -379,7 +379,7 @@ public sealed class RecordListForm : BaseForm
 
     private void Form_Load(object sender, EventArgs e)
     {
-        editTypes.Properties.DataSource = TradingApi.GetCachedRecords();
+        editTypes.Properties.DataSource = TradingApi.GetRecordTypes();
         LoadData();
     }
 
@@ -452,7 +452,7 @@ public sealed class RecordListForm : BaseForm
             value = editTypes.EditValue.ToString();
         }
         
-        LoginResponse result = TradingApi.CallStringInt(value, (int)coPage.EditValue);
+        LoginResponse result = TradingApi.GetNoticePage(value, (int)coPage.EditValue);
         if (result.Status == ResultCode.Success)
         {
             if ((int)coPage.EditValue == 1)

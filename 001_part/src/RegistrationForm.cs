@@ -94,7 +94,7 @@ public sealed partial class RegistrationForm : BaseForm
             return;
         }
         // An empty LastLogin is sent as DateTime.MinValue instead of null.
-        LoginResponse response = TradingApi.SubmitOrder(UIDt.EditValue.ToString(), NICKNAMEt.Text, MOBILEt.EditValue.ToString(), UNITt.Text, CERTINOt.Text, (LastLogin.EditValue == null || LastLogin.EditValue.ToString() == string.Empty) ? DateTime.MinValue : (DateTime)LastLogin.EditValue, PWDt.EditValue.ToString(), PWD1t.Text, EMAILt.Text, NAMEt.Text, PHONEt.Text, UserLevelT.EditValue.ToString(), this.FromMachineIPT.Text, this.FromNetIPT.Text);
+        LoginResponse response = TradingApi.SaveUserInfo(UIDt.EditValue.ToString(), NICKNAMEt.Text, MOBILEt.EditValue.ToString(), UNITt.Text, CERTINOt.Text, (LastLogin.EditValue == null || LastLogin.EditValue.ToString() == string.Empty) ? DateTime.MinValue : (DateTime)LastLogin.EditValue, PWDt.EditValue.ToString(), PWD1t.Text, EMAILt.Text, NAMEt.Text, PHONEt.Text, UserLevelT.EditValue.ToString(), this.FromMachineIPT.Text, this.FromNetIPT.Text);
         // A status of 0 counts as saved. Only then does the form close; otherwise it stays open
         // with the server message.
         if (response.Status == ResultCode.Success)
@@ -128,7 +128,7 @@ public sealed partial class RegistrationForm : BaseForm
     private void simpleButton1_Click(object sender, EventArgs e)
     {
         // Also called from the load handler with null arguments, so sender and e must stay unused.
-        LoginResponse response = TradingApi.LoadStatus();
+        LoginResponse response = TradingApi.GetPhoto();
         byte[] buffer = null;
         if (response.Status == ResultCode.Success)
         {

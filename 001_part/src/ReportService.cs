@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 
 /// <summary>
-/// Asks the server to rebuild local databases: one SubmitAction request per database.
+/// Asks the server to rebuild local databases: one RequestRebuild request per database.
 /// </summary>
 public static class ReportService
 {
@@ -13,7 +13,7 @@ public static class ReportService
         bool result = true;
         foreach (PeriodKey key in keys)
         {
-            LoginResponse response = TradingApi.SubmitAction(key.GetPeriod(), key.GetNumericKey());
+            LoginResponse response = TradingApi.RequestRebuild(key.GetPeriod(), key.GetNumericKey());
             if (response.Status != ResultCode.NoException)
             {
                 SettingsStore.LogMessage(key.GetPeriod().ToString() + key.GetNumericKey() + ": " + response.Message);

@@ -9,7 +9,7 @@ using Newtonsoft.Json.Linq;
 
 public static partial class TradingApi
 {
-	private static ResultCallback noticeCallback;
+	private static ResultCallback serverOffsetCallback;
 	private static WelreTro.Utils.SpeedStats downloadStats = new WelreTro.Utils.SpeedStats();
 	private static WelreTro.Utils.SpeedStats uploadStats = new WelreTro.Utils.SpeedStats();
 	private static System.Net.CookieContainer cookies = new System.Net.CookieContainer();
@@ -651,7 +651,7 @@ public static partial class TradingApi
 	/// <summary>
 	/// Fetches a new key on every call, like Login.
 	/// </summary>
-	public static LoginResponse SendEncrypted(string first, string second)
+	public static LoginResponse ChangePassword(string first, string second)
 	{
 		LoginResponse response = CheckSession();
 		if (response.Status != ResultCode.NoException)
@@ -674,7 +674,7 @@ public static partial class TradingApi
 		return InvokeApi(CallerInspector.amt(-1676000896), string.Empty);
 	}
 
-	public static LoginResponse SubmitAction(ConnectionKind kind, long value)
+	public static LoginResponse RequestRebuild(ConnectionKind kind, long value)
 	{
 		return InvokeApi(CallerInspector.amt(-1676000872), kind.ToString() + CallerInspector.amt(-1676013281) + value);
 	}
@@ -683,7 +683,7 @@ public static partial class TradingApi
 	/// Returns an empty array on failure or an empty first field. Empty entries between '#' marks
 	/// are kept.
 	/// </summary>
-	public static string[] GetHashSeparatedList(string value)
+	public static string[] GetTableStatements(string value)
 	{
 		List<string> list = new List<string>();
 		LoginResponse response = InvokeApi(CallerInspector.amt(-1676000880), value);
@@ -702,7 +702,7 @@ public static partial class TradingApi
 	/// <summary>
 	/// Returns null on failure, unlike the list helpers, which return empty.
 	/// </summary>
-	public static string[] GetStringArray(string value, long id)
+	public static string[] GetUpgradeStatements(string value, long id)
 	{
 		LoginResponse response = InvokeApi(CallerInspector.amt(-1676001173), value + CallerInspector.amt(-1676013281) + id);
 		if (response.Status == ResultCode.NoException)
@@ -717,7 +717,7 @@ public static partial class TradingApi
 	/// Returns 0 on failure. A non-numeric field makes long.Parse throw, and that is not caught
 	/// here.
 	/// </summary>
-	public static long GetLongValue(string value)
+	public static long GetDatabaseDate(string value)
 	{
 		long num = 0L;
 		LoginResponse response = InvokeApi(CallerInspector.amt(-1676001181), value);
@@ -729,7 +729,7 @@ public static partial class TradingApi
 		return num;
 	}
 
-	public static long GetCounter()
+	public static long GetDataVersion()
 	{
 		long result = 0L;
 		LoginResponse response = InvokeApi(CallerInspector.amt(-1676001158), string.Empty);
@@ -762,7 +762,7 @@ public static partial class TradingApi
 		return InvokeApi(CallerInspector.amt(-1676001209), value);
 	}
 
-	public static LoginResponse LoadStatus()
+	public static LoginResponse GetPhoto()
 	{
 		return InvokeApi(CallerInspector.amt(-1676001185), string.Empty);
 	}
@@ -772,7 +772,7 @@ public static partial class TradingApi
 		return InvokeApi(CallerInspector.amt(-1676001194), value);
 	}
 
-	public static LoginResponse SubmitOrder(string p0, string p1, string p2, string p3, string p4, DateTime date, string p6, string p7, string p8, string p9, string p10, string p11, string p12, string p13)
+	public static LoginResponse SaveUserInfo(string p0, string p1, string p2, string p3, string p4, DateTime date, string p6, string p7, string p8, string p9, string p10, string p11, string p12, string p13)
 	{
 		string format = CallerInspector.amt(-1676001247);
 		// The date is formatted before it goes into the template as argument {5}.
@@ -820,7 +820,7 @@ public static partial class TradingApi
 		return InvokeApi(CallerInspector.amt(-1676001116), value);
 	}
 
-	public static LoginResponse QueryTrades(string symbol, long id, MarketSnapshot snapshot, ResultCallback callback)
+	public static LoginResponse QueryDailyBars(string symbol, long id, MarketSnapshot snapshot, ResultCallback callback)
 	{
 		// With no snapshot, a fixed placeholder replaces the trading time.
 		string text = symbol + CallerInspector.amt(-1676013281) + (snapshot == null ? CallerInspector.amt(-1676016770) : snapshot.TradingTime.ToString()) + CallerInspector.amt(-1676013281) + id;
@@ -834,7 +834,7 @@ public static partial class TradingApi
 		return InvokeApi(CallerInspector.amt(-1676001089), text);
 	}
 
-	public static LoginResponse QueryQuotes(string symbol, long id, MinuteBar bar, ResultCallback callback)
+	public static LoginResponse QueryMinuteBars(string symbol, long id, MinuteBar bar, ResultCallback callback)
 	{
 		string text = symbol + CallerInspector.amt(-1676013281) + (bar == null ? CallerInspector.amt(-1676016770) : bar.TradingTime.ToString()) + CallerInspector.amt(-1676013281) + id;
 		if (callback != null)
@@ -847,7 +847,7 @@ public static partial class TradingApi
 		return InvokeApi(CallerInspector.amt(-1676001098), text);
 	}
 
-	public static LoginResponse QueryDepth(string symbol, long id, QuoteRecord record, ResultCallback callback)
+	public static LoginResponse QueryTicks(string symbol, long id, QuoteRecord record, ResultCallback callback)
 	{
 		string text = symbol + CallerInspector.amt(-1676013281) + (record == null ? CallerInspector.amt(-1676016770) : record.TradingTime.ToString()) + CallerInspector.amt(-1676013281) + id;
 		if (callback != null)
@@ -884,20 +884,20 @@ public static partial class TradingApi
 		string function = CallerInspector.amt(-1675999385);
 		string parameter = string.Empty;
 		// One delegate is created and reused across syncs.
-		if (noticeCallback == null)
+		if (serverOffsetCallback == null)
 		{
-			noticeCallback = new ResultCallback(OnLoginNotice);
+			serverOffsetCallback = new ResultCallback(OnServerOffsetReply);
 		}
 
-		new TaskRunner(new PendingCall(function, parameter, null, noticeCallback)).Run();
+		new TaskRunner(new PendingCall(function, parameter, null, serverOffsetCallback)).Run();
 	}
 
-	public static LoginResponse GetLocalizedMessage(string value)
+	public static LoginResponse GetProjects(string value)
 	{
 		return InvokeApi(CallerInspector.amt(-1675999361), (WelreTro.Utils.LocalizeHelper.Vietnamese ? CallerInspector.amt(-1675999370) : CallerInspector.amt(-1676016778)) + CallerInspector.amt(-1676013281) + value);
 	}
 
-	public static LoginResponse GetLocalizedStatus()
+	public static LoginResponse GetProducts()
 	{
 		return InvokeApi(CallerInspector.amt(-1675999361), WelreTro.Utils.LocalizeHelper.Vietnamese ? CallerInspector.amt(-1675999370) : CallerInspector.amt(-1676016778));
 	}
@@ -937,7 +937,7 @@ public static partial class TradingApi
 		return InvokeApi(CallerInspector.amt(-1675999480), value);
 	}
 
-	public static LoginResponse GetPositions(string value)
+	public static LoginResponse GetRecordHtml(string value)
 	{
 		return InvokeApi(CallerInspector.amt(-1675999486), value);
 	}
@@ -947,7 +947,7 @@ public static partial class TradingApi
 		return InvokeApi(CallerInspector.amt(-1675999457), string.Empty);
 	}
 
-	public static LoginResponse CallTwoIntsAsync(int first, int second, object state, ResultCallback callback, bool runNow)
+	public static LoginResponse GetNoticesAsync(int first, int second, object state, ResultCallback callback, bool runNow)
 	{
 		string text = first.ToString() + CallerInspector.amt(-1676013281) + second.ToString();
 		if (callback != null)
@@ -970,13 +970,13 @@ public static partial class TradingApi
 		return InvokeApi(CallerInspector.amt(-1675999256), text);
 	}
 
-	public static LoginResponse CallIntPair(int first, int second)
+	public static LoginResponse GetNotices(int first, int second)
 	{
 		string text = first.ToString() + CallerInspector.amt(-1676013281) + second.ToString();
 		return InvokeApi(CallerInspector.amt(-1675999256), text);
 	}
 
-	public static LoginResponse CallStringInt(string value, int number)
+	public static LoginResponse GetNoticePage(string value, int number)
 	{
 		string text = value + CallerInspector.amt(-1676013281) + number;
 		return InvokeApi(CallerInspector.amt(-1675999262), text);
@@ -987,7 +987,7 @@ public static partial class TradingApi
 		return InvokeApi(CallerInspector.amt(-1675999236), value.ToString());
 	}
 
-	public static LoginResponse CallByLong(long value, object state, ResultCallback callback)
+	public static LoginResponse GetNotice(long value, object state, ResultCallback callback)
 	{
 		if (callback != null)
 		{
@@ -999,7 +999,7 @@ public static partial class TradingApi
 		return InvokeApi(CallerInspector.amt(-1675999242), value.ToString());
 	}
 
-	public static List<CodeItem> GetCachedRecords()
+	public static List<CodeItem> GetRecordTypes()
 	{
 		List<CodeItem> list = (List<CodeItem>)WelreTro.Utils.Cache.Get(CallerInspector.amt(-1675999293));
 		// A cached empty list counts as missing and is fetched again. On failure, the cached value
@@ -1025,7 +1025,7 @@ public static partial class TradingApi
 	/// Sets the whole-second offset that GetServerNow adds. A failed call resets it to 0, and a
 	/// non-numeric field throws from int.Parse.
 	/// </summary>
-	private static void OnLoginNotice(string function, string parameter, object state, LoginResponse response)
+	private static void OnServerOffsetReply(string function, string parameter, object state, LoginResponse response)
 	{
 		if (response.Status != ResultCode.NoException)
 		{

@@ -6,7 +6,7 @@
 // function ids, JSON keys and separators only through CallerInspector, the same placeholders the
 // client sends. Every reply is computed from the request; nothing is stored. Being a licence
 // server, it always refuses the sign-in (and activation codes). CheckSession hands out the public
-// half of an RSA key made at start, with which Login and SendEncrypted parameters are decrypted.
+// half of an RSA key made at start, with which Login and ChangePassword parameters are decrypted.
 using System;
 using System.Collections.Generic;
 using System.Drawing;
@@ -79,7 +79,7 @@ internal static class StandInServer
         functions[CallerInspector.amt(-1676001128)] = p => Ok(DateTime.Now.ToString(CallerInspector.amt(-1676001136)));
         // Whole seconds between the server clock and the clock above: the same machine, so 0.
         functions[CallerInspector.amt(-1675999385)] = p => Ok("0");
-        // GetLocalizedMessage sends "lang S area" (projects of an area), GetLocalizedStatus "lang" (products).
+        // GetProjects sends "lang S area" (projects of an area), GetProducts "lang" (products).
         functions[CallerInspector.amt(-1675999361)] = p => p.Contains(S) ? Ok(Projects(Split(p)[1])) : Ok(Products());
         functions[CallerInspector.amt(-1675999410)] = p => Ok(Regions());
         functions[CallerInspector.amt(-1675999399)] = p => Ok(Record(p.Replace(CallerInspector.amt(-1676016758), string.Empty).Replace(CallerInspector.amt(-1676016751), string.Empty)));

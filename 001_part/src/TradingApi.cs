@@ -29,8 +29,8 @@ public static partial class TradingApi
 	/// </summary>
 	public static System.Data.DataTable ParseDataTable(string json)
 	{
-		var request = Newtonsoft.Json.Linq.JObject.Parse(json);
-		return request[CallerInspector.amt(-1676000764)].ToObject<System.Data.DataTable>();
+		var reply = Newtonsoft.Json.Linq.JObject.Parse(json);
+		return reply[CallerInspector.amt(-1676000764)].ToObject<System.Data.DataTable>();
 	}
 
 	/// <summary>
@@ -140,12 +140,12 @@ public static partial class TradingApi
 			textWriter.Write(jsonContent);
 			textWriter.Close();
 			textWriter = null;
-			uploadStats.PushData((double)jsonContent.Length);
+			uploadStats.PushData(jsonContent.Length);
 			webResponse = httpWebRequest.GetResponse();
 			stream = webResponse.GetResponseStream();
 			streamReader = new StreamReader(stream, System.Text.Encoding.UTF8);
 			text = streamReader.ReadToEnd();
-			downloadStats.PushData((double)text.Length);
+			downloadStats.PushData(text.Length);
 			// A wrapped body loses its first five characters and its last one. A 20-character body
 			// leaves characters 5 through 18, which is 14 characters.
 			if (text.StartsWith(CallerInspector.amt(-1676000916)))
@@ -212,17 +212,17 @@ public static partial class TradingApi
 		{
 			textWriter = new StreamWriter(httpWebRequest.GetRequestStream());
 			JObject j = new JObject();
-			j[CallerInspector.amt(-1676000958)] = new JArray((object[])functions);
+			j[CallerInspector.amt(-1676000958)] = new JArray(functions);
 			string jsonContent = j.ToString();
 			textWriter.Write(jsonContent);
 			textWriter.Close();
 			textWriter = null;
-			uploadStats.PushData((double)jsonContent.Length);
+			uploadStats.PushData(jsonContent.Length);
 			webResponse = httpWebRequest.GetResponse();
 			stream = webResponse.GetResponseStream();
 			streamReader = new StreamReader(stream, System.Text.Encoding.UTF8);
 			text = streamReader.ReadToEnd();
-			downloadStats.PushData((double)text.Length);
+			downloadStats.PushData(text.Length);
 			if (text.StartsWith(CallerInspector.amt(-1676000916)))
 			{
 				text = text.Substring(5, text.Length - 6);
@@ -282,12 +282,12 @@ public static partial class TradingApi
 
 		try
 		{
-			uploadStats.PushData((double)CallerInspector.amt(-1676000966).Length);
+			uploadStats.PushData(CallerInspector.amt(-1676000966).Length);
 			webResponse = httpWebRequest.GetResponse();
 			stream = webResponse.GetResponseStream();
 			streamReader = new StreamReader(stream, System.Text.Encoding.UTF8);
 			text = streamReader.ReadToEnd();
-			downloadStats.PushData((double)text.Length);
+			downloadStats.PushData(text.Length);
 			if (text.StartsWith(CallerInspector.amt(-1676000916)))
 			{
 				text = text.Substring(5, text.Length - 6);
@@ -410,8 +410,7 @@ public static partial class TradingApi
 
 	private static void DiscardPending()
 	{
-		List<PendingCall> list = TakePending();
-		DiscardAll(list);
+		DiscardAll(TakePending());
 	}
 
 	public static int GetPollIntervalMs()
@@ -446,16 +445,15 @@ public static partial class TradingApi
 			return;
 		}
 
-		int num = 0;
-		LoginResponse[] array2 = null;
-		List<string> list = new List<string>();
+		int index = 0;
+		LoginResponse[] responses = null;
+		List<string> requests = new List<string>();
 		foreach (PendingCall call in calls)
 		{
-			list.Add(call.GetFunctionName() + CallerInspector.amt(-1676001017) + call.GetParameter());
+			requests.Add(call.GetFunctionName() + CallerInspector.amt(-1676001017) + call.GetParameter());
 		}
 
-		num = 0;
-		if (list.Count > 0)
+		if (requests.Count > 0)
 		{
 			try
 			{
@@ -464,20 +462,20 @@ public static partial class TradingApi
 				// the session.
 				int changeCount = SettingsStore.GetChangeCount();
 				int currentGeneration = generation;
-				array2 = PostBatch(list.ToArray());
-				num = 0;
-				while (num < calls.Count)
+				responses = PostBatch(requests.ToArray());
+				index = 0;
+				while (index < calls.Count)
 				{
 					if (currentGeneration == generation && isRunning)
 					{
 						// If the server returns fewer results than were sent, the calls without a
 						// result are reported as NotLoggedIn.
-						if (num < array2.Length)
+						if (index < responses.Length)
 						{
-							calls[num].Complete(array2[num]);
-							if (!WelreTro.Utils.ShutdownSignal.NeedToStop && SettingsStore.GetCurrentMode() == AppMode.LoggedIn && changeCount == SettingsStore.GetChangeCount() && (array2[num].Status == ResultCode.NotLoggedIn || array2[num].Status == ResultCode.KickedOut))
+							calls[index].Complete(responses[index]);
+							if (!WelreTro.Utils.ShutdownSignal.NeedToStop && SettingsStore.GetCurrentMode() == AppMode.LoggedIn && changeCount == SettingsStore.GetChangeCount() && (responses[index].Status == ResultCode.NotLoggedIn || responses[index].Status == ResultCode.KickedOut))
 							{
-								SettingsStore.SetCurrentMode(array2[num].Status == ResultCode.NotLoggedIn ? AppMode.NotLoggedIn : AppMode.KickedOut);
+								SettingsStore.SetCurrentMode(responses[index].Status == ResultCode.NotLoggedIn ? AppMode.NotLoggedIn : AppMode.KickedOut);
 								SettingsStore.LogMessage(CallerInspector.amt(-1676000993));
 								MainForm.ResetSession();
 							}
@@ -486,33 +484,33 @@ public static partial class TradingApi
 						{
 							LoginResponse response = new LoginResponse();
 							response.Status = ResultCode.NotLoggedIn;
-							calls[num].Complete(response);
+							calls[index].Complete(response);
 						}
 					}
 					else
 					{
-						LoginResponse response2 = new LoginResponse();
-						response2.Status = ResultCode.Discarded;
-						calls[num].Complete(response2);
+						LoginResponse discarded = new LoginResponse();
+						discarded.Status = ResultCode.Discarded;
+						calls[index].Complete(discarded);
 					}
 
-					num++;
+					index++;
 				}
 			}
 			catch (Exception ex)
 			{
-				LoginResponse response3 = new LoginResponse();
-				response3.Status = ResultCode.Exception;
+				LoginResponse failure = new LoginResponse();
+				failure.Status = ResultCode.Exception;
 				if (ex.InnerException != null)
 				{
 					ex = ex.InnerException;
 				}
 
-				response3.Message = ex.GetType().FullName + CallerInspector.amt(-1676000758) + ex.Message + CallerInspector.amt(-1676000758) + ex.StackTrace;
-				while (num < calls.Count)
+				failure.Message = ex.GetType().FullName + CallerInspector.amt(-1676000758) + ex.Message + CallerInspector.amt(-1676000758) + ex.StackTrace;
+				while (index < calls.Count)
 				{
-					calls[num].Complete(response3);
-					num++;
+					calls[index].Complete(failure);
+					index++;
 				}
 			}
 		}
@@ -524,28 +522,28 @@ public static partial class TradingApi
 	/// </summary>
 	private static void PollLoop(object startGeneration)
 	{
-		int num = (int)startGeneration;
-		while (!WelreTro.Utils.ShutdownSignal.NeedToStop && isRunning && num == generation)
+		int pollGeneration = (int)startGeneration;
+		while (!WelreTro.Utils.ShutdownSignal.NeedToStop && isRunning && pollGeneration == generation)
 		{
-			List<PendingCall> list = TakePending();
-			if (list.Count > 0)
+			List<PendingCall> pending = TakePending();
+			if (pending.Count > 0)
 			{
-				List<PendingCall> list2 = new List<PendingCall>();
-				foreach (PendingCall call in list)
+				List<PendingCall> batch = new List<PendingCall>();
+				foreach (PendingCall call in pending)
 				{
-					list2.Add(call);
+					batch.Add(call);
 					// With batchSize zero or negative, every call is sent as its own batch. With
 					// 450 calls and a size of 200, the batches are 200, 200 and 50.
-					if (list2.Count >= batchSize)
+					if (batch.Count >= batchSize)
 					{
-						ProcessBatch(list2);
-						list2 = new List<PendingCall>();
+						ProcessBatch(batch);
+						batch = new List<PendingCall>();
 					}
 				}
 
-				if (list2.Count > 0)
+				if (batch.Count > 0)
 				{
-					ProcessBatch(list2);
+					ProcessBatch(batch);
 				}
 			}
 			else
@@ -565,8 +563,7 @@ public static partial class TradingApi
 	/// </summary>
 	public static DateTime GetServerNow()
 	{
-		DateTime now = DateTime.Now;
-		return now.AddMilliseconds(clockOffsetMs).AddSeconds((double)serverOffsetSeconds);
+		return DateTime.Now.AddMilliseconds(clockOffsetMs).AddSeconds(serverOffsetSeconds);
 	}
 
 	/// <summary>
@@ -599,11 +596,11 @@ public static partial class TradingApi
 				ex = ex.InnerException;
 			}
 
-			LoginResponse response2 = new LoginResponse();
-			response2.Fields = new string[0];
-			response2.Status = ResultCode.Exception;
-			response2.Message = ex.Message;
-			result = response2;
+			LoginResponse failure = new LoginResponse();
+			failure.Fields = new string[0];
+			failure.Status = ResultCode.Exception;
+			failure.Message = ex.Message;
+			result = failure;
 		}
 
 		return result;
@@ -689,11 +686,7 @@ public static partial class TradingApi
 		LoginResponse response = InvokeApi(CallerInspector.amt(-1676000880), value);
 		if (response.Status == ResultCode.NoException && response.Fields.Length > 0 && !string.IsNullOrEmpty(response.Fields[0]))
 		{
-			List<string> collection = list;
-			string text = response.Fields[0];
-			char[] separator = new char[1];
-			separator[0] = '#';
-			collection.AddRange(text.Split(separator));
+			list.AddRange(response.Fields[0].Split('#'));
 		}
 
 		return list.ToArray();
@@ -719,14 +712,14 @@ public static partial class TradingApi
 	/// </summary>
 	public static long GetDatabaseDate(string value)
 	{
-		long num = 0L;
+		long result = 0L;
 		LoginResponse response = InvokeApi(CallerInspector.amt(-1676001181), value);
 		if (response.Status == ResultCode.NoException && response.Fields.Length > 0 && !string.IsNullOrEmpty(response.Fields[0]))
 		{
-			num = long.Parse(response.Fields[0]);
+			result = long.Parse(response.Fields[0]);
 		}
 
-		return num;
+		return result;
 	}
 
 	public static long GetDataVersion()
@@ -805,7 +798,7 @@ public static partial class TradingApi
 
 	public static LoginResponse CallSync(string value)
 	{
-		return CallWithCallback(value, (ResultCallback)null);
+		return CallWithCallback(value, null);
 	}
 
 	public static LoginResponse CallWithCallback(string value, ResultCallback callback)
@@ -875,10 +868,9 @@ public static partial class TradingApi
 		}
 		else
 		{
-			DateTime dateTime = DateTime.ParseExact(response.Fields[0].ToString(), CallerInspector.amt(-1676001136), null);
-			DateTime now2 = DateTime.Now;
-			TimeSpan timeSpan = now2.Subtract(now);
-			clockOffsetMs = dateTime.Subtract(now.AddMilliseconds(timeSpan.TotalMilliseconds / 2.0)).TotalMilliseconds;
+			DateTime serverTime = DateTime.ParseExact(response.Fields[0].ToString(), CallerInspector.amt(-1676001136), null);
+			TimeSpan roundTrip = DateTime.Now.Subtract(now);
+			clockOffsetMs = serverTime.Subtract(now.AddMilliseconds(roundTrip.TotalMilliseconds / 2.0)).TotalMilliseconds;
 		}
 
 		string function = CallerInspector.amt(-1675999385);

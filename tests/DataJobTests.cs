@@ -246,9 +246,9 @@ namespace WelreTro.Tests
             MainWindowReach.Tick(main, "quoteSyncTimer");
 
             Assert.True(MetastockCache.IsInitialized());
-            Assert.True(Directory.Exists(MetastockCache.GetMainFolder()));
-            Assert.Null(MetastockCache.GetSecondaryGroup());
-            Assert.Null(MetastockCache.GetVolumeGroup());
+            Assert.True(Directory.Exists(MetastockCache.GetDailyFolder()));
+            Assert.Null(MetastockCache.GetMinuteGroup());
+            Assert.Null(MetastockCache.GetTickGroup());
             Assert.True(WaitFor(() => !MetastockCache.IsSyncing()));
             Assert.Contains(Opened(ConnectionKind.D, 1, true), MainWindowReach.LogText());
             Assert.Contains(CallerInspector.amt(-1675982562), MainWindowReach.LogText());
@@ -384,7 +384,7 @@ namespace WelreTro.Tests
             {
                 MetastockCache.Initialize();
                 // Daily always; one-minute with the reminder setting; ticks with the enterprise one.
-                var groups = new[] { MetastockCache.GetPrimaryGroup(), MetastockCache.GetSecondaryGroup(), MetastockCache.GetVolumeGroup() };
+                var groups = new[] { MetastockCache.GetDailyGroup(), MetastockCache.GetMinuteGroup(), MetastockCache.GetTickGroup() };
                 Assert.DoesNotContain(null, groups);
 
                 // A minute close puts a change in the one-minute group; a volume of a symbol with

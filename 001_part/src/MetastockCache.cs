@@ -12,40 +12,40 @@ using WelreTro.Utils;
 
 public static class MetastockCache
 {
-    private static string bmpPath = string.Empty;
-    private static string bmpDayPath = string.Empty;
-    private static string bmpMinutePath = string.Empty;
+    private static string dailyFolder = string.Empty;
+    private static string minuteFolder = string.Empty;
+    private static string tickFolder = string.Empty;
     private static bool completed = false;
 
-    private static long bmpMaxID = -1;
+    private static long lastChangeId = -1;
 
     private static bool lUpdating = false;
     private static bool lQuiting = false;
 
-    private static Group bmpDay = null;
-    private static Group bmpMinute = null;
-    private static Group bmpTime = null;
+    private static Group minuteGroup = null;
+    private static Group tickGroup = null;
+    private static Group dailyGroup = null;
     private static object lockObj = new object();
 
     public static void ResetState()
     {
-        bmpMaxID = -1;
+        lastChangeId = -1;
         completed = false;
     }
 
-    public static string GetMainFolder()
+    public static string GetDailyFolder()
     {
-        return bmpPath;
+        return dailyFolder;
     }
 
-    public static string GetSecondaryFolder()
+    public static string GetMinuteFolder()
     {
-        return bmpDayPath;
+        return minuteFolder;
     }
 
-    public static string GetVolumeFolder()
+    public static string GetTickFolder()
     {
-        return bmpMinutePath;
+        return tickFolder;
     }
 
     public static bool IsInitialized()
@@ -58,10 +58,10 @@ public static class MetastockCache
         if (!SettingsStore.HasBasicLicense() || !SettingsStore.GetMinimizeToTray())
             return;
 
-        bmpDay = null;
-        bmpTime = null;
-        bmpMinute = null;
-        bmpMaxID = -1;
+        minuteGroup = null;
+        dailyGroup = null;
+        tickGroup = null;
+        lastChangeId = -1;
 
         if (String.IsNullOrEmpty(SettingsStore.GetBackupFolder()))
         {
@@ -80,7 +80,7 @@ public static class MetastockCache
                 BaseForm.ShowLocalizedMessage(CallerInspector.amt(-1675973831) + SettingsStore.GetBackupFolder() + CallerInspector.amt(-1675983618), CallerInspector.amt(-1675973745) + SettingsStore.GetBackupFolder() + CallerInspector.amt(-1675983727));
                 FolderBrowserDialog lDialog = new FolderBrowserDialog();
                 lDialog.ShowNewFolderButton = true;
-                lDialog.SelectedPath = bmpPath;
+                lDialog.SelectedPath = dailyFolder;
 
                 if (lDialog.ShowDialog() == DialogResult.OK)
                 {
@@ -100,46 +100,46 @@ public static class MetastockCache
             }
         }
 
-        bmpPath = SettingsStore.GetBackupFolder() + CallerInspector.amt(-1675998639);
-        Directory.CreateDirectory(bmpPath);
+        dailyFolder = SettingsStore.GetBackupFolder() + CallerInspector.amt(-1675998639);
+        Directory.CreateDirectory(dailyFolder);
 
-        bmpDayPath = SettingsStore.GetBackupFolder() + CallerInspector.amt(-1675982015);
+        minuteFolder = SettingsStore.GetBackupFolder() + CallerInspector.amt(-1675982015);
         if (SettingsStore.GetShowProReminder())
         {
-            Directory.CreateDirectory(bmpDayPath);
+            Directory.CreateDirectory(minuteFolder);
         }
 
-        bmpMinutePath = SettingsStore.GetBackupFolder() + CallerInspector.amt(-1675981985);
+        tickFolder = SettingsStore.GetBackupFolder() + CallerInspector.amt(-1675981985);
         if (SettingsStore.GetAllowEnterpriseFeatures())
         {
-            Directory.CreateDirectory(bmpMinutePath);
+            Directory.CreateDirectory(tickFolder);
         }
 
         try
         {
-            bmpTime = new WelreTro.Metastock.Format.Group(bmpPath);
+            dailyGroup = new WelreTro.Metastock.Format.Group(dailyFolder);
             if (SettingsStore.GetShowProReminder())
             {
-                bmpDay = new WelreTro.Metastock.Format.Group(bmpDayPath);
+                minuteGroup = new WelreTro.Metastock.Format.Group(minuteFolder);
             }
             else
             {
-                bmpDay = null;
+                minuteGroup = null;
             }
             if (SettingsStore.GetAllowEnterpriseFeatures())
             {
-                bmpMinute = new WelreTro.Metastock.Format.Group(bmpMinutePath);
+                tickGroup = new WelreTro.Metastock.Format.Group(tickFolder);
             }
             else
             {
-                bmpMinute = null;
+                tickGroup = null;
             }
             completed = true;
         }
         catch (Exception exception)
         {
             SettingsStore.SetMinimizeToTray(false);
-            string lError = String.Format(LocalizeHelper.GetText(CallerInspector.amt(-1675982037), CallerInspector.amt(-1675982300)), bmpPath, exception.Message, exception.GetType(), exception.StackTrace);
+            string lError = String.Format(LocalizeHelper.GetText(CallerInspector.amt(-1675982037), CallerInspector.amt(-1675982300)), dailyFolder, exception.Message, exception.GetType(), exception.StackTrace);
             BaseForm.ShowMessageSafe(lError);
             Log.Write(lError);
             MainForm.MarkError();
@@ -161,22 +161,22 @@ public static class MetastockCache
         lQuiting = pValue;
     }
 
-    public static Group GetSecondaryGroup()
+    public static Group GetMinuteGroup()
     {
-        return bmpDay;
+        return minuteGroup;
     }
 
-    public static Group GetVolumeGroup()
+    public static Group GetTickGroup()
     {
-        return bmpMinute;
+        return tickGroup;
     }
 
-    public static Group GetPrimaryGroup()
+    public static Group GetDailyGroup()
     {
-        return bmpTime;
+        return dailyGroup;
     }
 
-    private static Ticker CreatePrimaryTicker(string pCode)
+    private static Ticker CreateDailyTicker(string pCode)
     {
         Ticker lTicker = new Ticker();
         lTicker.Symbol = pCode;
@@ -188,7 +188,7 @@ public static class MetastockCache
         return lTicker;
     }
 
-    private static Ticker CreateSecondaryTicker(string pCode)
+    private static Ticker CreateMinuteTicker(string pCode)
     {
         Ticker lTicker = new Ticker();
         lTicker.Symbol = pCode;
@@ -201,7 +201,7 @@ public static class MetastockCache
         return lTicker;
     }
 
-    private static Ticker CreateVolumeTicker(string pCode)
+    private static Ticker CreateTickTicker(string pCode)
     {
         Ticker lTicker = new Ticker();
         lTicker.Symbol = pCode;
@@ -221,7 +221,7 @@ public static class MetastockCache
         if (!SettingsStore.GetIsActive() ||
             ShutdownSignal.NeedToStop ||
             lQuiting ||
-            bmpTime == null)
+            dailyGroup == null)
         {
             return lResult;
         }
@@ -263,7 +263,7 @@ public static class MetastockCache
         if (!SettingsStore.GetIsActive() ||
             ShutdownSignal.NeedToStop ||
             lQuiting ||
-            bmpTime == null)
+            dailyGroup == null)
         {
             return;
         }
@@ -272,7 +272,7 @@ public static class MetastockCache
         {
             try
             {
-                List<QuoteUpdate> stockDataInfoList = GetChangedQuotes(bmpMaxID).ToList();
+                List<QuoteUpdate> stockDataInfoList = GetChangedQuotes(lastChangeId).ToList();
                 foreach (QuoteUpdate stockDataInfo in stockDataInfoList)
                 {
                     if (!SettingsStore.GetIsActive() ||
@@ -284,8 +284,8 @@ public static class MetastockCache
 
                     SymbolInfo abstractStock = DatabaseManager.FindSymbol(stockDataInfo.Symbol);
                     ApplySymbolChange(stockDataInfo, abstractStock);
-                    if (stockDataInfo.ChangeId > bmpMaxID)
-                        bmpMaxID = stockDataInfo.ChangeId;
+                    if (stockDataInfo.ChangeId > lastChangeId)
+                        lastChangeId = stockDataInfo.ChangeId;
                 }
             }
             catch (Exception exception)
@@ -299,14 +299,14 @@ public static class MetastockCache
         {
             try
             {
-                bmpTime.Save();
-                if (SettingsStore.GetShowProReminder() && SettingsStore.HasProLicense() && bmpDay != null)
+                dailyGroup.Save();
+                if (SettingsStore.GetShowProReminder() && SettingsStore.HasProLicense() && minuteGroup != null)
                 {
-                    bmpDay.Save();
+                    minuteGroup.Save();
                 }
-                if (SettingsStore.GetAllowEnterpriseFeatures() && SettingsStore.HasEnterpriseLicense() && bmpMinute != null)
+                if (SettingsStore.GetAllowEnterpriseFeatures() && SettingsStore.HasEnterpriseLicense() && tickGroup != null)
                 {
-                    bmpMinute.Save();
+                    tickGroup.Save();
                 }
             }
             catch (Exception exception2)
@@ -360,16 +360,16 @@ public static class MetastockCache
         DataRecord last = null;
         try
         {
-            Ticker lTicker = bmpTime[pStockDataInfo.Symbol];
+            Ticker lTicker = dailyGroup[pStockDataInfo.Symbol];
             if (lTicker == null)
             {
-                lTicker = CreatePrimaryTicker(pStockDataInfo.Symbol);
+                lTicker = CreateDailyTicker(pStockDataInfo.Symbol);
                 lTicker.Name = pStockDataInfo.Symbol;
 
                 if (!SettingsStore.GetVerboseLog())
                     lTicker.Name = lTicker.Name + CallerInspector.amt(-1675982393) + pAccessorMetastock.Name;
 
-                bmpTime.AddTicker(lTicker);
+                dailyGroup.AddTicker(lTicker);
             }
             if (ShutdownSignal.NeedToStop ||
                 !SettingsStore.GetIsActive() ||
@@ -397,18 +397,18 @@ public static class MetastockCache
                 }
             }
 
-            if (pStockDataInfo.MClosePx > 0 && bmpDay != null && SettingsStore.GetShowProReminder())
+            if (pStockDataInfo.MClosePx > 0 && minuteGroup != null && SettingsStore.GetShowProReminder())
             {
-                lTicker = bmpDay[pStockDataInfo.Symbol];
+                lTicker = minuteGroup[pStockDataInfo.Symbol];
                 if (lTicker == null)
                 {
-                    lTicker = CreateSecondaryTicker(pStockDataInfo.Symbol);
+                    lTicker = CreateMinuteTicker(pStockDataInfo.Symbol);
                     lTicker.Name = pStockDataInfo.Symbol;
 
                     if (!SettingsStore.GetVerboseLog())
                         lTicker.Name = lTicker.Name + CallerInspector.amt(-1675982393) + pAccessorMetastock.Name;
 
-                    bmpDay.AddTicker(lTicker);
+                    minuteGroup.AddTicker(lTicker);
                 }
                 if (ShutdownSignal.NeedToStop ||
                     !SettingsStore.GetIsActive() ||
@@ -437,19 +437,19 @@ public static class MetastockCache
 
             if (pStockDataInfo.TotalVolume > 0 &&
                 (pAccessorMetastock.BitFlag & 0x01) > 0 &&
-                bmpMinute != null &&
+                tickGroup != null &&
                 SettingsStore.GetAllowEnterpriseFeatures())
             {
-                lTicker = bmpMinute[pStockDataInfo.Symbol];
+                lTicker = tickGroup[pStockDataInfo.Symbol];
                 if (lTicker == null)
                 {
-                    lTicker = CreateVolumeTicker(pStockDataInfo.Symbol);
+                    lTicker = CreateTickTicker(pStockDataInfo.Symbol);
                     lTicker.Name = pStockDataInfo.Symbol;
 
                     if (!SettingsStore.GetVerboseLog())
                         lTicker.Name = lTicker.Name + CallerInspector.amt(-1675982393) + pAccessorMetastock.Name;
 
-                    bmpMinute.AddTicker(lTicker);
+                    tickGroup.AddTicker(lTicker);
                 }
                 if (ShutdownSignal.NeedToStop ||
                     !SettingsStore.GetIsActive() ||
@@ -511,7 +511,7 @@ public static class MetastockCache
         long baseDateTime = (long)(pDataRecord == null ? 0 : pDataRecord.DateTime.Subtract(DataParserHelper.D0).TotalSeconds);
 
         ConnectionKind lEnumTickerType;
-        if (pTicker.Group == bmpTime)
+        if (pTicker.Group == dailyGroup)
         {
             lEnumTickerType = ConnectionKind.D;
             sql = CallerInspector.amt(-1675982727);
@@ -524,7 +524,7 @@ public static class MetastockCache
                 sql += CallerInspector.amt(-1675982625);
             }
         }
-        else if (pTicker.Group == bmpDay)
+        else if (pTicker.Group == minuteGroup)
         {
             lEnumTickerType = ConnectionKind.M;
             sql = CallerInspector.amt(-1675982674);
@@ -542,8 +542,8 @@ public static class MetastockCache
             sqlIndex += CallerInspector.amt(-1675981215);
         }
 
-        String lSql = CallerInspector.amt(-1675981200) + sql + CallerInspector.amt(-1675981234) + (pTicker.Group == bmpDay ? CallerInspector.amt(-1675981275) : CallerInspector.amt(-1675969735)) +
-            CallerInspector.amt(-1675981257) + sqlIndex + CallerInspector.amt(-1675981293) + (pTicker.Group == bmpDay ? CallerInspector.amt(-1675981275) : CallerInspector.amt(-1675969735)) + CallerInspector.amt(-1675981083);
+        String lSql = CallerInspector.amt(-1675981200) + sql + CallerInspector.amt(-1675981234) + (pTicker.Group == minuteGroup ? CallerInspector.amt(-1675981275) : CallerInspector.amt(-1675969735)) +
+            CallerInspector.amt(-1675981257) + sqlIndex + CallerInspector.amt(-1675981293) + (pTicker.Group == minuteGroup ? CallerInspector.amt(-1675981275) : CallerInspector.amt(-1675969735)) + CallerInspector.amt(-1675981083);
 
         SQLiteConnection connection = null;
         try
@@ -581,7 +581,7 @@ public static class MetastockCache
                     lNewRecord.Close = stockDataDailyInfo.ClosePx;
                     lNewRecord.OpenInterest = (float)stockDataDailyInfo.OpenInterest;
                     lNewRecord.Volume = (float)stockDataDailyInfo.Volume;
-                    if (pTicker.Group != bmpMinute)
+                    if (pTicker.Group != tickGroup)
                     {
                         lNewRecord.Open = stockDataDailyInfo.OpenPx;
                         lNewRecord.High = stockDataDailyInfo.HighPx;

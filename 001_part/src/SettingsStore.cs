@@ -1478,7 +1478,7 @@ public static class SettingsStore
 
         // Resets the Metastock cache when the backup folder plus this suffix no longer matches its
         // main folder, so it does not keep serving data from an old location.
-        if (GetBackupFolder() + CallerInspector.amt(-1675998639) != MetastockCache.GetMainFolder())
+        if (GetBackupFolder() + CallerInspector.amt(-1675998639) != MetastockCache.GetDailyFolder())
         {
             MetastockCache.ResetState();
         }

@@ -336,8 +336,7 @@ public class BaseForm : XtraForm
     /// </summary>
     public virtual string RestoreLayout(string config)
     {
-        string extra = config;
-        string[] parmList = extra.Split(new char[] { ';' }, StringSplitOptions.RemoveEmptyEntries);
+        string[] parmList = config.Split(new char[] { ';' }, StringSplitOptions.RemoveEmptyEntries);
         if (parmList.Length < 4)
         {
             return null;
@@ -376,22 +375,18 @@ public class BaseForm : XtraForm
         {
             return string.Empty;
         }
-        string temp = "{0};{1};{2};{3}";
-        return string.Format(temp, this.Left, this.Top, this.Width, this.Height) + ";" + this.WindowState;
+        return string.Format("{0};{1};{2};{3}", this.Left, this.Top, this.Width, this.Height) + ";" + this.WindowState;
     }
 
     private void XtraFormEx_FormClosing(object sender, FormClosingEventArgs e)
     {
-        Form mdiParent = this.MdiParent;
     }
 
     private void XtraFormEx_Shown(object sender, EventArgs e)
     {
-        Form mdiParent = this.MdiParent;
     }
 
     private void XtraFormEx_Activated(object sender, EventArgs e)
     {
-        Form mdiParent = this.MdiParent;
     }
 }

@@ -166,7 +166,7 @@ public sealed class CacheRebuildDialog : BaseForm
                         }
                         try
                         {
-                            connection = DatabaseManager.OpenConnectionWithOptions(ConnectionKind.M, (long)num3, false);
+                            connection = DatabaseManager.OpenConnectionWithOptions(ConnectionKind.M, num3, false);
                             command.Connection = connection;
                             command.ExecuteNonQuery();
                             this.progress++;
@@ -232,7 +232,7 @@ public sealed class CacheRebuildDialog : BaseForm
                             }
                             try
                             {
-                                connection = DatabaseManager.OpenConnectionWithOptions(ConnectionKind.T, (long)i, false);
+                                connection = DatabaseManager.OpenConnectionWithOptions(ConnectionKind.T, i, false);
                                 if (connection == null)
                                 {
                                     return;

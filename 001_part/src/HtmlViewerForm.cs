@@ -62,8 +62,7 @@ public sealed class HtmlViewerForm : BaseForm
         LoginResponse message = TradingApi.GetRecordHtml(mUrl);
         if (message.Status == ResultCode.Success)
         {
-            String str = message.Fields[0].ToString();
-            webBrowser1.DocumentText = str;
+            webBrowser1.DocumentText = message.Fields[0].ToString();
         }
         else
         {

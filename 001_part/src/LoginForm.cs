@@ -165,8 +165,7 @@ internal sealed class LoginForm : BaseForm
         else
         {
             System.Threading.Thread.Sleep(3000);
-            bool result2 = DoLogin(account, password);
-            return result2;
+            return DoLogin(account, password);
         }
     }
           

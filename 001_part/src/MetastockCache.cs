@@ -579,8 +579,8 @@ public static class MetastockCache
 
                     lNewRecord.DateTime = stockDataDailyInfo.TradingTime;
                     lNewRecord.Close = stockDataDailyInfo.ClosePx;
-                    lNewRecord.OpenInterest = (float)stockDataDailyInfo.OpenInterest;
-                    lNewRecord.Volume = (float)stockDataDailyInfo.Volume;
+                    lNewRecord.OpenInterest = stockDataDailyInfo.OpenInterest;
+                    lNewRecord.Volume = stockDataDailyInfo.Volume;
                     if (pTicker.Group != tickGroup)
                     {
                         lNewRecord.Open = stockDataDailyInfo.OpenPx;

@@ -64,7 +64,7 @@ public sealed partial class NotificationBrowserForm : BaseForm
         // own content.
         this.allowNavigation = true;
         base.Text = this.notification.Title;
-        TradingApi.GetNotice((long)this.notification.NotificationId, null, new TradingApi.ResultCallback(this.OnNotificationLoaded));
+        TradingApi.GetNotice(this.notification.NotificationId, null, new TradingApi.ResultCallback(this.OnNotificationLoaded));
     }
 
 

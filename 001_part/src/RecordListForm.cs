@@ -262,7 +262,7 @@ public sealed class RecordListForm : BaseForm
         // 
         // btnEnd
         // 
-        this.btnEnd.Image = ((System.Drawing.Image)(ImageResources.GetLastPageImage()));
+        this.btnEnd.Image = ImageResources.GetLastPageImage();
         this.btnEnd.ImageLocation = DevExpress.XtraEditors.ImageLocation.MiddleLeft;
         resources.ApplyResources(this.btnEnd, "btnEnd");
         this.btnEnd.Name = "btnEnd";
@@ -275,7 +275,7 @@ public sealed class RecordListForm : BaseForm
         // 
         // btnNextPage
         // 
-        this.btnNextPage.Image = ((System.Drawing.Image)(ImageResources.GetNextPageImage()));
+        this.btnNextPage.Image = ImageResources.GetNextPageImage();
         this.btnNextPage.ImageLocation = DevExpress.XtraEditors.ImageLocation.MiddleLeft;
         resources.ApplyResources(this.btnNextPage, "btnNextPage");
         this.btnNextPage.Name = "btnNextPage";
@@ -292,7 +292,7 @@ public sealed class RecordListForm : BaseForm
         // 
         // btnPrePage
         // 
-        this.btnPrePage.Image = ((System.Drawing.Image)(ImageResources.GetPreviousPageImage()));
+        this.btnPrePage.Image = ImageResources.GetPreviousPageImage();
         this.btnPrePage.ImageLocation = DevExpress.XtraEditors.ImageLocation.MiddleLeft;
         resources.ApplyResources(this.btnPrePage, "btnPrePage");
         this.btnPrePage.Name = "btnPrePage";
@@ -300,7 +300,7 @@ public sealed class RecordListForm : BaseForm
         // 
         // btnFirst
         // 
-        this.btnFirst.Image = ((System.Drawing.Image)(ImageResources.GetFirstPageImage()));
+        this.btnFirst.Image = ImageResources.GetFirstPageImage();
         this.btnFirst.ImageLocation = DevExpress.XtraEditors.ImageLocation.MiddleLeft;
         resources.ApplyResources(this.btnFirst, "btnFirst");
         this.btnFirst.Name = "btnFirst";
@@ -315,7 +315,7 @@ public sealed class RecordListForm : BaseForm
         // 
         // btnExport
         // 
-        this.btnExport.Image = ((System.Drawing.Image)(ImageResources.GetExportImage()));
+        this.btnExport.Image = ImageResources.GetExportImage();
         this.btnExport.ImageLocation = DevExpress.XtraEditors.ImageLocation.MiddleLeft;
         resources.ApplyResources(this.btnExport, "btnExport");
         this.btnExport.Name = "btnExport";
@@ -330,7 +330,7 @@ public sealed class RecordListForm : BaseForm
         // 
         // btnRefresh
         // 
-        this.btnRefresh.Image = ((System.Drawing.Image)(ImageResources.GetRefreshImage()));
+        this.btnRefresh.Image = ImageResources.GetRefreshImage();
         this.btnRefresh.ImageLocation = DevExpress.XtraEditors.ImageLocation.MiddleLeft;
         resources.ApplyResources(this.btnRefresh, "btnRefresh");
         this.btnRefresh.Name = "btnRefresh";

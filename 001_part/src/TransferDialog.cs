@@ -126,8 +126,8 @@ public sealed class TransferDialog : BaseForm
         {
             // Fields[0] holds the region table. Both lookups bind to the same DataTable instance.
             System.Data.DataTable regions = TradingApi.ParseDataTable(response.Fields[0].ToString());
-            ((DevExpress.XtraEditors.Repository.RepositoryItemLookUpEditBase)this.currentRegionLookUp.Properties).DataSource = regions;
-            ((DevExpress.XtraEditors.Repository.RepositoryItemLookUpEditBase)this.targetRegionLookUp.Properties).DataSource = regions;
+            this.currentRegionLookUp.Properties.DataSource = regions;
+            this.targetRegionLookUp.Properties.DataSource = regions;
             // Assigning this raises EditValueChanged, which fills the current-region memo.
             this.currentRegionLookUp.EditValue = this.currentRegion;
             return;
@@ -190,7 +190,7 @@ public sealed class TransferDialog : BaseForm
         base.SuspendLayout();
         resources.ApplyResources(this.currentRegionLookUp, CallerInspector.GetString(-1676005049));
         this.currentRegionLookUp.Name = CallerInspector.GetString(-1676005049);
-        ((DevExpress.XtraEditors.Repository.RepositoryItemButtonEdit)this.currentRegionLookUp.Properties).Buttons.AddRange(new DevExpress.XtraEditors.Controls.EditorButton[]
+        this.currentRegionLookUp.Properties.Buttons.AddRange(new DevExpress.XtraEditors.Controls.EditorButton[]
         {
             new DevExpress.XtraEditors.Controls.EditorButton((DevExpress.XtraEditors.Controls.ButtonPredefines)resources.GetObject(CallerInspector.GetString(-1676005036)))
         });
@@ -199,9 +199,9 @@ public sealed class TransferDialog : BaseForm
             new DevExpress.XtraEditors.Controls.LookUpColumnInfo(resources.GetString(CallerInspector.GetString(-1676005066)), resources.GetString(CallerInspector.GetString(-1676004888))),
             new DevExpress.XtraEditors.Controls.LookUpColumnInfo(resources.GetString(CallerInspector.GetString(-1676004915)), resources.GetString(CallerInspector.GetString(-1676004946)))
         });
-        ((DevExpress.XtraEditors.Repository.RepositoryItemLookUpEditBase)this.currentRegionLookUp.Properties).DisplayMember = CallerInspector.GetString(-1676005600);
+        this.currentRegionLookUp.Properties.DisplayMember = CallerInspector.GetString(-1676005600);
         this.currentRegionLookUp.Properties.ReadOnly = true;
-        ((DevExpress.XtraEditors.Repository.RepositoryItemLookUpEditBase)this.currentRegionLookUp.Properties).ValueMember = CallerInspector.GetString(-1676005680);
+        this.currentRegionLookUp.Properties.ValueMember = CallerInspector.GetString(-1676005680);
         this.currentRegionLookUp.EditValueChanged += new System.EventHandler(this.OnCurrentRegionChanged);
         this.currentRegionLabel.Appearance.Options.UseTextOptions = true;
         this.currentRegionLabel.Appearance.TextOptions.HAlignment = DevExpress.Utils.HorzAlignment.Far;
@@ -209,7 +209,7 @@ public sealed class TransferDialog : BaseForm
         this.currentRegionLabel.Name = CallerInspector.GetString(-1676005021);
         resources.ApplyResources(this.targetRegionLookUp, CallerInspector.GetString(-1676014266));
         this.targetRegionLookUp.Name = CallerInspector.GetString(-1676014266);
-        ((DevExpress.XtraEditors.Repository.RepositoryItemButtonEdit)this.targetRegionLookUp.Properties).Buttons.AddRange(new DevExpress.XtraEditors.Controls.EditorButton[]
+        this.targetRegionLookUp.Properties.Buttons.AddRange(new DevExpress.XtraEditors.Controls.EditorButton[]
         {
             new DevExpress.XtraEditors.Controls.EditorButton((DevExpress.XtraEditors.Controls.ButtonPredefines)resources.GetObject(CallerInspector.GetString(-1676014296)))
         });
@@ -218,9 +218,9 @@ public sealed class TransferDialog : BaseForm
             new DevExpress.XtraEditors.Controls.LookUpColumnInfo(resources.GetString(CallerInspector.GetString(-1676014321)), resources.GetString(CallerInspector.GetString(-1676014110))),
             new DevExpress.XtraEditors.Controls.LookUpColumnInfo(resources.GetString(CallerInspector.GetString(-1676014120)), resources.GetString(CallerInspector.GetString(-1676014146)))
         });
-        ((DevExpress.XtraEditors.Repository.RepositoryItemLookUpEditBase)this.targetRegionLookUp.Properties).DisplayMember = CallerInspector.GetString(-1676005600);
+        this.targetRegionLookUp.Properties.DisplayMember = CallerInspector.GetString(-1676005600);
         this.targetRegionLookUp.Properties.NullText = resources.GetString(CallerInspector.GetString(-1676014188));
-        ((DevExpress.XtraEditors.Repository.RepositoryItemLookUpEditBase)this.targetRegionLookUp.Properties).ValueMember = CallerInspector.GetString(-1676005680);
+        this.targetRegionLookUp.Properties.ValueMember = CallerInspector.GetString(-1676005680);
         this.targetRegionLookUp.EditValueChanged += new System.EventHandler(this.OnTargetRegionChanged);
         this.targetRegionLabel.Appearance.Options.UseTextOptions = true;
         this.targetRegionLabel.Appearance.TextOptions.HAlignment = DevExpress.Utils.HorzAlignment.Far;

@@ -62,9 +62,9 @@ public sealed class CacheRebuildDialog : BaseForm
         {
             return;
         }
-        CacheRebuildDialog optimize2 = new CacheRebuildDialog();
-        optimize2.hidden = hidden;
-        optimize2.ShowDialog();
+        CacheRebuildDialog dialog = new CacheRebuildDialog();
+        dialog.hidden = hidden;
+        dialog.ShowDialog();
     }
 
     private void _OKButton_Click(object sender, EventArgs e)
@@ -86,11 +86,10 @@ public sealed class CacheRebuildDialog : BaseForm
 
     private void Worker()
     {
-        int progress;
-        int maximum;
+        int keepCount;
+        int trimThreshold;
         SQLiteCommand command = null;
-        int num3;
-        MethodInvoker method = null;
+        int fileNumber;
         // Marks the store inactive and waits for the database manager to be idle before any
         // connection opens. The outer finally restores the flag on every exit, including the early
         // returns.
@@ -115,8 +114,8 @@ public sealed class CacheRebuildDialog : BaseForm
                     {
                         // With 45000 kept the threshold is 54000, and with 90000 it is 108000. A
                         // security only a little over its keep count is left alone.
-                        progress = this.symbols.IndexOf(item.Symbol) >= 0 ? this.keepRowsSpecial : this.keepRows;
-                        maximum = (int)(progress * 1.2);
+                        keepCount = this.symbols.IndexOf(item.Symbol) >= 0 ? this.keepRowsSpecial : this.keepRows;
+                        trimThreshold = (int)(keepCount * 1.2);
                         connection = DatabaseManager.OpenConnectionWithOptions(ConnectionKind.M, item.CID, false);
                         if (connection == null)
                         {
@@ -129,11 +128,11 @@ public sealed class CacheRebuildDialog : BaseForm
                         command.Parameters.Clear();
                         DbParameter parameter = command.Parameters.Add("@p1", DbType.String);
                         parameter.Value = item.EncryptedSymbol;
-                        if (Convert.ToInt32(command.ExecuteScalar()) >= maximum)
+                        if (Convert.ToInt32(command.ExecuteScalar()) >= trimThreshold)
                         {
                             // In SQLite a limit of -1 means no limit. The subquery skips the first
                             // N dates in ascending order and selects every later one.
-                            command.CommandText = "delete from SecuritiesEOD where (SecKey = @p1) and (Date is not null) and (Date in (select Date from (select Date from SecuritiesEOD where (SecKey = @p1) order by Date limit -1 offset " + progress + ")))";
+                            command.CommandText = "delete from SecuritiesEOD where (SecKey = @p1) and (Date is not null) and (Date in (select Date from (select Date from SecuritiesEOD where (SecKey = @p1) order by Date limit -1 offset " + keepCount + ")))";
                             command.ExecuteNonQuery();
                         }
                         this.progress++;
@@ -155,18 +154,18 @@ public sealed class CacheRebuildDialog : BaseForm
                     // same command is then pointed at each numbered file in turn.
                     command.Parameters.Clear();
                     command.CommandText = "vacuum";
-                    num3 = 1;
-                    while (num3 <= SettingsStore.GetRetryCount())
+                    fileNumber = 1;
+                    while (fileNumber <= SettingsStore.GetRetryCount())
                     {
                         lock (this.locker)
                         {
                             // File numbers start at 1 and are shown four digits wide, so 7 shows
                             // as 0007.
-                            this._message = LocalizeHelper.GetText("Optimize weekly subscription No. ", "Optimize weekly subscription No. ") + num3.ToString("d4");
+                            this._message = LocalizeHelper.GetText("Optimize weekly subscription No. ", "Optimize weekly subscription No. ") + fileNumber.ToString("d4");
                         }
                         try
                         {
-                            connection = DatabaseManager.OpenConnectionWithOptions(ConnectionKind.M, num3, false);
+                            connection = DatabaseManager.OpenConnectionWithOptions(ConnectionKind.M, fileNumber, false);
                             command.Connection = connection;
                             command.ExecuteNonQuery();
                             this.progress++;
@@ -177,7 +176,7 @@ public sealed class CacheRebuildDialog : BaseForm
                             DatabaseManager.CloseConnection(ref connection);
                             connection = null;
                         }
-                        num3++;
+                        fileNumber++;
                     }
                 }
                 // This is nested in the pro-license branch, so the extended pass runs only when
@@ -191,21 +190,21 @@ public sealed class CacheRebuildDialog : BaseForm
                     this.maxProgress = DatabaseManager.GetSymbolCache().Count;
                     this.progress = 0;
                     this.percent = 0;
-                    foreach (SymbolInfo item2 in DatabaseManager.GetSymbolCache())
+                    foreach (SymbolInfo item in DatabaseManager.GetSymbolCache())
                     {
                         try
                         {
-                            progress = this.symbols.IndexOf(item2.Symbol) >= 0 ? this.keepRowsSpecial : this.keepRows;
-                            maximum = (int)(progress * 1.2);
-                            connection = DatabaseManager.OpenConnectionWithOptions(ConnectionKind.T, item2.CID, false);
+                            keepCount = this.symbols.IndexOf(item.Symbol) >= 0 ? this.keepRowsSpecial : this.keepRows;
+                            trimThreshold = (int)(keepCount * 1.2);
+                            connection = DatabaseManager.OpenConnectionWithOptions(ConnectionKind.T, item.CID, false);
                             command.CommandText = "select count(*) from SecuritiesEOD where (Date is not null) and (SecKey = @p1)";
                             command.Connection = connection;
                             command.Parameters.Clear();
-                            DbParameter parameter2 = command.Parameters.Add("@p1", DbType.String);
-                            parameter2.Value = item2.EncryptedSymbol;
-                            if (Convert.ToInt32(command.ExecuteScalar()) >= maximum)
+                            DbParameter parameter = command.Parameters.Add("@p1", DbType.String);
+                            parameter.Value = item.EncryptedSymbol;
+                            if (Convert.ToInt32(command.ExecuteScalar()) >= trimThreshold)
                             {
-                                command.CommandText = "delete from SecuritiesEOD where (SecKey = @p1) and (Date is not null) and (Date in (select Date from (select Date from SecuritiesEOD where (SecKey = @p1) order by Date limit -1 offset " + progress + ")))";
+                                command.CommandText = "delete from SecuritiesEOD where (SecKey = @p1) and (Date is not null) and (Date in (select Date from (select Date from SecuritiesEOD where (SecKey = @p1) order by Date limit -1 offset " + keepCount + ")))";
                                 command.ExecuteNonQuery();
                             }
                             this.progress++;
@@ -250,18 +249,13 @@ public sealed class CacheRebuildDialog : BaseForm
                         }
                     }
                 }
-                object obj2 = this.locker;
-                lock (obj2)
+                lock (this.locker)
                 {
                     if (this.hidden)
                     {
-                        if (method == null)
-                        {
-                            method = new MethodInvoker(this.CloseDialog);
-                        }
                         // The worker is not the UI thread, so Close is marshalled through
                         // BeginInvoke.
-                        base.BeginInvoke(method);
+                        base.BeginInvoke(new MethodInvoker(this.CloseDialog));
                     }
                     else
                     {
@@ -296,8 +290,7 @@ public sealed class CacheRebuildDialog : BaseForm
     /// </summary>
     private void _SleepTimer_Tick(object sender, EventArgs e)
     {
-        object locker = this.locker;
-        lock (locker)
+        lock (this.locker)
         {
             this._CurrentStateText.Text = this._message;
         }
@@ -306,11 +299,11 @@ public sealed class CacheRebuildDialog : BaseForm
         this._CommonProgressText.Text = this.progress.ToString("d7") + " > " + this.maxProgress.ToString("d7");
         // 3725 seconds shows as 01:02:05. Hours are not wrapped.
         int totalSeconds = (int)DateTime.Now.Subtract(this.dtStart).TotalSeconds;
-        int num2 = totalSeconds % 60;
+        int seconds = totalSeconds % 60;
         totalSeconds /= 60;
-        int num3 = totalSeconds % 60;
-        int num4 = totalSeconds / 60;
-        this._TimerText.Text = string.Format("{0:00}:{1:00}:{2:00}", num4, num3, num2);
+        int minutes = totalSeconds % 60;
+        int hours = totalSeconds / 60;
+        this._TimerText.Text = string.Format("{0:00}:{1:00}:{2:00}", hours, minutes, seconds);
         // The form has no control box, so Cancel is the only way out. OK stays off so a second run
         // cannot start.
         if (!this.isRun)

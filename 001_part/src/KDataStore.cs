@@ -62,7 +62,7 @@ public static class KDataStore
 
     static bool _WorkFlag = false;
     static string _LastBeginEncryptedSymbol = string.Empty; // 记录上一次保存中最后保存的证券
-    static List<KDataItem> _KDataItemsForTilt = new List<KDataItem>();
+    static List<KDataItem> _KDataItems = new List<KDataItem>();
     static Random _RandomGenerator = new Random(DateTime.Now.Millisecond);
 
     public static long GetCurrentId()
@@ -81,7 +81,7 @@ public static class KDataStore
         {
             _ChangeId = -1;
             _LastBeginEncryptedSymbol = null;
-            _KDataItemsForTilt.Clear();
+            _KDataItems.Clear();
             _WorkFlag = false;
         }
     }
@@ -91,12 +91,12 @@ public static class KDataStore
     /// </summary>
     public static List<KDataItem> GetEntries()
     {
-        return _KDataItemsForTilt;
+        return _KDataItems;
     }
 
-    static KDataItem _GetKDateItem(string encrypted_symbol, SQLiteConnection cn)
+    static KDataItem _GetKDataItem(string encrypted_symbol, SQLiteConnection cn)
     {
-        return _GetKDateItem(encrypted_symbol, cn, false);
+        return _GetKDataItem(encrypted_symbol, cn, false);
     }
 
     /// <summary>
@@ -104,12 +104,12 @@ public static class KDataStore
     /// KDataItems. A symbol with no row returns null and is not cached. The cache is read and
     /// changed under _Lock, the lock that Reset clears it under.
     /// </summary>
-    static KDataItem _GetKDateItem(string encrypted_symbol, SQLiteConnection cn, bool refresh)
+    static KDataItem _GetKDataItem(string encrypted_symbol, SQLiteConnection cn, bool refresh)
     {
         lock (_Lock)
         {
-            int _I_KItem = QuickSearchHelper.IndexOf<KDataItem, string>(_KDataItemsForTilt, encrypted_symbol, new SearchByDelegated<KDataItem, string>(KDataItem.CompareBySymbol));
-            if (!refresh && _I_KItem >= 0) return _KDataItemsForTilt[_I_KItem];
+            int _index = QuickSearchHelper.IndexOf<KDataItem, string>(_KDataItems, encrypted_symbol, new SearchByDelegated<KDataItem, string>(KDataItem.CompareBySymbol));
+            if (!refresh && _index >= 0) return _KDataItems[_index];
             using (SQLiteCommand cmd = new SQLiteCommand(cn))
             {
                 cmd.CommandText = "SELECT * FROM KDataItems WHERE EncryptedSymbol = @__es";
@@ -120,14 +120,14 @@ public static class KDataStore
                 List<KDataItem> items = DataReaderHelper.FromDataTable<KDataItem>(ds.Tables[0]);
                 if (items.Count > 0)
                 {
-                    if (_I_KItem >= 0)
-                        _KDataItemsForTilt[_I_KItem] = items[0];
+                    if (_index >= 0)
+                        _KDataItems[_index] = items[0];
                     else
                     {
-                        _KDataItemsForTilt.Add(items[0]);
+                        _KDataItems.Add(items[0]);
                         // The cache stays sorted with CompareBySymbol, the same comparison the
                         // lookup above uses.
-                        _KDataItemsForTilt.Sort(new Comparison<KDataItem>(KDataItem.CompareBySymbol));
+                        _KDataItems.Sort(new Comparison<KDataItem>(KDataItem.CompareBySymbol));
                     }
                     return items[0];
                 }
@@ -192,7 +192,7 @@ public static class KDataStore
             // shorter reply carries nothing to save.
             if (evtOp.Fields == null || evtOp.Fields.Length < 2) return;
             MainForm.MarkDataReceived();
-            string _le;
+            string _beginSymbol;
             lock (_Lock)
             {
                 // Reset sets the start symbol to null, so a reply that arrives after a reset is
@@ -201,7 +201,7 @@ public static class KDataStore
                     return;
                 // Keep the start symbol this request was sent with, because Fields[0] becomes where
                 // the next request starts.
-                _le = _LastBeginEncryptedSymbol;
+                _beginSymbol = _LastBeginEncryptedSymbol;
                 _LastBeginEncryptedSymbol = evtOp.Fields[0].ToString();
             }
             v = evtOp.Fields[1];
@@ -241,7 +241,7 @@ public static class KDataStore
                     MainForm.MarkDataWritten();
                     string[] _Items = kdata.Split('|');
                     encrypted_symbol = _Items[0];
-                    item = _GetKDateItem(encrypted_symbol, data_cn);
+                    item = _GetKDataItem(encrypted_symbol, data_cn);
 
                     if (item == null) // 如果之前未曾保存过相关数据
                     {
@@ -345,7 +345,7 @@ public static class KDataStore
                         sum_tran = DatabaseManager.BeginTransaction(data_cn);
                         DatabaseManager.SetSymbolCache(null);
                     }
-                    item = _GetKDateItem(encrypted_symbol, data_cn, true);
+                    item = _GetKDataItem(encrypted_symbol, data_cn, true);
                     // SZ records are passed on only with the daily report setting, and SH records
                     // only with the weekly one. Other exchange codes always pass.
                     if (item != null && (!(item.ExchangeCode == "SZ") || SettingsStore.GetDailyReport()))
@@ -370,7 +370,7 @@ public static class KDataStore
                 }
             }
             // 更新变更记录
-            if (_le == string.Empty && !ShutdownSignal.NeedToStop && data_cn != null)
+            if (_beginSymbol == string.Empty && !ShutdownSignal.NeedToStop && data_cn != null)
             {
                 // Only a pass that began from an empty start symbol marks its change record with
                 // K=-1. When a row is marked, that work is committed at once and the transaction

@@ -880,13 +880,13 @@ namespace WelreTro.Tests
         public void AFailedOrEmptyPollEndsWithoutTouchingTheMessages()
         {
             typeof(MainForm).GetField("pollInFlight", Hidden).SetValue(main, true);
-            main.OpenWithResult(null, null, null, new LoginResponse { Status = ResultCode.Exception, Message = "poll61 failed" });
+            main.OnNotificationsReceived(null, null, null, new LoginResponse { Status = ResultCode.Exception, Message = "poll61 failed" });
 
             Assert.False(Field<bool>("pollInFlight"));
             Assert.Contains(CallerInspector.amt(-1675986659) + "poll61 failed", MainWindowReach.LogText());
 
             typeof(MainForm).GetField("pollInFlight", Hidden).SetValue(main, true);
-            main.OpenWithResult(null, null, null, new LoginResponse { Status = ResultCode.Success, Fields = new[] { "[]" } });
+            main.OnNotificationsReceived(null, null, null, new LoginResponse { Status = ResultCode.Success, Fields = new[] { "[]" } });
 
             Assert.False(Field<bool>("pollInFlight"));
             Assert.Empty(MessageCaptions());

@@ -9,15 +9,15 @@ using DevExpress.XtraEditors;
 /// </summary>
 public sealed class BlinkIndicator : XtraUserControl
 {
-    private bool flagBlink = true;
-    private bool flagFlicker;
+    private bool blinking = true;
+    private bool toggled;
     private Color activeColor = Color.Red;
     private Color inactiveColor = Color.Brown;
     private int intervalBlink = 150;
     private PaintEventHandler paint;
     private EventHandler click;
     private Timer timerBlink;
-    private bool isBlink;
+    private bool lit;
 
     /// <summary>
     /// Constructor
@@ -62,11 +62,11 @@ public sealed class BlinkIndicator : XtraUserControl
     {
         get
         {
-            return this.flagBlink;
+            return this.blinking;
         }
         set
         {
-            this.flagBlink = value;
+            this.blinking = value;
         }
     }
 
@@ -79,11 +79,11 @@ public sealed class BlinkIndicator : XtraUserControl
     {
         get
         {
-            return this.flagFlicker;
+            return this.toggled;
         }
         set
         {
-            this.flagFlicker = value;
+            this.toggled = value;
         }
     }
 
@@ -213,7 +213,7 @@ public sealed class BlinkIndicator : XtraUserControl
 
             if (this.Enabled)
             {
-                if (isBlink == true)
+                if (lit == true)
                 {
                     // Inset by one pixel and shrunk by three so the outline stays inside; a 16
                     // pixel control gets a 13 pixel circle. The lighter arc sits on the upper
@@ -278,7 +278,7 @@ public sealed class BlinkIndicator : XtraUserControl
 
         // Clicking stops alternation, so the next tick turns the light off unless Blinking was
         // set.
-        this.flagFlicker = false;
+        this.toggled = false;
     }
 
     /// <summary>
@@ -292,15 +292,15 @@ public sealed class BlinkIndicator : XtraUserControl
 
         // Blinking is cleared on every tick, so it yields one toggle only; continuous alternation
         // needs Toggled. With neither set the light turns off.
-        if (flagBlink)
+        if (blinking)
         {
-            value = !isBlink;
+            value = !lit;
         }
         else
         {
-            if (this.flagFlicker)
+            if (this.toggled)
             {
-                value = !isBlink;
+                value = !lit;
             }
             else
             {
@@ -308,12 +308,12 @@ public sealed class BlinkIndicator : XtraUserControl
             }
         }
 
-        flagBlink = false;
+        blinking = false;
 
         // Repaint only when the state changes.
-        if (isBlink != value)
+        if (lit != value)
         {
-            isBlink = value;
+            lit = value;
             this.Invalidate();
         }
     }

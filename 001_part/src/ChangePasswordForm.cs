@@ -26,21 +26,21 @@ public sealed class ChangePasswordForm : BaseForm
     private void okButton_Click(object sender, EventArgs e)
     {
         // All three entries are trimmed first, so "abc " and "abc" count as identical.
-        string orginPassword = this.orginPwd.Text.Trim();
-        string passward1 = this.newPwd.Text.Trim();
-        string passward2 = this.newPwd2.Text.Trim();
+        string oldPassword = this.orginPwd.Text.Trim();
+        string newPassword = this.newPwd.Text.Trim();
+        string confirmPassword = this.newPwd2.Text.Trim();
 
         SettingsStore.GetLicenseKey();
         
         // This check runs before the server call, so a mismatch is never sent and focus returns to
         // the second entry.
-        if (passward1 != passward2)
+        if (newPassword != confirmPassword)
         {
             ShowLocalizedMessage("输入二次密码不一致。", "错误信息");
             this.newPwd2.Focus();
             return;
         }
-        LoginResponse result = TradingApi.ChangePassword(orginPassword, passward1);
+        LoginResponse result = TradingApi.ChangePassword(oldPassword, newPassword);
 
         // A non-zero status goes to the shared error display; with status 0, Fields[0] equal to 1
         // means changed and closes the form, any other code leaves it open.

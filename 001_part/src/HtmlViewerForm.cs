@@ -6,17 +6,17 @@ public sealed class HtmlViewerForm : BaseForm
 {
     private IContainer components;
     private System.Windows.Forms.WebBrowser webBrowser1;
-    private string mUrl = string.Empty;
+    private string recordId = string.Empty;
 
     public HtmlViewerForm()
     {
         InitializeComponent();
     }
 
-    public HtmlViewerForm(string pUrl)
+    public HtmlViewerForm(string recordId)
     {
         InitializeComponent();
-        mUrl = pUrl;
+        this.recordId = recordId;
     }
 
     protected override void Dispose(bool disposing)
@@ -59,14 +59,14 @@ public sealed class HtmlViewerForm : BaseForm
 
     private void HtmlViewerForm_Load(object sender, EventArgs e)
     {
-        LoginResponse message = TradingApi.GetRecordHtml(mUrl);
-        if (message.Status == ResultCode.Success)
+        LoginResponse response = TradingApi.GetRecordHtml(recordId);
+        if (response.Status == ResultCode.Success)
         {
-            webBrowser1.DocumentText = message.Fields[0].ToString();
+            webBrowser1.DocumentText = response.Fields[0].ToString();
         }
         else
         {
-            BaseForm.ShowResponseError(message);
+            BaseForm.ShowResponseError(response);
         }
     }
 }

@@ -48,7 +48,7 @@ public sealed partial class MainForm : XtraForm {
     private System.ComponentModel.IContainer components;
     private BarManager barManager1;
     private Bar bar1;
-    private BarSubItem barSubItem1;
+    private BarSubItem barSubItemTools;
     private Bar bar3;
     private BarDockControl barDockControl1;
     private BarDockControl barDockControl2;
@@ -108,7 +108,7 @@ public sealed partial class MainForm : XtraForm {
     private AlertControl alertControl1;
     private ImageList imageListForAlert;
     private BarButtonItem barButtonItem11;
-    private WatermarkMdiManager childdlg;
+    private WatermarkMdiManager mdiManager;
     private BarButtonItem barButtonItem12;
     private BarButtonItem barButtonItemRebuildSymbols;
     private BarButtonItem barButtonItemCacheRebuild;
@@ -165,7 +165,7 @@ public sealed partial class MainForm : XtraForm {
 
         // InitializeComponent leaves the watermark manager's MdiParent null, so it is attached
         // here once the form exists.
-        childdlg.MdiParent = this;
+        mdiManager.MdiParent = this;
 
         toolBar.ItemLinks.Add(barButtonItemExit, true);
         toolBar.ItemLinks.Add(barButtonItemSettings, true);
@@ -431,7 +431,7 @@ public sealed partial class MainForm : XtraForm {
     {
         barButtonItemChangePassword.Enabled = enabled;
         barButtonItemLogout.Enabled = enabled;
-        barSubItem1.Enabled = enabled;
+        barSubItemTools.Enabled = enabled;
         barButtonItemSettings.Enabled = enabled;
         barSubItemAccount.Enabled = enabled;
     }
@@ -833,7 +833,7 @@ public sealed partial class MainForm : XtraForm {
     /// display is posted with BeginInvoke. An empty list or a failed status returns early, and the
     /// finally block still clears pollInFlight.
     /// </summary>
-    public void OpenWithResult(string name, string purview, object state, LoginResponse result)
+    public void OnNotificationsReceived(string function, string parameter, object state, LoginResponse result)
     {
         OpenContext openContext = new OpenContext();
         openContext.result = result;
@@ -873,7 +873,7 @@ public sealed partial class MainForm : XtraForm {
 
     /// <summary>
     /// pollInFlight marks a request in flight, so at most one poll is outstanding. It is cleared
-    /// in the finally block of OpenWithResult on every result path.
+    /// in the finally block of OnNotificationsReceived on every result path.
     /// </summary>
     public void PollServer(object sender, EventArgs e)
     {
@@ -883,8 +883,8 @@ public sealed partial class MainForm : XtraForm {
         }
         this.pollInFlight = true;
         // The paging arguments are messagePageSize (10) and lastNotificationId, together with needToUpdate.
-        // The result arrives later through OpenWithResult.
-        TradingApi.GetNoticesAsync(this.messagePageSize, this.lastNotificationId, null, new TradingApi.ResultCallback(this.OpenWithResult), this.needToUpdate);
+        // The result arrives later through OnNotificationsReceived.
+        TradingApi.GetNoticesAsync(this.messagePageSize, this.lastNotificationId, null, new TradingApi.ResultCallback(this.OnNotificationsReceived), this.needToUpdate);
     }
 
     public static void NotifyMessage(NotificationItem item)
@@ -985,7 +985,7 @@ public sealed partial class MainForm : XtraForm {
         this.barButtonItemBalance = new BarButtonItem();
         this.barButtonItemRecordList = new BarButtonItem();
         this.barButtonItemHistory = new BarButtonItem();
-        this.barSubItem1 = new BarSubItem();
+        this.barSubItemTools = new BarSubItem();
         this.barButtonItemRebuildSymbols = new BarButtonItem();
         this.barButtonItemTools = new BarButtonItem();
         this.barButtonItemAlerts = new BarButtonItem();
@@ -1024,7 +1024,7 @@ public sealed partial class MainForm : XtraForm {
         this.repositoryItemTextEditInfo = new RepositoryItemTextEdit();
         this.ComCheckTimer = new System.Windows.Forms.Timer(this.components);
         this.bar4 = new Bar();
-        this.childdlg = new WatermarkMdiManager(this.components);
+        this.mdiManager = new WatermarkMdiManager(this.components);
         this.bar5 = new Bar();
         this.quoteSyncTimer = new System.Windows.Forms.Timer(this.components);
         this.blinkIndicatorReport = new BlinkIndicator();
@@ -1038,7 +1038,7 @@ public sealed partial class MainForm : XtraForm {
         this.alertControl1 = new AlertControl(this.components);
         ((System.ComponentModel.ISupportInitialize)(this.barManager1)).BeginInit();
         ((System.ComponentModel.ISupportInitialize)(this.repositoryItemTextEditInfo)).BeginInit();
-        ((System.ComponentModel.ISupportInitialize)(this.childdlg)).BeginInit();
+        ((System.ComponentModel.ISupportInitialize)(this.mdiManager)).BeginInit();
         ((System.ComponentModel.ISupportInitialize)(this.popupMenu1)).BeginInit();
         this.SuspendLayout();
         // 
@@ -1055,7 +1055,7 @@ public sealed partial class MainForm : XtraForm {
         this.barManager1.Form = this;
         this.barManager1.Images = this.imageListForAlert;
         this.barManager1.Items.AddRange(new BarItem[] {
-            this.barSubItem1,
+            this.barSubItemTools,
             this.barSubItem系统,
             this.barStaticItem买卖状态,
             this.barButtonItemLogout,
@@ -1113,7 +1113,7 @@ public sealed partial class MainForm : XtraForm {
         this.bar1.LinksPersistInfo.AddRange(new LinkPersistInfo[] {
             new LinkPersistInfo(this.barSubItem系统),
             new LinkPersistInfo(this.barSubItemAccount),
-            new LinkPersistInfo(this.barSubItem1),
+            new LinkPersistInfo(this.barSubItemTools),
             new LinkPersistInfo(BarLinkUserDefines.PaintStyle, this.barSubItemMessages, BarItemPaintStyle.CaptionGlyph),
             new LinkPersistInfo(this.barSubItemHelp)});
         this.bar1.OptionsBar.AllowQuickCustomization = false;
@@ -1259,16 +1259,16 @@ public sealed partial class MainForm : XtraForm {
         this.barButtonItemHistory.PaintStyle = BarItemPaintStyle.CaptionGlyph;
         this.barButtonItemHistory.ItemClick += new ItemClickEventHandler(this.barButtonItemHistory_ItemClick);
         // 
-        // barSubItem1
+        // barSubItemTools
         // 
-        resources.ApplyResources(this.barSubItem1, CallerInspector.amt(-1675984932));
-        this.barSubItem1.Enabled = false;
-        this.barSubItem1.Id = 1;
-        this.barSubItem1.LinksPersistInfo.AddRange(new LinkPersistInfo[] {
+        resources.ApplyResources(this.barSubItemTools, CallerInspector.amt(-1675984932));
+        this.barSubItemTools.Enabled = false;
+        this.barSubItemTools.Id = 1;
+        this.barSubItemTools.LinksPersistInfo.AddRange(new LinkPersistInfo[] {
             new LinkPersistInfo(this.barButtonItemRebuildSymbols, true),
             new LinkPersistInfo(this.barButtonItemTools),
             new LinkPersistInfo(this.barButtonItemAlerts, true)});
-        this.barSubItem1.Name = CallerInspector.amt(-1675984932);
+        this.barSubItemTools.Name = CallerInspector.amt(-1675984932);
         // 
         // barButtonItemRebuildSymbols
         // 
@@ -1518,10 +1518,10 @@ public sealed partial class MainForm : XtraForm {
         this.bar4.DockStyle = BarDockStyle.Top;
         resources.ApplyResources(this.bar4, CallerInspector.amt(-1675985908));
         // 
-        // childdlg
+        // mdiManager
         // 
-        this.childdlg.SetWatermark(ImageResources.GetWatermarkImage());
-        this.childdlg.MdiParent = null;
+        this.mdiManager.SetWatermark(ImageResources.GetWatermarkImage());
+        this.mdiManager.MdiParent = null;
         // 
         // bar5
         // 
@@ -1638,7 +1638,7 @@ public sealed partial class MainForm : XtraForm {
         this.Resize += new EventHandler(this.MainForm_Resize);
         ((System.ComponentModel.ISupportInitialize)(this.barManager1)).EndInit();
         ((System.ComponentModel.ISupportInitialize)(this.repositoryItemTextEditInfo)).EndInit();
-        ((System.ComponentModel.ISupportInitialize)(this.childdlg)).EndInit();
+        ((System.ComponentModel.ISupportInitialize)(this.mdiManager)).EndInit();
         ((System.ComponentModel.ISupportInitialize)(this.popupMenu1)).EndInit();
         this.ResumeLayout(false);
         this.PerformLayout();

@@ -8,14 +8,14 @@ public sealed partial class NotificationBrowserForm
         /// </summary>
         public void Apply()
         {
-            if (State.Status == ResultCode.Success)
+            if (Response.Status == ResultCode.Success)
             {
-                Owner.content = State.Fields[0];
+                Owner.content = Response.Fields[0];
                 Owner.webBrowser.DocumentText = Owner.content;
                 Owner.allowNavigation = false;
                 return;
             }
-            BaseForm.ShowResponseError(State);
+            BaseForm.ShowResponseError(Response);
         }
     }
 }

@@ -72,7 +72,7 @@ public sealed partial class NotificationBrowserForm : BaseForm
     {
         System.Windows.Forms.MethodInvoker invoker;
         NotificationBrowserForm.UiInvokeState state = new NotificationBrowserForm.UiInvokeState();
-        state.State = response;
+        state.Response = response;
         state.Owner = this;
         invoker = new System.Windows.Forms.MethodInvoker(state.Apply);
         // The callback can arrive off the UI thread. BeginInvoke queues the update without
@@ -118,6 +118,6 @@ public sealed partial class NotificationBrowserForm : BaseForm
     {
         public NotificationBrowserForm Owner;
 
-        public LoginResponse State;
+        public LoginResponse Response;
     }
 }

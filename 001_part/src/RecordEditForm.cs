@@ -51,33 +51,33 @@ public sealed class RecordEditForm : BaseForm
 
 	private void OnFormLoad(object sender, EventArgs e)
 	{
-		LoginResponse reasonCritResult = TradingApi.GetRegionInfo();
-		if (reasonCritResult.Status == ResultCode.Success)
+		LoginResponse response = TradingApi.GetRegionInfo();
+		if (response.Status == ResultCode.Success)
 		{
-			this.categoryLookUp.Properties.DataSource = TradingApi.ParseDataTable(reasonCritResult.Fields[0].ToString());
+			this.categoryLookUp.Properties.DataSource = TradingApi.ParseDataTable(response.Fields[0].ToString());
 		}
 		else
 		{
-			BaseForm.ShowResponseError(reasonCritResult);
+			BaseForm.ShowResponseError(response);
 		}
-		reasonCritResult = TradingApi.GetProducts();
-		if (reasonCritResult.Status == ResultCode.Success)
+		response = TradingApi.GetProducts();
+		if (response.Status == ResultCode.Success)
 		{
-			this.productLookUp.Properties.DataSource = TradingApi.ParseDataTable(reasonCritResult.Fields[0].ToString());
+			this.productLookUp.Properties.DataSource = TradingApi.ParseDataTable(response.Fields[0].ToString());
 		}
 		else
 		{
-			BaseForm.ShowResponseError(reasonCritResult);
+			BaseForm.ShowResponseError(response);
 		}
 		this.LoadRecord();
 	}
 
 	private void LoadRecord()
 	{
-		LoginResponse reasonCritResult = TradingApi.GetRegionInfoFor(CallerInspector.GetString(-1676016758) + this.recordId + CallerInspector.GetString(-1676016751));
-		if (reasonCritResult.Status == ResultCode.Success)
+		LoginResponse response = TradingApi.GetRegionInfoFor(CallerInspector.GetString(-1676016758) + this.recordId + CallerInspector.GetString(-1676016751));
+		if (response.Status == ResultCode.Success)
 		{
-			DataRow dataRow = TradingApi.ParseDataTable(reasonCritResult.Fields[0].ToString()).Rows[0];
+			DataRow dataRow = TradingApi.ParseDataTable(response.Fields[0].ToString()).Rows[0];
 			this.idEdit.EditValue = this.recordId;
 			this.productLookUp.EditValue = dataRow[CallerInspector.GetString(-1676008204)];
 			this.codeEdit.EditValue = dataRow[CallerInspector.GetString(-1676017047)];
@@ -109,20 +109,20 @@ public sealed class RecordEditForm : BaseForm
 			this.UpdateFromProduct();
 			return;
 		}
-		BaseForm.ShowResponseError(reasonCritResult);
+		BaseForm.ShowResponseError(response);
 	}
 
 	private void OnOpenButtonClick(object sender, EventArgs e)
 	{
-		LoginResponse reasonCritResult = TradingApi.GetOrders(this.recordId);
-		if (reasonCritResult.Status == ResultCode.Success)
+		LoginResponse response = TradingApi.GetOrders(this.recordId);
+		if (response.Status == ResultCode.Success)
 		{
-			string filename = reasonCritResult.Fields[0].ToString();
+			string filename = response.Fields[0].ToString();
 			Process.Start(filename);
 			this.LoadRecord();
 			return;
 		}
-		BaseForm.ShowResponseError(reasonCritResult);
+		BaseForm.ShowResponseError(response);
 	}
 
 	private void UpdateFromProduct()
@@ -140,14 +140,14 @@ public sealed class RecordEditForm : BaseForm
 	{
 		if (BaseForm.ShowMessageBoxOnWindow(this, CallerInspector.GetString(-1676016977), CallerInspector.GetString(-1676017308), CallerInspector.GetString(-1676009203), CallerInspector.GetString(-1676009198), MessageBoxButtons.OKCancel, MessageBoxIcon.Asterisk) == DialogResult.OK)
 		{
-			LoginResponse reasonCritResult = TradingApi.GetAccountInfo(this.recordId);
-			if (reasonCritResult.Status == ResultCode.Success)
+			LoginResponse response = TradingApi.GetAccountInfo(this.recordId);
+			if (response.Status == ResultCode.Success)
 			{
 				BaseForm.ShowMessageWithCaptionOnWindow(this, CallerInspector.GetString(-1676017328), CallerInspector.GetString(-1676017403), CallerInspector.GetString(-1676009329), CallerInspector.GetString(-1676009313));
 				this.LoadRecord();
 				return;
 			}
-			BaseForm.ShowResponseError(reasonCritResult);
+			BaseForm.ShowResponseError(response);
 		}
 	}
 

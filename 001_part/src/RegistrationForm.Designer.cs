@@ -367,7 +367,7 @@ public sealed partial class RegistrationForm : BaseForm
         this.MaximizeBox = false;
         this.Name = "RegistrationForm";
         this.SizeGripStyle = System.Windows.Forms.SizeGripStyle.Hide;
-        this.Load += new System.EventHandler(this.SaveUNIT_Load);
+        this.Load += new System.EventHandler(this.RegistrationForm_Load);
         ((System.ComponentModel.ISupportInitialize)(this.UIDt.Properties)).EndInit();
         ((System.ComponentModel.ISupportInitialize)(this.PWDt.Properties)).EndInit();
         ((System.ComponentModel.ISupportInitialize)(this.MOBILEt.Properties)).EndInit();

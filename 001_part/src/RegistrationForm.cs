@@ -18,7 +18,7 @@ public sealed partial class RegistrationForm : BaseForm
     /// </summary>
     /// <param name="sender">被触发的对象</param>
     /// <param name="e">系统参数对象</param>
-    private void SaveUNIT_Load(object sender, System.EventArgs e)
+    private void RegistrationForm_Load(object sender, System.EventArgs e)
     {
         /* 根据系统设定进行相应值的设定 */
         AppInfo.SetReadOnlyStyle(MOBILEt, MOBILEt.Properties.ReadOnly);

@@ -125,12 +125,12 @@ public sealed class SingleValueForm : BaseForm
 
         // The sent value is trimmed, like the check above, while the messages use the untrimmed
         // value.
-        LoginResponse ambiguous_result = TradingApi.LoadItem(newPwd2Text.Text.Trim());
+        LoginResponse response = TradingApi.LoadItem(newPwd2Text.Text.Trim());
         // With status 0, Fields[0] must parse as an integer: 1 means no permission, anything else
         // means not found. Other statuses go to the shared error display.
-        if (ambiguous_result.Status == ResultCode.Success)
+        if (response.Status == ResultCode.Success)
         {
-            int errcode = int.Parse(ambiguous_result.Fields[0].ToString());
+            int errcode = int.Parse(response.Fields[0].ToString());
             if (errcode == 1)
             {
                 XtraMessageBox.Show("你没有权限修改账户"
@@ -143,7 +143,7 @@ public sealed class SingleValueForm : BaseForm
             return;
         }
 
-        ShowResponseError(ambiguous_result);
+        ShowResponseError(response);
         return;
     }
 

@@ -46,8 +46,8 @@ namespace WelreTro.Tests
             main = new MainForm();
             // A fresh start has no connection counted; an open that failed after another test's
             // main window was gone may have left one.
-            typeof(DatabaseManager).GetField("_threadCounter", Hidden).SetValue(null, 0);
-            ((ManualResetEvent)Field(typeof(DatabaseManager), "_connectorCounter")).Set();
+            typeof(DatabaseManager).GetField("_openConnectionCount", Hidden).SetValue(null, 0);
+            ((ManualResetEvent)Field(typeof(DatabaseManager), "_noConnectionOpen")).Set();
             // Its timers tick here only when a test raises them.
             foreach (FieldInfo field in typeof(MainForm).GetFields(Hidden).Where(f => f.FieldType == typeof(System.Windows.Forms.Timer)))
             {
@@ -267,9 +267,9 @@ namespace WelreTro.Tests
 
             // No open succeeds past the placeholder, so the count is taken here as the open takes
             // it before opening.
-            FieldInfo counter = typeof(DatabaseManager).GetField("_threadCounter", Hidden);
+            FieldInfo counter = typeof(DatabaseManager).GetField("_openConnectionCount", Hidden);
             counter.SetValue(null, 1);
-            ((ManualResetEvent)Field(typeof(DatabaseManager), "_connectorCounter")).Reset();
+            ((ManualResetEvent)Field(typeof(DatabaseManager), "_noConnectionOpen")).Reset();
             SQLiteConnection connection = new SQLiteConnection("Data Source=:memory:");
             connection.Open();
 
@@ -425,9 +425,9 @@ namespace WelreTro.Tests
             // Each store's claim list and that handler:
             foreach (Tuple<Type, string, string> store in new[]
             {
-                Tuple.Create(typeof(BarStore), "_CachedSecurityDates", "_UpdateLatestMarketItemHandler"),
+                Tuple.Create(typeof(BarStore), "_SymbolsInProgress", "_UpdateLatestMarketItemHandler"),
                 Tuple.Create(typeof(QuoteCache), "m_downloadingStockList", "SaveHistoryKLine"),
-                Tuple.Create(typeof(QuoteStore), "QueueClose", "UpdateEODThreadProc"),
+                Tuple.Create(typeof(QuoteStore), "SymbolsInProgress", "UpdateEODThreadProc"),
             })
             {
                 SortedList<string, int> claimed = (SortedList<string, int>)Field(store.Item1, store.Item2);

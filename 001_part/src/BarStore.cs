@@ -13,7 +13,7 @@ public static class BarStore
     /// present. The entry is removed when the save ends, or by the reply handler once no further
     /// page is requested.
     /// </summary>
-    static SortedList<string, int> _CachedSecurityDates = new SortedList<string, int>();
+    static SortedList<string, int> _SymbolsInProgress = new SortedList<string, int>();
     /// <summary>
     /// Last known bar per symbol, used as the base for the next comparison.
     /// </summary>
@@ -23,7 +23,7 @@ public static class BarStore
     {
         lock (_CCB)
         {
-            _CachedSecurityDates.Clear();
+            _SymbolsInProgress.Clear();
             _CachedMarketItems.Clear();
         }
     }
@@ -78,8 +78,8 @@ public static class BarStore
         MinuteBar _chache_item;
         lock (_CCB)
         {
-            if (_CachedSecurityDates.IndexOfKey(k_item.Symbol) >= 0) return;
-            _CachedSecurityDates.Add(k_item.Symbol, 1);
+            if (_SymbolsInProgress.IndexOfKey(k_item.Symbol) >= 0) return;
+            _SymbolsInProgress.Add(k_item.Symbol, 1);
         }
         _x = true;
         _k_cn = null;
@@ -140,9 +140,9 @@ public static class BarStore
             if (_x)
                 lock (_CCB)
                 {
-                    int _i = _CachedSecurityDates.IndexOfKey(k_item.Symbol);
+                    int _i = _SymbolsInProgress.IndexOfKey(k_item.Symbol);
                     if (_i >= 0)
-                        _CachedSecurityDates.RemoveAt(_i);
+                        _SymbolsInProgress.RemoveAt(_i);
                 }
         }
     }
@@ -267,9 +267,9 @@ public static class BarStore
             if (!_x)
                 lock (_CCB)
                 {
-                    int _i = _CachedSecurityDates.IndexOfKey(_symbol);
+                    int _i = _SymbolsInProgress.IndexOfKey(_symbol);
                     if (_i >= 0) 
-                        _CachedSecurityDates.RemoveAt(_i);
+                        _SymbolsInProgress.RemoveAt(_i);
                 }
         }
     }

@@ -17,12 +17,12 @@ using Microsoft.Win32;
 public static class DatabaseManager
 {
     #region Define
-    private static int _threadCounter = 0;
+    private static int _openConnectionCount = 0;
     private static object _syncRoot = new object();
     /// <summary>
     /// Signalled when no connection is open
     /// </summary>
-    private static ManualResetEvent _connectorCounter = new ManualResetEvent(true);
+    private static ManualResetEvent _noConnectionOpen = new ManualResetEvent(true);
 
     /// <summary>
     /// IntPtrLength
@@ -30,15 +30,14 @@ public static class DatabaseManager
     private static readonly int[] IntPtrLength = new int[] { 32, 64 };
 
     /// <summary>
-    /// C_SYNC_ROOT
+    /// Guards the cached symbol list.
     /// </summary>
-    private static object C_SYNC_ROOT = new object();
+    private static object _symbolCacheLock = new object();
 
     /// <summary>
-    /// _cList
     /// cached symbol list
     /// </summary>
-    private static List<SymbolInfo> _cList = null;
+    private static List<SymbolInfo> _symbolCache = null;
     #endregion
 
     #region Local database functions
@@ -93,8 +92,8 @@ public static class DatabaseManager
         // WaitForIdle blocks forever.
         lock (_syncRoot)
         {
-            _threadCounter++;
-            _connectorCounter.Reset();
+            _openConnectionCount++;
+            _noConnectionOpen.Reset();
         }
         try
         {
@@ -112,9 +111,9 @@ public static class DatabaseManager
             SettingsStore.LogException(CallerInspector.amt(-1676011134) + s.ToString(), e);
             lock (_syncRoot)
             {
-                _threadCounter--;
-                if (_threadCounter == 0)
-                    _connectorCounter.Set();
+                _openConnectionCount--;
+                if (_openConnectionCount == 0)
+                    _noConnectionOpen.Set();
             }
             MarkConnectionFailure(type, id, e);
             return null;
@@ -134,9 +133,9 @@ public static class DatabaseManager
             connection = null;
             lock (_syncRoot)
             {
-                _threadCounter--;
-                if (_threadCounter == 0)
-                    _connectorCounter.Set();
+                _openConnectionCount--;
+                if (_openConnectionCount == 0)
+                    _noConnectionOpen.Set();
             }
 
         }
@@ -147,7 +146,7 @@ public static class DatabaseManager
     /// </summary>
     public static void WaitForIdle()
     {
-        _connectorCounter.WaitOne();
+        _noConnectionOpen.WaitOne();
     }
     /// <summary>
     /// Returns true when every database passes ApplySchema. Otherwise it returns the result of
@@ -188,9 +187,9 @@ public static class DatabaseManager
             // Each pass refreshes installs whose stored value equals 32, then those equal to 64.
             // The key list is read again per pass, so keys deleted in the first pass are gone in
             // the second.
-            foreach (int checkList in IntPtrLength)
+            foreach (int bitness in IntPtrLength)
             {
-                bool writeLog = false;
+                bool setupRun = false;
                 RegistryKey software = Registry.CurrentUser.OpenSubKey(CallerInspector.amt(-1676011438), true);
                 if (software == null)
                 {
@@ -213,18 +212,18 @@ public static class DatabaseManager
                         }
                         // A missing value makes the int cast throw, which aborts all remaining
                         // entries through the outer catch.
-                        if ((int)rdProKeyGet.GetValue(CallerInspector.amt(-1676011493)) == checkList
+                        if ((int)rdProKeyGet.GetValue(CallerInspector.amt(-1676011493)) == bitness
                             && (int)rdProKeyGet.GetValue(CallerInspector.amt(-1676011500)) < dataVersion)
                         {
                             // This preparation runs at most once per pass, and only if some
                             // install is behind the current counter.
-                            if (!writeLog)
+                            if (!setupRun)
                             {
-                                string text = CallerInspector.amt(-1676011294) + checkList + CallerInspector.amt(-1676011320);
-                                string destinationDel = SettingsStore.GetInstallFolder() + text;
-                                AppInfo.ExtractResource(text, destinationDel);
-                                AppInfo.RunSetup(destinationDel, false);
-                                writeLog = true;
+                                string text = CallerInspector.amt(-1676011294) + bitness + CallerInspector.amt(-1676011320);
+                                string setupPath = SettingsStore.GetInstallFolder() + text;
+                                AppInfo.ExtractResource(text, setupPath);
+                                AppInfo.RunSetup(setupPath, false);
+                                setupRun = true;
                             }
                             string destination = path + CallerInspector.amt(-1676011322);
                             if (System.IO.File.Exists(destination))
@@ -416,16 +415,16 @@ public static class DatabaseManager
     public static DataTable GetChangedRows(string symbol, ConnectionKind area, DateTime date)
     {
 
-        SymbolInfo tableIdx;
+        SymbolInfo symbolInfo;
         SQLiteConnection connection = null;
-        tableIdx = null;
+        symbolInfo = null;
 
         try
         {
-            // A symbol not in the cache leaves tableIdx null; the dereference throws and is caught
+            // A symbol not in the cache leaves symbolInfo null; the dereference throws and is caught
             // below without calling MarkConnectionFailure.
-            tableIdx = FindSymbol(symbol);
-            connection = OpenConnection(area, tableIdx.CID);
+            symbolInfo = FindSymbol(symbol);
+            connection = OpenConnection(area, symbolInfo.CID);
 
             if (connection == null)
                 return null;
@@ -439,7 +438,7 @@ public static class DatabaseManager
                 else
                     cmd.CommandText = CallerInspector.amt(-1676009808) + WelreTro.Utils.LocalizeHelper.GetText(CallerInspector.amt(-1676010413), CallerInspector.amt(-1676010435)) + CallerInspector.amt(-1675992306);
 
-                cmd.Parameters.Add(CallerInspector.amt(-1676012214), DbType.String).Value = tableIdx.EncryptedSymbol;
+                cmd.Parameters.Add(CallerInspector.amt(-1676012214), DbType.String).Value = symbolInfo.EncryptedSymbol;
                 // Whole seconds since DataParserHelper.D0, truncated by the cast. Example: 90.7 s
                 // after D0 gives 90.
                 cmd.Parameters.Add(CallerInspector.amt(-1675992517), DbType.Int64).Value = (long)date.Subtract(DataParserHelper.D0).TotalSeconds;
@@ -458,8 +457,8 @@ public static class DatabaseManager
             SettingsStore.LogException(CallerInspector.amt(-1675992566), e);
             MainForm.MarkError();
             CloseConnection(ref connection);
-            if (tableIdx != null)
-                MarkConnectionFailure(area, tableIdx.CID, e);
+            if (symbolInfo != null)
+                MarkConnectionFailure(area, symbolInfo.CID, e);
             return null;
         }
         finally
@@ -468,7 +467,7 @@ public static class DatabaseManager
         }
     }
 
-    private static void InsertINTOSQLite(string symbol, string oobId, object areaSymbol, LoginResponse ret)
+    private static void SaveSymbolNames(string function, string parameter, object state, LoginResponse response)
     {
         SQLiteConnection connection = null;
 
@@ -478,9 +477,9 @@ public static class DatabaseManager
         if (!SettingsStore.GetIsActive())
             return;
 
-        if (ret.Status != ResultCode.Success)
+        if (response.Status != ResultCode.Success)
         {
-            SettingsStore.LogMessage(CallerInspector.amt(-1675992558) + ret.Message);
+            SettingsStore.LogMessage(CallerInspector.amt(-1675992558) + response.Message);
             MainForm.MarkError();
             return;
         }
@@ -489,7 +488,7 @@ public static class DatabaseManager
         {
             // The first field must hold at least two '#'-separated parts; fewer throw and are
             // logged. An empty first part stores nothing.
-            string[] dataBack = ret.Fields[0].Split('#');
+            string[] dataBack = response.Fields[0].Split('#');
 
             if (String.IsNullOrEmpty(dataBack[0]))
                 return;
@@ -505,7 +504,7 @@ public static class DatabaseManager
                 // Part 1 binds to the first parameter and part 0 to the second.
                 sqlCommand.Parameters.Add(CallerInspector.amt(-1675992434), DbType.String).Value = WelreTro.Utils.LocalizeHelper.ToUnsign(dataBack[1]);
                 sqlCommand.Parameters.Add(CallerInspector.amt(-1675992417), DbType.String).Value = WelreTro.Utils.LocalizeHelper.ToUnsign(dataBack[0]);
-                sqlCommand.Parameters.Add(CallerInspector.amt(-1675992725), DbType.String).Value = oobId;
+                sqlCommand.Parameters.Add(CallerInspector.amt(-1675992725), DbType.String).Value = parameter;
 
                 sqlCommand.ExecuteReader().Close();
             }
@@ -528,23 +527,23 @@ public static class DatabaseManager
     public static void LoadSymbols(bool shouldInsert)
     {
         SQLiteConnection connection = null;
-        SQLiteDataReader readIdex = null;
+        SQLiteDataReader reader = null;
         try
         {
             connection = OpenDefaultConnection();
             if (connection == null)
                 return;
-            using (SQLiteCommand readIdexCmd = new SQLiteCommand(connection))
+            using (SQLiteCommand readerCmd = new SQLiteCommand(connection))
             {
                 // With shouldInsert false an extra clause is appended to the query.
-                readIdexCmd.CommandText = CallerInspector.amt(-1675992764) + (shouldInsert ? string.Empty : CallerInspector.amt(-1675992775));
-                readIdex = readIdexCmd.ExecuteReader();
+                readerCmd.CommandText = CallerInspector.amt(-1675992764) + (shouldInsert ? string.Empty : CallerInspector.amt(-1675992775));
+                reader = readerCmd.ExecuteReader();
                 // The reader stays open on this connection while each callback opens its own D
                 // connection, so the open count stays above zero during the loop. Reading stops as
                 // soon as GetIsActive turns false.
-                while (SettingsStore.GetIsActive() && readIdex.Read())
+                while (SettingsStore.GetIsActive() && reader.Read())
                 {
-                    TradingApi.CallWithCallback(readIdex.GetString(0), new TradingApi.ResultCallback(InsertINTOSQLite));
+                    TradingApi.CallWithCallback(reader.GetString(0), new TradingApi.ResultCallback(SaveSymbolNames));
                 }
             }
 
@@ -558,8 +557,8 @@ public static class DatabaseManager
         }
         finally
         {
-            if (readIdex != null)
-                readIdex.Close();
+            if (reader != null)
+                reader.Close();
             CloseConnection(ref connection);
         }
     }
@@ -567,9 +566,9 @@ public static class DatabaseManager
     public static SymbolInfo FindSymbol(string symbol)
     {
         SymbolInfo bgs;
-        lock (C_SYNC_ROOT)
+        lock (_symbolCacheLock)
         {
-            // GetSymbolCache takes C_SYNC_ROOT again inside this lock. Monitor locks are
+            // GetSymbolCache takes _symbolCacheLock again inside this lock. Monitor locks are
             // re-entrant, so this does not deadlock.
             bgs = QuickSearchHelper.ValueOf<SymbolInfo, string>(GetSymbolCache(), symbol, SymbolInfo.CompareSymbolToText);
         }
@@ -583,7 +582,7 @@ public static class DatabaseManager
     {
         SymbolInfo symbols;
         string ret;
-        lock (C_SYNC_ROOT)
+        lock (_symbolCacheLock)
         {
             symbols = QuickSearchHelper.ValueOf<SymbolInfo, string>(GetSymbolCache(), symbol, SymbolInfo.CompareSymbolToText);
             // Symbols missing from the cache fall back to the computed hash instead of returning
@@ -612,9 +611,9 @@ public static class DatabaseManager
 
     public static void SetSymbolCache(List<SymbolInfo> value)
     {
-        lock (C_SYNC_ROOT)
+        lock (_symbolCacheLock)
         {
-            _cList = value;
+            _symbolCache = value;
         }
     }
 
@@ -622,11 +621,11 @@ public static class DatabaseManager
     {
         // The unlocked null test skips the lock once loaded. The second test inside the lock keeps
         // two threads from both loading.
-        if (_cList == null)
+        if (_symbolCache == null)
         {
-            lock (C_SYNC_ROOT)
+            lock (_symbolCacheLock)
             {
-                if (_cList == null)
+                if (_symbolCache == null)
                 {
                     SQLiteConnection connection = null;
                     SQLiteDataReader reader = null;
@@ -635,7 +634,7 @@ public static class DatabaseManager
                         // The empty list is assigned before the read. If opening fails, this call
                         // returns null, and later calls get the empty list without reloading until
                         // SetSymbolCache replaces it.
-                        _cList = new List<SymbolInfo>();
+                        _symbolCache = new List<SymbolInfo>();
                         connection = OpenDefaultConnection();
                         if (connection == null)
                             return null;
@@ -644,10 +643,10 @@ public static class DatabaseManager
                             cmd.CommandText = CallerInspector.amt(-1675992618) + (LocalizeHelper.Vietnamese ? CallerInspector.amt(-1676005600) : CallerInspector.amt(-1675992691)) + CallerInspector.amt(-1675992677);
 
                             reader = cmd.ExecuteReader();
-                            _cList = DataReaderHelper.FromReader<SymbolInfo>(reader);
+                            _symbolCache = DataReaderHelper.FromReader<SymbolInfo>(reader);
                             // The cache is sorted with CompareSymbols after loading.
                             // SetSymbolCache stores its list as given, without sorting.
-                            _cList.Sort(SymbolInfo.CompareSymbols);
+                            _symbolCache.Sort(SymbolInfo.CompareSymbols);
                         }
                     }
                     catch (Exception e)
@@ -666,7 +665,7 @@ public static class DatabaseManager
                 }
             }
         }
-        return _cList;
+        return _symbolCache;
     }
 
     public static bool IsBusyException(Exception e)

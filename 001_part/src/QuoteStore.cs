@@ -7,13 +7,13 @@ using WelreTro.Utils;
 
 /// <summary>
 /// Caches the newest EOD snapshot per symbol and tracks which symbols have an update in progress.
-/// QueueClose and SecurityInfos are used only under SyncObject, and only the keys of QueueClose
+/// SymbolsInProgress and SecurityInfos are used only under SyncObject, and only the keys of SymbolsInProgress
 /// matter; the stored 1 is never read.
 /// </summary>
 public static class QuoteStore
 {
     private static object SyncObject = new object();
-    private static SortedList<string, int> QueueClose = new SortedList<string, int>();
+    private static SortedList<string, int> SymbolsInProgress = new SortedList<string, int>();
     private static SortedList<string, MarketSnapshot> SecurityInfos = new SortedList<string, MarketSnapshot>();
 
     /// <summary>
@@ -23,7 +23,7 @@ public static class QuoteStore
     {
         lock (SyncObject)
         {
-            QueueClose.Clear();
+            SymbolsInProgress.Clear();
             SecurityInfos.Clear();
         }
     }
@@ -265,7 +265,7 @@ public static class QuoteStore
         {
             DatabaseManager.CloseConnection(ref cnn);
 
-            // For a split the symbol stays in QueueClose, which keeps SaveQuote from starting
+            // For a split the symbol stays in SymbolsInProgress, which keeps SaveQuote from starting
             // another update for it while the follow-up query started above is still pending.
             if (!isSplit)
             {
@@ -274,11 +274,11 @@ public static class QuoteStore
 
                 try
                 {
-                    int index = QueueClose.IndexOfKey(symbol);
+                    int index = SymbolsInProgress.IndexOfKey(symbol);
 
                     if (index >= 0)
                     {
-                        QueueClose.RemoveAt(index);
+                        SymbolsInProgress.RemoveAt(index);
                     }
                 }
                 finally
@@ -307,12 +307,12 @@ public static class QuoteStore
         {
             // Only one update per symbol runs at a time; a quote arriving meanwhile is dropped,
             // not queued.
-            if (QueueClose.IndexOfKey(record.Symbol) >= 0)
+            if (SymbolsInProgress.IndexOfKey(record.Symbol) >= 0)
             {
                 return;
             }
 
-            QueueClose.Add(record.Symbol, 1);
+            SymbolsInProgress.Add(record.Symbol, 1);
         }
 
         // Same day as the cached record: that row is updated in place and the values are mirrored
@@ -368,11 +368,11 @@ public static class QuoteStore
                 // Released in finally so a failed update does not leave the symbol blocked.
                 lock (SyncObject)
                 {
-                    int index = QueueClose.IndexOfKey(record.Symbol);
+                    int index = SymbolsInProgress.IndexOfKey(record.Symbol);
 
                     if (index >= 0)
                     {
-                        QueueClose.RemoveAt(index);
+                        SymbolsInProgress.RemoveAt(index);
                     }
                 }
             }
@@ -380,7 +380,7 @@ public static class QuoteStore
         else
         {
             // Newer day or nothing cached: the changes are fetched asynchronously, and the symbol
-            // stays in QueueClose until UpdateEODThreadProc releases it.
+            // stays in SymbolsInProgress until UpdateEODThreadProc releases it.
             if (si == null || record.DTradingTime > si.TradingTime)
             {
                 TradingApi.ResultCallback eventHandler = new TradingApi.ResultCallback(UpdateEODThreadProc);
@@ -396,11 +396,11 @@ public static class QuoteStore
                 // released.
                 lock (SyncObject)
                 {
-                    int index = QueueClose.IndexOfKey(record.Symbol);
+                    int index = SymbolsInProgress.IndexOfKey(record.Symbol);
 
                     if (index >= 0)
                     {
-                        QueueClose.RemoveAt(index);
+                        SymbolsInProgress.RemoveAt(index);
                     }
                 }
             }

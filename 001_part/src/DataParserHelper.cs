@@ -12,7 +12,7 @@ namespace WelreTro.Data
         /// <summary>
         /// Origin of the second counts that the server and the databases use for times.
         /// </summary>
-        public static readonly DateTime D0 = new DateTime(1970, 1, 1);
+        public static readonly DateTime Epoch = new DateTime(1970, 1, 1);
 
         /// <summary>
         /// Decodes a JSON array of objects into records, matching members by property name.

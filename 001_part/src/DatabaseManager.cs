@@ -439,9 +439,9 @@ public static class DatabaseManager
                     cmd.CommandText = CallerInspector.amt(-1676009808) + WelreTro.Utils.LocalizeHelper.GetText(CallerInspector.amt(-1676010413), CallerInspector.amt(-1676010435)) + CallerInspector.amt(-1675992306);
 
                 cmd.Parameters.Add(CallerInspector.amt(-1676012214), DbType.String).Value = symbolInfo.EncryptedSymbol;
-                // Whole seconds since DataParserHelper.D0, truncated by the cast. Example: 90.7 s
-                // after D0 gives 90.
-                cmd.Parameters.Add(CallerInspector.amt(-1675992517), DbType.Int64).Value = (long)date.Subtract(DataParserHelper.D0).TotalSeconds;
+                // Whole seconds since DataParserHelper.Epoch, truncated by the cast. Example: 90.7 s
+                // after Epoch gives 90.
+                cmd.Parameters.Add(CallerInspector.amt(-1675992517), DbType.Int64).Value = (long)date.Subtract(DataParserHelper.Epoch).TotalSeconds;
 
                 DataSet ds;
                 SQLiteDataAdapter da = new SQLiteDataAdapter(cmd);

@@ -508,7 +508,7 @@ public static class MetastockCache
 
         String sql = String.Empty;
         String sqlIndex = String.Empty;
-        long baseDateTime = (long)(pDataRecord == null ? 0 : pDataRecord.DateTime.Subtract(DataParserHelper.D0).TotalSeconds);
+        long baseDateTime = (long)(pDataRecord == null ? 0 : pDataRecord.DateTime.Subtract(DataParserHelper.Epoch).TotalSeconds);
 
         ConnectionKind lEnumTickerType;
         if (pTicker.Group == dailyGroup)

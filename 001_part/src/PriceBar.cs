@@ -25,7 +25,7 @@ public sealed class PriceBar
         set
         {
             this.tradingTimeSeconds = value;
-            this.tradingTime = DataParserHelper.D0.AddSeconds(this.tradingTimeSeconds);
+            this.tradingTime = DataParserHelper.Epoch.AddSeconds(this.tradingTimeSeconds);
         }
     }
     public DateTime TradingTime

@@ -1494,7 +1494,7 @@ public static class SettingsStore
     {
         StreamReader objStreamReader = null;
         Stream objStream = null;
-        WebResponse objWebResponseget = null;
+        WebResponse objWebResponse = null;
         try
         {
             // Any failure (network, JSON parse, or a missing key, whose ToString throws on null)
@@ -1513,8 +1513,8 @@ public static class SettingsStore
                 objHttpWebRequest.Proxy = TradingApi.CreateProxy();
             }
 
-            objWebResponseget = objHttpWebRequest.GetResponse();
-            objStream = objWebResponseget.GetResponseStream();
+            objWebResponse = objHttpWebRequest.GetResponse();
+            objStream = objWebResponse.GetResponseStream();
             objStreamReader = new StreamReader(objStream, Encoding.UTF8);
 
             //接收过来的全部数据   
@@ -1552,9 +1552,9 @@ public static class SettingsStore
             {
                 objStream.Close();
             }
-            if (objWebResponseget != null)
+            if (objWebResponse != null)
             {
-                objWebResponseget.Close();
+                objWebResponse.Close();
             }
         }
     }

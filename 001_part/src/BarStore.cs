@@ -151,7 +151,7 @@ public static class BarStore
     /// Handles one page of bars for a symbol that SaveQuote or an earlier page left marked in
     /// progress.
     /// </summary>
-    private static void _UpdateLatestMarketItemHandler(string url, string param, object output, LoginResponse evtOp)
+    private static void _UpdateLatestMarketItemHandler(string function, string parameter, object state, LoginResponse response)
     {
         MainForm.MarkDataReceived();
         System.Data.SQLite.SQLiteCommand _cmd;
@@ -168,29 +168,29 @@ public static class BarStore
         MinuteBar _k_latest_item;
         try
         {
-            // param is ';'-separated: args[0] is the symbol and args[2] is the time to ask for
+            // parameter is ';'-separated: args[0] is the symbol and args[2] is the time to ask for
             // when more pages follow. The symbol is read first, so every return releases it.
-            string[] args = param.Split(new char[] { ';' }, StringSplitOptions.RemoveEmptyEntries);
+            string[] args = parameter.Split(new char[] { ';' }, StringSplitOptions.RemoveEmptyEntries);
             _symbol = args[0];
             if (ShutdownSignal.NeedToStop || !SettingsStore.GetIsActive()) return;
-            if (evtOp.Status == ResultCode.Discarded) return;
-            if (evtOp.Status != ResultCode.OK)
+            if (response.Status == ResultCode.Discarded) return;
+            if (response.Status != ResultCode.OK)
             {
-                SettingsStore.LogMessage("Failed to load prices from server. Status=" + evtOp.Status.ToString() + ", Message=" + evtOp.Message);
+                SettingsStore.LogMessage("Failed to load prices from server. Status=" + response.Status.ToString() + ", Message=" + response.Message);
                 MainForm.MarkError();
                 return;
             }
             _cache_item = DatabaseManager.FindSymbol(_symbol);
-            _items = DataParserHelper.DecodeArray<MinuteBar>(evtOp.Fields[0].ToString());
+            _items = DataParserHelper.DecodeArray<MinuteBar>(response.Fields[0].ToString());
             if (_items.Count == 0) return;
-            _kdata_item = (MinuteBar)output;
+            _kdata_item = (MinuteBar)state;
             _item = _items[0];
             _k_cn = DatabaseManager.OpenConnectionWithOptions(ConnectionKind.M, _cache_item.CID, false);
             if (_k_cn == null) return;
             // A Fields[1] of "1" means more bars remain. The next page is requested from the last
             // bar of this one, and once it is, the symbol stays in progress.
             _k_latest_item = _items[_items.Count - 1];
-            if (evtOp.Fields[1] == "1")
+            if (response.Fields[1] == "1")
             {
                 long _next_time = long.Parse(args[2]);
                 TradingApi.QueryMinuteBars(_symbol, _next_time, _k_latest_item, _UpdateLatestMarketItemHandler);
@@ -254,7 +254,7 @@ public static class BarStore
         catch (Exception exp)
         {
             DatabaseManager.RollbackTransaction(_tran);
-            SettingsStore.LogExceptionWithDetail("保存复权数据发生错误。", exp, param + ", Message=" + evtOp.Fields[0].ToString());
+            SettingsStore.LogExceptionWithDetail("保存复权数据发生错误。", exp, parameter + ", Message=" + response.Fields[0].ToString());
             MainForm.MarkError();
             DatabaseManager.CloseConnection(ref _k_cn);
             DatabaseManager.HandleBusyException(exp);

@@ -284,7 +284,7 @@ public static class QuoteCache
     /// next start time at index 2. The state is the bar the request was made against and may be
     /// null. Fields[0] holds the encoded bars, and Fields[1] says whether another page follows.
     /// </summary>
-    private static void SaveHistoryKLine(string decodedData, string parameter, object state, LoginResponse data)
+    private static void SaveHistoryKLine(string function, string parameter, object state, LoginResponse response)
     {
         MainForm.MarkDataReceived();
 
@@ -306,20 +306,20 @@ public static class QuoteCache
 
             // Discarded replies end quietly. The claim is still released, because useFullFlowFlag
             // is false.
-            if (data.Status == ResultCode.Discarded)
+            if (response.Status == ResultCode.Discarded)
             {
                 return;
             }
-            else if (data.Status != ResultCode.Success)
+            else if (response.Status != ResultCode.Success)
             {
-                SettingsStore.LogMessage("SaveHistoryKLine:Server reported " + data.Status.ToString() + " error!" + data.Message);
+                SettingsStore.LogMessage("SaveHistoryKLine:Server reported " + response.Status.ToString() + " error!" + response.Message);
                 MainForm.MarkError();
                 return;
             }
 
             catData = DatabaseManager.FindSymbol(stockID);
 
-            List<QuoteRecord> klineList = DataParserHelper.DecodeArray<QuoteRecord>(data.Fields[0].ToString());
+            List<QuoteRecord> klineList = DataParserHelper.DecodeArray<QuoteRecord>(response.Fields[0].ToString());
             if (klineList.Count == 0)
             {
                 return;
@@ -336,7 +336,7 @@ public static class QuoteCache
             // last bar of this batch is passed as its state. Once it is requested, the claim is
             // kept so that the last page of the chain releases it.
             QuoteRecord nextFullFlowKline = klineList[klineList.Count - 1];
-            if (data.Fields[1] == Config.TrueStr)
+            if (response.Fields[1] == Config.TrueStr)
             {
                 long fullFlowStartTime = long.Parse(parmList[2]);
                 TradingApi.QueryTicks(stockID, fullFlowStartTime, nextFullFlowKline, new TradingApi.ResultCallback(SaveHistoryKLine));
@@ -403,7 +403,7 @@ public static class QuoteCache
         catch (Exception exc)
         {
             DatabaseManager.RollbackTransaction(transaction);
-            SettingsStore.LogExceptionWithDetail("SaveHistoryKLine:Database exception!", exc, parameter + " error!" + data.Fields[0].ToString());
+            SettingsStore.LogExceptionWithDetail("SaveHistoryKLine:Database exception!", exc, parameter + " error!" + response.Fields[0].ToString());
             MainForm.MarkError();
             DatabaseManager.CloseConnection(ref connection);
             DatabaseManager.HandleBusyException(exc);

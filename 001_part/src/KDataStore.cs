@@ -168,7 +168,7 @@ public static class KDataStore
         return ++_ChangeId;
     }
 
-    static void DoSaveKData(string url, string dest, object param, LoginResponse evtOp)
+    static void DoSaveKData(string function, string parameter, object state, LoginResponse response)
     {
         KDataItem item = null;
         string[] kdatas;
@@ -181,16 +181,16 @@ public static class KDataStore
         try
         {
             if (ShutdownSignal.NeedToStop || !SettingsStore.GetIsActive()) return;
-            if (evtOp.Status == ResultCode.Discarded) return;
-            if (evtOp.Status != ResultCode.OK)
+            if (response.Status == ResultCode.Discarded) return;
+            if (response.Status != ResultCode.OK)
             {
-                SettingsStore.LogMessage("Failed to load prices from server. Status=" + evtOp.Status.ToString() + ", Message=" + evtOp.Message);
+                SettingsStore.LogMessage("Failed to load prices from server. Status=" + response.Status.ToString() + ", Message=" + response.Message);
                 MainForm.MarkError();
                 return;
             }
             // Fields[0] is the next start symbol and Fields[1] holds the '#'-separated records. A
             // shorter reply carries nothing to save.
-            if (evtOp.Fields == null || evtOp.Fields.Length < 2) return;
+            if (response.Fields == null || response.Fields.Length < 2) return;
             MainForm.MarkDataReceived();
             string _beginSymbol;
             lock (_Lock)
@@ -202,9 +202,9 @@ public static class KDataStore
                 // Keep the start symbol this request was sent with, because Fields[0] becomes where
                 // the next request starts.
                 _beginSymbol = _LastBeginEncryptedSymbol;
-                _LastBeginEncryptedSymbol = evtOp.Fields[0].ToString();
+                _LastBeginEncryptedSymbol = response.Fields[0].ToString();
             }
-            v = evtOp.Fields[1];
+            v = response.Fields[1];
             if (v == null || v.Length == 0)
                 return;
             // One change number per batch, and every record saved below is stamped with it.

@@ -103,11 +103,11 @@ public static class QuoteStore
     /// <summary>
     /// Update EOD
     /// </summary>
-    /// <param name="systemId">System ID</param>
-    /// <param name="securityId">Security ID</param>
-    /// <param name="parseRes">Parse result</param>
-    /// <param name="changeRec">Change record</param>
-    private static void UpdateEODThreadProc(string systemId, string securityId, object parseRes, LoginResponse changeRec)
+    /// <param name="function">Function called</param>
+    /// <param name="parameter">Symbol, time and id sent</param>
+    /// <param name="state">Snapshot the query starts from</param>
+    /// <param name="response">Server reply</param>
+    private static void UpdateEODThreadProc(string function, string parameter, object state, LoginResponse response)
     {
         MainForm.MarkDataReceived();
 
@@ -118,10 +118,10 @@ public static class QuoteStore
 
         try
         {
-            // securityId is a symbol optionally followed by ";" and a number; empty parts are
+            // parameter is a symbol optionally followed by ";" and a number; empty parts are
             // dropped. For a split the second part must be present and parse as a long. The
             // symbol is read first, so every return below releases it.
-            string[] splitSecId = securityId.Split(new char[] { ';' }, StringSplitOptions.RemoveEmptyEntries);
+            string[] splitSecId = parameter.Split(new char[] { ';' }, StringSplitOptions.RemoveEmptyEntries);
             symbol = splitSecId[0];
 
             if (ShutdownSignal.NeedToStop || !SettingsStore.GetIsActive())
@@ -129,28 +129,28 @@ public static class QuoteStore
                 return;
             }
 
-            if (changeRec.Status == ResultCode.Discarded)
+            if (response.Status == ResultCode.Discarded)
             {
                 return;
             }
 
-            if (changeRec.Status != ResultCode.Alter)
+            if (response.Status != ResultCode.Alter)
             {
-                SettingsStore.LogMessage("Not alter EOD, direction: " + changeRec.Status.ToString()
-                    + ", cause: " + changeRec.Message);
+                SettingsStore.LogMessage("Not alter EOD, direction: " + response.Status.ToString()
+                    + ", cause: " + response.Message);
                 MainForm.MarkError();
                 return;
             }
 
             string strSecurityId = DatabaseManager.GetEncryptedSymbol(symbol);
-            List<MarketSnapshot> list = DataParserHelper.DecodeArray<MarketSnapshot>(changeRec.Fields[0].ToString());
+            List<MarketSnapshot> list = DataParserHelper.DecodeArray<MarketSnapshot>(response.Fields[0].ToString());
             if (list.Count == 0)
             {
                 return;
             }
 
-            // parseRes may be null; the history rescale below is skipped then.
-            MarketSnapshot firstRec = (MarketSnapshot)parseRes;
+            // state may be null; the history rescale below is skipped then.
+            MarketSnapshot firstRec = (MarketSnapshot)state;
             MarketSnapshot first = list[0];
 
             cnn = DatabaseManager.OpenConnectionWithOptions(ConnectionKind.D, 1, false);
@@ -163,7 +163,7 @@ public static class QuoteStore
             // result comes back through this method.
             MarketSnapshot last = list[list.Count - 1];
 
-            if (changeRec.Fields[1] == "Split")
+            if (response.Fields[1] == "Split")
             {
                 long adjAction = long.Parse(splitSecId[1]);
                 TradingApi.QueryDailyBars(symbol, adjAction, last, new TradingApi.ResultCallback(UpdateEODThreadProc));
@@ -256,7 +256,7 @@ public static class QuoteStore
         catch (Exception ex)
         {
             DatabaseManager.RollbackTransaction(tran);
-            SettingsStore.LogExceptionWithDetail("Update EOD", ex, securityId + ", cause: " + changeRec.Fields[0].ToString());
+            SettingsStore.LogExceptionWithDetail("Update EOD", ex, parameter + ", cause: " + response.Fields[0].ToString());
             MainForm.MarkError();
             DatabaseManager.CloseConnection(ref cnn);
             DatabaseManager.HandleBusyException(ex);

@@ -190,7 +190,7 @@ public static class BarStore
             // A Fields[1] of "1" means more bars remain. The next page is requested from the last
             // bar of this one, and once it is, the symbol stays in progress.
             _k_latest_item = _items[_items.Count - 1];
-            if (response.Fields[1] == "1")
+            if (response.Fields[1] == Config.TrueStr)
             {
                 long _next_time = long.Parse(args[2]);
                 TradingApi.QueryMinuteBars(_symbol, _next_time, _k_latest_item, _UpdateLatestMarketItemHandler);

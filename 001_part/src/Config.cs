@@ -13,7 +13,7 @@ public static class Config
     public const string ParamAdjustRate = "@AdjustRate";
 
     /// <summary>
-    /// Fields[1] of a QueryTicks reply when another page follows.
+    /// Fields[1] of a QueryMinuteBars or QueryTicks reply when another page follows.
     /// </summary>
     public const string TrueStr = "1";
 
